@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CONTENT_SetDragThreshold : MonoBehaviour
+{
+	// Use this for initialization
+	void Start ()
+	{
+	}
+}

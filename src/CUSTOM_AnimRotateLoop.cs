@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CUSTOM_AnimRotateLoop : ANIM_PourAnimation
+{
+
+	protected override LegacyAnimType GetAnimType ()
+	{
+		return LegacyAnimType.Loop;
+	}
+}

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class CUSTOM_LoadSceneHolder : MonoBehaviour {
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CUSTOM_ResetCounter : ActionEvent
+{
+    public CUSTOM_CounterEvent counter;
+
+    public override void OnEvent() {
+        this.counter.counter = 0;
+    }
+
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class CUSTOM_SetMecanimInt : ActionEvent
+{
+	public int Value;
+	public string MecanimInteger = "IndexOfActivites";
+
+	public override void OnEvent()
+	{
+		Animator anim = GetComponent<Animator>();
+		if(anim)
+		{
+			anim.SetInteger(MecanimInteger, Value);
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class Custom_CookLess : PhysicsArea
+{
+    public float Duration = 3f;
+    public string TargetMethodInvoke = string.Empty;
+
+    public Dictionary<SCR_InGameObject, DurationData> Overlapping = new Dictionary<SCR_InGameObject, DurationData>();
+
+    public void Update()
+    {
+        foreach (var item in Overlapping)
+        {
+            item.Value.Duration += Time.deltaTime;
+
+            if (!item.Value.Triggered && item.Value.Duration > Duration)
+            {
+                item.Value.Triggered = true;
+
+                item.Key.GetComponentsInChildren <Transform>().ForEach (delegate (Transform a)
+                   { a.SendMessage (TargetMethodInvoke, SendMessageOptions.DontRequireReceiver); });
+            }
+        }
+    }
+
+    protected override void OverlapStart(SCR_InGameObject overlapObject)
+    {
+        if (!Overlapping.ContainsKey(overlapObject))
+            Overlapping.Add(overlapObject, new DurationData());
+    }
+
+    protected override void OverlapEnd(SCR_InGameObject overlapObject)
+    {
+        Overlapping.Remove(overlapObject);
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Custom_FrontDoor : ANIM_PourAnimation
+{
+
+}

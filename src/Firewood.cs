@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class Firewood : PanToSpecificObject {
+
+    
+    public Stove stove;
+
+    public int firewoodID;
+
+    private bool isInStove;
+
+
+    public void ResetFirewood()
+    {
+        isInStove = false;
+        ResetPan();
+    }
+
+    protected override void ObjectInteraction()
+    {
+        isInStove = true;
+        stove.MoveFireWood(firewoodID, isInStove);
+    }
+
+    
+
+
+	
+
+}

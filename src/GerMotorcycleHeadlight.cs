@@ -1,0 +1,14 @@
+using UnityEngine;
+
+
+public class GerMotorcycleHeadlight : MonoBehaviour {
+
+	// Use this for initialization
+	void Start ()
+    {
+
+	}
+	
+
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class HomesConstants : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

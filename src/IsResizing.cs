@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class IsResizing : MonoBehaviour
+{
+    public Vector3 Original;
+}

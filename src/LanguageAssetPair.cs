@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class LanguageAssetPair
+{
+    public string LanguageCode;
+    public TextAsset TextAsset;
+}

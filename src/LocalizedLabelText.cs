@@ -1,0 +1,10 @@
+using UnityEngine;
+using GlobalsExtensions;
+
+public class LocalizedLabelText : MonoBehaviour
+{
+    public void Awake()
+    {
+        GetComponent<SysFontText>().FontColor.SetAlpha(0.0f);
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+internal class Point {
+	public Vector3 p;
+	public Point next;
+}

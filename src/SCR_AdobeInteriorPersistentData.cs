@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class SCR_AdobeInteriorPersistentData : PersistentData
+  {
+  public override string GetHomeName ()
+    {
+    return "adobe";
+    }
+  
+  protected override void Save ()
+    {
+    }
+  
+  protected override void Load ()
+    {
+    }
+  }

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class SCR_BrooklynParlorPersistentData : PersistentData
+{
+    public override string GetHomeName()
+    {
+        return "brooklyn";
+    }
+    
+    protected override void Save()
+    {
+        
+    }
+
+    protected override void Load()
+    {
+        
+    }
+
+
+    public override void Update()
+    {
+        base.Update();
+        
+    }
+}

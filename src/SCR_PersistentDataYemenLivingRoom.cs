@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class SCR_PersistentDataYemenLivingRoom : PersistentData
+{
+
+	public override string GetHomeName ()
+	{
+		return "yemen";
+	}
+
+
+	protected override void Save () {
+	}
+
+	protected override void Load () {
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Trigger_DynamicallyCallable : Trigger
+{
+	public void DynamicCall()
+	{
+		SendEvent();
+	}
+}

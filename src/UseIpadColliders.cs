@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UseIpadColliders : MonoBehaviour
+{
+
+    public bool useIpadRegions = false;
+	
+}//END CLASS

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class _Dragging : MonoBehaviour
+{
+    public void Awake()
+    {
+
+    }
+
+    void OnDestroy()
+    {
+    }
+}
