@@ -5,7 +5,9 @@ public enum CameraType
 	Background = 0,
 	Underlay = 1,
 	Main = 2,
-	ScissorOverlay = 3
+	ScissorOverlay = 3,
+	Game = 4,
+	Dynamic = 5
 }
 
 [RequireComponent(typeof(Camera))]

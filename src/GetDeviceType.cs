@@ -11,7 +11,7 @@ public class GetDeviceType {
 	static DetailedDeviceType _detailedDevice;
 
 	public enum GeneralDeviceType{iPhoneDevice,iPadDevice,noDevice};
-	public enum DetailedDeviceType{iPhone4,iPhone5,iPhone6,iPhone6Plus,iPad,iPadRetina,noDevice};
+	public enum DetailedDeviceType{iPhone4,iPhone5,iPhone6,iPhone6Plus,iPad,iPadRetina,noDevice,iPadMini};
 
 	/// <summary>
 	/// Only exact pixel widths match, so a width such as 1135 or 1280 falls through to noDevice.

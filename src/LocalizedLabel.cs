@@ -8,7 +8,7 @@ using UnityEngine.EventSystems;
 using GlobalsExtensions;
 
 [SelectionBase]
-public class LocalizedLabel : PrefabData
+public partial class LocalizedLabel : PrefabData
 {
     public LabelType Type;
     public LabelColor FontColor;

@@ -80,7 +80,7 @@ public class SCR_TextGraphic : MonoBehaviour, IAction, IActionTrigger
 		HangableArea.NameContainsFilter = newName;
 		FadeAnims.ForEach (a => {a.PreWarm();});
 		LineAnims.ForEach (a => {a.PreWarm();});
-		var makeVisible = (Data.Type == LocalizedLabel.DisplayType.AllTime ? true : false);
+		var makeVisible = (Data.Display == LocalizedLabel.DisplayType.AllTime ? true : false);
 
 		SetVisible (makeVisible, false);
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GlobalsExtensions;
 
 [ExecuteInEditMode]
 [RequireComponent(typeof(SpriteRenderer))]

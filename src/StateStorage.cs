@@ -158,3 +158,99 @@ public class HomeData
     StateStorage.SaveData<HomeData>("RoomState", this);
   }
 }
+
+// Keeps records by key, serialised as XML, in memory until CommitData writes them to PlayerPrefs
+// (one string per key). LoadData gives a fresh copy: the uncommitted record, else the one in
+// PlayerPrefs, else a new T. A cleared key is kept as an empty record, so it also reads as none
+// once committed. Fields that refer to scene objects (UnityEngine.Object, or arrays of them) are not
+// stored: such a reference would not survive a restart.
+public static class StateStorage
+{
+    private static readonly System.Collections.Generic.Dictionary<string, string> pending =
+        new System.Collections.Generic.Dictionary<string, string>();
+    private static readonly System.Collections.Generic.Dictionary<Type, XmlSerializer> serializers =
+        new System.Collections.Generic.Dictionary<Type, XmlSerializer>();
+
+    public static T LoadData<T>(string key) where T : new()
+    {
+        string xml;
+        if (!pending.TryGetValue(key, out xml))
+        {
+            xml = PlayerPrefs.HasKey(key) ? PlayerPrefs.GetString(key) : string.Empty;
+        }
+
+        if (string.IsNullOrEmpty(xml))
+        {
+            return new T();
+        }
+
+        try
+        {
+            using (System.IO.StringReader reader = new System.IO.StringReader(xml))
+            {
+                return (T)GetSerializer(typeof(T)).Deserialize(reader);
+            }
+        }
+        catch (Exception e)
+        {
+            Debug.LogWarning("StateStorage: could not read \"" + key + "\": " + e.Message);
+            return new T();
+        }
+    }
+
+    public static void SaveData<T>(string key, T data)
+    {
+        if (data == null)
+        {
+            ClearData(key);
+            return;
+        }
+
+        try
+        {
+            using (System.IO.StringWriter writer = new System.IO.StringWriter())
+            {
+                GetSerializer(typeof(T)).Serialize(writer, data);
+                pending[key] = writer.ToString();
+            }
+        }
+        catch (Exception e)
+        {
+            Debug.LogError("StateStorage: could not save \"" + key + "\": " + e.Message);
+        }
+    }
+
+    public static void CommitData()
+    {
+        foreach (var record in pending)
+        {
+            PlayerPrefs.SetString(record.Key, record.Value);
+        }
+        pending.Clear();
+    }
+
+    public static void ClearData(string key)
+    {
+        pending[key] = string.Empty;
+    }
+
+    private static XmlSerializer GetSerializer(Type type)
+    {
+        XmlSerializer serializer;
+        if (!serializers.TryGetValue(type, out serializer))
+        {
+            XmlAttributeOverrides overrides = new XmlAttributeOverrides();
+            foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+            {
+                Type fieldType = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+                if (typeof(UnityEngine.Object).IsAssignableFrom(fieldType))
+                {
+                    overrides.Add(type, field.Name, new XmlAttributes { XmlIgnore = true });
+                }
+            }
+            serializer = new XmlSerializer(type, overrides);
+            serializers.Add(type, serializer);
+        }
+        return serializer;
+    }
+}

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using GlobalsExtensions;
 
-public class TRIGGER_ContainsAnyArea : PhysicsArea, IActionTrigger
+public class TRIGGER_ContainsAnyArea : PhysicsArea, IActionTrigger, ITrigger
 {
 	List<SCR_InGameObject> Overlapping = new List<SCR_InGameObject>();
 	

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class TRIGGER_DragHorizontal : SCR_InteractObject, IActionTrigger {
+public class TRIGGER_DragHorizontal : SCR_InteractObject, IActionTrigger, ITrigger {
     public float Offset = -3f;
 
     private Vector2 initial;

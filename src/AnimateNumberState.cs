@@ -1,0 +1,8 @@
+public enum AnimateNumberState
+{
+    Min,
+    Moving,
+    ReachMax,
+    ReachMin,
+    Max
+}

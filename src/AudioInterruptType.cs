@@ -1,0 +1,5 @@
+public enum AudioInterruptType
+{
+    IgnoreIfPlaying,
+    PlayOnceFinished
+}

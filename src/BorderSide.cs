@@ -1,0 +1,7 @@
+public enum BorderSide
+{
+    Left,
+    Right,
+    Bottom,
+    Top
+}

@@ -1,0 +1,5 @@
+public enum CameraClamp
+{
+    NeverShowPastMinimum,
+    NeverShowPastMaximum
+}

@@ -1,0 +1,11 @@
+public enum ClothState
+{
+    None,
+    RestSpriteStart,
+    RestSprite,
+    FullSpriteStart,
+    FullSprite,
+    FullClothStart,
+    FullClothStartLate,
+    FullCloth
+}

@@ -1,0 +1,6 @@
+public enum DoorPivotType
+{
+    Left,
+    Right,
+    Bottom
+}

@@ -1,0 +1,5 @@
+public enum DragResizeBehaviour
+{
+    On,
+    Off
+}

@@ -1,0 +1,9 @@
+public enum FlowType
+{
+    ActionPanel,
+    NavigationOverlay,
+    MainTargetArea,
+    MainTargetAreaActionPanel,
+    Peek,
+    ExitToIntro
+}

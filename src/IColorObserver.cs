@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IColorObserver
+{
+    void UpdateColor(Color color);
+}

@@ -1,0 +1,5 @@
+public interface IColorSubject
+{
+    void RegisterColorObject(IColorObserver observer);
+    void RemoveColorObjects(IColorObserver observer);
+}

@@ -1,0 +1,4 @@
+public interface IExternalActivatable
+{
+    void ExternalActivate();
+}

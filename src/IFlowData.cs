@@ -1,0 +1,4 @@
+public interface IFlowData
+{
+    FlowType FlowType { get; }
+}

@@ -1,0 +1,4 @@
+public interface IOnClick
+{
+    void OnClick();
+}

@@ -1,0 +1,4 @@
+public interface IOnCollide
+{
+    void OnCollide(CollisionData data);
+}

@@ -1,0 +1,4 @@
+public interface IOnDown
+{
+    void OnDown();
+}

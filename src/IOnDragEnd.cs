@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public interface IOnDragEnd
+{
+    void OnDragEnd(List<GameObject> overlap);
+}

@@ -1,0 +1,4 @@
+public interface IOnDragOver
+{
+    void OnDragOver(SCR_InGameObject draggedObject);
+}

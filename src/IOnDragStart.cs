@@ -1,0 +1,4 @@
+public interface IOnDragStart
+{
+    void OnDragStart();
+}

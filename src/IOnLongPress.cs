@@ -1,0 +1,4 @@
+public interface IOnLongPress
+{
+    void OnLongPress();
+}

@@ -1,0 +1,4 @@
+public interface IOnPan
+{
+    void OnPan(DragData input);
+}

@@ -1,0 +1,4 @@
+public interface IOnPhysicsOverlapEnd
+{
+    void OnPhysicsOverlapEnd(SCR_InGameObject overlapObject);
+}

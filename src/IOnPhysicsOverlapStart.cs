@@ -1,0 +1,4 @@
+public interface IOnPhysicsOverlapStart
+{
+    void OnPhysicsOverlapStart(SCR_InGameObject overlapObject);
+}

@@ -1,0 +1,4 @@
+public interface IOnPinchZoom
+{
+    void OnPinchZoom(PinchZoomData data);
+}

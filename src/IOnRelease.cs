@@ -1,0 +1,4 @@
+public interface IOnRelease
+{
+    void OnRelease();
+}

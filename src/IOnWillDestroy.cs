@@ -1,0 +1,4 @@
+public interface IOnWillDestroy
+{
+    void OnWillDestroy();
+}

@@ -1,0 +1,4 @@
+public interface ISendEventEnabled
+{
+    bool SendEventEnabled();
+}

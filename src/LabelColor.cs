@@ -1,0 +1,5 @@
+public enum LabelColor
+{
+    Black,
+    White
+}

@@ -1,0 +1,6 @@
+public enum LabelType
+{
+    GameLabel,
+    LevelTitle,
+    MenuTitle
+}

@@ -1,0 +1,6 @@
+public enum LegacyAnimType
+{
+    PlayOnce,
+    Toggle,
+    Loop
+}

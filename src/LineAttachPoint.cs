@@ -1,0 +1,5 @@
+public enum LineAttachPoint
+{
+    Top,
+    Bottom
+}

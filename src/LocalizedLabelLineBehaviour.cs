@@ -1,0 +1,6 @@
+public enum LocalizedLabelLineBehaviour
+{
+    None,
+    Top,
+    Bottom
+}

@@ -1,0 +1,7 @@
+public enum PeekAreaDirection
+{
+    Up,
+    Down,
+    Left,
+    Right
+}

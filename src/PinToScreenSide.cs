@@ -1,0 +1,5 @@
+public enum PinToScreenSide
+{
+    Left,
+    Right
+}

@@ -1,0 +1,5 @@
+public enum PlayAudioStyle
+{
+    Ordered,
+    Random
+}

@@ -1,0 +1,5 @@
+// Only NoGravity is referenced by the scripts.
+public enum ResetToInitalAreaAnimationStyle
+{
+    NoGravity
+}

@@ -1,0 +1,5 @@
+// Only Left is referenced by the scripts.
+public enum ScreenAlign
+{
+    Left
+}

@@ -1,0 +1,5 @@
+public enum SetupDataCameraType
+{
+    CameraTargetMain,
+    Navigation
+}

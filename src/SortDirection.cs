@@ -1,0 +1,5 @@
+public enum SortDirection
+{
+    Up,
+    Down
+}

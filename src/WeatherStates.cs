@@ -1,0 +1,5 @@
+// Only sun is referenced by the scripts.
+public enum WeatherStates
+{
+    sun
+}

@@ -1,0 +1,6 @@
+// Tag names, used as specialTags.x.ToString().
+public enum specialTags
+{
+    LitterBox,
+    Toy
+}
