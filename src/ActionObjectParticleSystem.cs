@@ -79,7 +79,7 @@ public class ActionObjectParticleSystem : MonoBehaviour
 	private void ModifyParticleSystem ()
 	{
 		ParticleSystem ps=actionParticleSystem.GetComponent<ParticleSystem>();
-		ps.startSize=GetComponent<ParticleSystem>().startSize+sizeIncrement;
+		ps.startSize=ps.startSize+sizeIncrement;
 		
 	}
 }

@@ -1,6 +1,6 @@
 /*
- * Toggles between playing a randomly chosen clip from sounds as a one-shot and stopping the
- * AudioSource, recording the pick in chosenClip and myClip.
+ * On each tap of the attached TapGesture, toggles between playing a randomly chosen clip from
+ * sounds as a one-shot and stopping the AudioSource, recording the pick in chosenClip and myClip.
  */
 using System;
 using UnityEngine;
@@ -19,10 +19,12 @@ public class AudioSimpleTap : MonoBehaviour {
 
     private void OnEnable()
     {
+        GetComponent<TouchScript.Gestures.TapGesture>().Tapped += playAudio;
     }
 
     private void OnDisable()
     {
+        GetComponent<TouchScript.Gestures.TapGesture>().Tapped -= playAudio;
     }
 
     private void playAudio(object sender, EventArgs e)

@@ -25,7 +25,7 @@ public class AudioTapPanTextureSwapper : PanTapTextureSwapper
 		playedAudio = true;
 	}
 
-	protected virtual void HandlePanCompleted(object sender, EventArgs e)
+	protected override void HandlePanCompleted(object sender, EventArgs e)
 	{
 		playedAudio = false;
 	}

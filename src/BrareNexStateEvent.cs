@@ -1,6 +1,6 @@
 /*
- * Reports a state change to the host page, either when the object is enabled or after every scene
- * load, depending on fireOn.
+ * Reports a state change to the host page when the object is enabled, at its Start, or after every
+ * scene load, depending on fireOn.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -28,24 +28,7 @@ public class BrareNexStateEvent : MonoBehaviour {
 	{
 		if (fireOn == SchoolStateEventFireOn.OnEnable)
 		{
-			if (stateKey.Length <= 0)
-			{
-				// The fallback is stored, so later enables reuse this first scene's name.
-				// OnLevelLoad gets no such fallback.
-				stateKey = SceneManager.GetActiveScene().name;
-			}
-			if (fireOnce)
-			{
-				if (!hasFired.ContainsKey(stateKey))
-				{
-					BrareNexController.stateChangeEvent(stateKey);
-				}
-				hasFired[stateKey] = true;
-			}
-			else
-			{
-				BrareNexController.stateChangeEvent(stateKey);
-			}
+			Fire();
 		}
 
 		if (fireOn == SchoolStateEventFireOn.OnLevelLoad)
@@ -53,6 +36,36 @@ public class BrareNexStateEvent : MonoBehaviour {
 			// Unsubscribing in OnDisable keeps disabled or destroyed objects from getting scene
 			// loads.
 			SceneManager.sceneLoaded+=OnLevelFinishedLoading;
+		}
+	}
+
+	void Start()
+	{
+		if (fireOn == SchoolStateEventFireOn.OnStart)
+		{
+			Fire();
+		}
+	}
+
+	void Fire()
+	{
+		if (stateKey.Length <= 0)
+		{
+			// The fallback is stored, so later enables reuse this first scene's name.
+			// OnLevelLoad gets no such fallback.
+			stateKey = SceneManager.GetActiveScene().name;
+		}
+		if (fireOnce)
+		{
+			if (!hasFired.ContainsKey(stateKey))
+			{
+				BrareNexController.stateChangeEvent(stateKey);
+			}
+			hasFired[stateKey] = true;
+		}
+		else
+		{
+			BrareNexController.stateChangeEvent(stateKey);
 		}
 	}
 

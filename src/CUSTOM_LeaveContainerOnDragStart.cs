@@ -65,7 +65,7 @@ public class CUSTOM_LeaveContainerOnDragStart : MonoBehaviour, IOnDragStart, IOn
 
     public void OnPhysicsOverlapEnd(SCR_InGameObject overlapObject)
     {
-        if (overlapObject == container.GetComponent<CUSTOM_MaxSizeContainer>().contentsCollider)
+        if (overlapObject.gameObject == container.GetComponent<CUSTOM_MaxSizeContainer>().contentsCollider)
         {
             OnDragStart();
         }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class CUSTOM_SetMecanimInt : ActionEvent
 {
 	public int Value;
-	public string MecanimInteger = "IndexOfActivites";
+	public string MecanimInteger = "IndexOfActivities";
 
 	public override void OnEvent()
 	{

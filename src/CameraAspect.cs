@@ -1,7 +1,7 @@
 /*
  * Widens the perspective cameras' field of view and the orthographic camera's size on screens
- * narrower than a 1.65 width-to-height ratio. It then reports the main camera's field of view to
- * the CameraController as index 0.
+ * narrower than a 1.65 width-to-height ratio, in Awake, so that the CameraController's Start
+ * records the widened field of view as index 0.
  */
 using UnityEngine;
 
@@ -45,8 +45,6 @@ public class CameraAspect : MonoBehaviour
             }
 
             changeAspect = !changeAspect;
-
-            camControl.SetIndex(0, mainCamera.fieldOfView);    
         }
     }
 }

@@ -120,6 +120,21 @@ public class DATA_Dashboard : MonoBehaviour
 
 	public static string ProcessTranslation(string language, string translation)
 	{
+		switch (language)
+		{
+		case "ar":
+		case "fa":
+		case "ur":
+			// Joined letter forms, each line turned for a renderer that draws left to right.
+			string[] lines = translation.Split('\n');
+			for (int i = 0; i < lines.Length; i++)
+			{
+				lines[i] = Reverse(UnicodeForPersian.PersianReshape.reshape(lines[i]));
+			}
+			return string.Join("\n", lines);
+		case "hi":
+			return HindiReshape.changeHindiGlyph(translation);
+		}
 		return translation;
 	}
 

@@ -14,6 +14,7 @@ public class DayNight_Accent : DayNightObject {
 	private float preTime;					// accumulator for when the sound was last played
 	
 	private bool canPlay;					// if the sound can play or not
+	private float volume;					// the AudioSource's volume, given back when a faded sound plays again
 
 	/// <summary>
 	/// Initialization. 
@@ -23,6 +24,7 @@ public class DayNight_Accent : DayNightObject {
 		audioSource = gameObject.GetComponent<AudioSource> ();
 		audioSource.clip = clip;
 		audioSource.loop = false;
+		volume = audioSource.volume;
 	}
 
 	/// <summary>
@@ -33,6 +35,7 @@ public class DayNight_Accent : DayNightObject {
 		float curTime = Time.time - preTime;
 		float rand_interval = UnityEngine.Random.Range (minInterval, maxInterval);
 		if (curTime > rand_interval && canPlay) {
+			audioSource.volume = volume;
 			audioSource.Play ();
 			preTime = Time.time;
 		}

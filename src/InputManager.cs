@@ -5,9 +5,9 @@
  * these into clicks, drags, long presses and pans with the thresholds below (squared screen pixels).
  * Two fingers make a pinch: once per pinch, when their distance has grown or shrunk by
  * PinchThreshold inches, the object under their centre gets OnPinchZoomInternal.
- * Cameras are looked through from the highest depth down: the ones registered with AddCamera
- * (SCR_CameraReceiveInput) and the scene's other CameraData components. Within a camera the object
- * whose collider sorts highest (Collider2D.Sorting) and then lies nearest the camera wins.
+ * Cameras are looked through from the highest depth down: only the ones registered with AddCamera
+ * (SCR_CameraReceiveInput). Within a camera the object whose collider sorts highest
+ * (Collider2D.Sorting) and then lies nearest the camera wins.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -265,22 +265,12 @@ public class InputManager : MonoBehaviour
         }
     }
 
-    // The usable cameras, highest depth first: the registered ones, then the scene's other
-    // CameraData (a Dynamic camera counts only while it is registered).
+    // The registered cameras that can see, highest depth first.
     private List<CameraData> GetCameras()
     {
         cameras.RemoveAll(a => a == null);
 
-        List<CameraData> all = new List<CameraData>(cameras);
-        foreach (CameraData data in FindObjectsOfType<CameraData>())
-        {
-            if (data.Type != CameraType.Dynamic && !all.Contains(data))
-            {
-                all.Add(data);
-            }
-        }
-
-        return all
+        return cameras
             .Where(a => a.enabled && a.gameObject.activeInHierarchy && a.Camera != null && a.Camera.enabled)
             .OrderByDescending(a => a.Camera.depth)
             .ToList();

@@ -31,7 +31,7 @@ public abstract class InputObject : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		if (RawInput.Contains(null))
+		if (System.Array.Exists(RawInput, a => a == null))
 		{
 			Destroy(this.gameObject); // One of the inputs expired, so destroy this.
 		}

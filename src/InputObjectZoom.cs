@@ -28,12 +28,12 @@ public class InputObjectZoom : InputObject
             if (distance > 0.55f)
             {
                 hasFired = true;
-                SendMessage("OnPinchZoom", new PinchZoomData(true, this.transform.position, (InputB.position + InputA.position) / 2f), SendMessageOptions.DontRequireReceiver);
+                other.SendMessage("OnPinchZoom", new PinchZoomData(true, this.transform.position, (InputB.position + InputA.position) / 2f), SendMessageOptions.DontRequireReceiver);
             }
             else if (distance < -0.55f)
             {
                 hasFired = true;
-                SendMessage("OnPinchZoom", new PinchZoomData(false, this.transform.position, (InputB.position + InputA.position) / 2f), SendMessageOptions.DontRequireReceiver);
+                other.SendMessage("OnPinchZoom", new PinchZoomData(false, this.transform.position, (InputB.position + InputA.position) / 2f), SendMessageOptions.DontRequireReceiver);
             }
 
             yield return new WaitForEndOfFrame();

@@ -5,6 +5,6 @@ public class LocalizedLabelText : MonoBehaviour
 {
     public void Awake()
     {
-        GetComponent<SysFontText>().FontColor.SetAlpha(0.0f);
+        GetComponent<SysFontText>().FontColor = GetComponent<SysFontText>().FontColor.SetAlpha(0.0f);
     }
 }

@@ -18,6 +18,7 @@ public class SCR_CameraReceiveInput : MonoBehaviour
 	{
 		yield return new WaitForEndOfFrame();
 		InputManager.Instance.AddCamera(GetComponent<CameraData>()); 
+		if(_NewInputManager.Instance != null) _NewInputManager.Instance.AddCamera(GetComponent<CameraData>());
 	}
 
 	public void OnDisable()
@@ -26,5 +27,6 @@ public class SCR_CameraReceiveInput : MonoBehaviour
 		{
 			InputManager.Instance.RemoveCamera(GetComponent<CameraData>());
 		}
+		if(_NewInputManager.Instance != null) _NewInputManager.Instance.RemoveCamera(GetComponent<CameraData>());
 	}
 }

@@ -93,9 +93,11 @@ public class TimeOfDayData: MonoBehaviour
 
     // Awake runs before OnEnable on the same component, so the key is already scene-specific, for
     // example "Ger" + "TimeOfDayState" gives "GerTimeOfDayState". The loaded object then replaces
-    // data entirely.
+    // data, keeping the name, which a new record (nothing saved yet) lacks.
     string savedDataName = data.nameOfData + data.dayState;
+    string nameOfData = data.nameOfData;
 	data = StateStorage.LoadData<TimeData>(savedDataName);
+	data.nameOfData = nameOfData;
   }
   
   void OnDisable ()
@@ -159,26 +161,18 @@ public class HomeData
   }
 }
 
-// Keeps records by key, serialised as XML, in memory until CommitData writes them to PlayerPrefs
-// (one string per key). LoadData gives a fresh copy: the uncommitted record, else the one in
-// PlayerPrefs, else a new T. A cleared key is kept as an empty record, so it also reads as none
-// once committed. Fields that refer to scene objects (UnityEngine.Object, or arrays of them) are not
-// stored: such a reference would not survive a restart.
+// Keeps records by key, serialised as XML, one PlayerPrefs string per key; CommitData writes PlayerPrefs
+// to disk. LoadData gives a fresh copy: the stored record, else a new T. A cleared key is kept as an
+// empty record, so it reads as none. Fields that refer to scene objects (UnityEngine.Object, or arrays
+// of them) are not stored: such a reference would not survive a restart.
 public static class StateStorage
 {
-    private static readonly System.Collections.Generic.Dictionary<string, string> pending =
-        new System.Collections.Generic.Dictionary<string, string>();
     private static readonly System.Collections.Generic.Dictionary<Type, XmlSerializer> serializers =
         new System.Collections.Generic.Dictionary<Type, XmlSerializer>();
 
     public static T LoadData<T>(string key) where T : new()
     {
-        string xml;
-        if (!pending.TryGetValue(key, out xml))
-        {
-            xml = PlayerPrefs.HasKey(key) ? PlayerPrefs.GetString(key) : string.Empty;
-        }
-
+        string xml = PlayerPrefs.GetString(key);
         if (string.IsNullOrEmpty(xml))
         {
             return new T();
@@ -206,32 +200,21 @@ public static class StateStorage
             return;
         }
 
-        try
+        using (System.IO.StringWriter writer = new System.IO.StringWriter())
         {
-            using (System.IO.StringWriter writer = new System.IO.StringWriter())
-            {
-                GetSerializer(typeof(T)).Serialize(writer, data);
-                pending[key] = writer.ToString();
-            }
-        }
-        catch (Exception e)
-        {
-            Debug.LogError("StateStorage: could not save \"" + key + "\": " + e.Message);
+            GetSerializer(typeof(T)).Serialize(writer, data);
+            PlayerPrefs.SetString(key, writer.ToString());
         }
     }
 
     public static void CommitData()
     {
-        foreach (var record in pending)
-        {
-            PlayerPrefs.SetString(record.Key, record.Value);
-        }
-        pending.Clear();
+        PlayerPrefs.Save();
     }
 
     public static void ClearData(string key)
     {
-        pending[key] = string.Empty;
+        PlayerPrefs.SetString(key, string.Empty);
     }
 
     private static XmlSerializer GetSerializer(Type type)

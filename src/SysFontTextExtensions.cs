@@ -3,21 +3,25 @@ using Daltevio;
 public static class SysFontTextExtensions
 {
     /// <summary>
-    /// Puts the text into the given language: when the text it holds is a translation key known
-    /// for that language, it is replaced by the translation, processed for that language as
-    /// LocalizationManager.Translate does. Any other text is left as it is.
+    /// Puts the text into the given language. Its key is the Text of a CONTENT_UILabel on the same
+    /// object (which then shows a translated text), else the text itself. When the key is known in
+    /// that language, the text becomes its translation, processed for that language as
+    /// LocalizationManager.Translate does (and upper-cased where the UI label asks it); any other
+    /// text is left as it is.
     /// </summary>
     public static void SetLanguage(this SysFontText self, string language)
     {
-        if (string.IsNullOrEmpty(self.Text) || string.IsNullOrEmpty(language))
+        CONTENT_UILabel label = self.GetComponent<CONTENT_UILabel>();
+        if ((label != null && !label.translate) || string.IsNullOrEmpty(language))
         {
             return;
         }
 
-        if (TBTranslationManager.hasTranslationFor(self.Text, language))
+        string key = label != null ? label.Text : self.Text;
+        if (!string.IsNullOrEmpty(key) && TBTranslationManager.hasTranslationFor(key, language))
         {
-            string translated = TBTranslationManager.translate(self.Text, language);
-            self.Text = DATA_Dashboard.ProcessTranslation(language, translated);
+            string translated = DATA_Dashboard.ProcessTranslation(language, TBTranslationManager.translate(key, language));
+            self.Text = label != null && label.toUpper ? translated.ToUpperInvariant() : translated;
         }
     }
 }

@@ -1,6 +1,6 @@
 /*
  * Turns Arabic-script text into display forms by table lookup. getCase maps each char from 0x0621
- * to 0x06D2 to a class value in allchar. getShape then picks one of four columns by whether the
+ * to 0x06D3 to a class value in allchar. getShape then picks one of four columns by whether the
  * char joins to its neighbours, and a lam followed by an alef-class letter collapses into a single
  * combined form. reshape and reshape_browser walk text in logical order, while reshape_reverse
  * walks text that is already reversed. All three emit chars in the order they read them, and chars
@@ -115,7 +115,7 @@ namespace UnicodeForPersian
 				new int[]{0x0661, 11, 0x0661, 0x0661, 0x0661, 0x0661},
 				new int[]{0x0662, 11, 0x0662, 0x0662, 0x0662, 0x0662},
 				new int[]{0x0663, 11, 0x0663, 0x0663, 0x0663, 0x0663},
-				new int[]{0x0664, 11, 0x0665, 0x0664, 0x0664, 0x0664},
+				new int[]{0x0664, 11, 0x0664, 0x0664, 0x0664, 0x0664},
 				new int[]{0x0665, 11, 0x0665, 0x0665, 0x0665, 0x0665},
 				new int[]{0x0666, 11, 0x0666, 0x0666, 0x0666, 0x0666},
 				new int[]{0x0667, 11, 0x0667, 0x0667, 0x0667, 0x0667},
@@ -710,9 +710,9 @@ namespace UnicodeForPersian
 		//-------------------------------------Private--------------------------------------
 		private static int getCase(char ch)
 		{
-			// Everything below 0x0621 or above 0x06D2 is NOTARABIC_CHAR, including the padding
+			// Everything below 0x0621 or above 0x06D3 is NOTARABIC_CHAR, including the padding
 			// spaces, which is why text ends never count as joining neighbours.
-			if (ch < 0x0621 || ch > 0x06D2)
+			if (ch < 0x0621 || ch > 0x06D3)
 			{
 				return NOTARABIC_CHAR;
 			}

@@ -1,4 +1,5 @@
-// Stand-in for the SysFont plugin's text component: renders nothing; keeps the text, colour and size and estimates the text's pixel size.
+// Stand-in for the SysFont plugin's text component: renders nothing; keeps the text, colour and size, estimates the text's pixel size,
+// and keeps its MeshFilter's mesh (when it has one) as the quad the text is drawn on, that many units wide and high.
 using UnityEngine;
 
 public class SysFontText : MonoBehaviour
@@ -7,9 +8,30 @@ public class SysFontText : MonoBehaviour
     private const float CharWidthPerSize = 0.5f;
     private const float LineHeightPerSize = 1.2f;
 
-    public string Text = "";
+    private string text = "";
+    private int fontSize = 24;
+
     public Color FontColor = Color.white;
-    public int FontSize = 24;
+
+    public string Text
+    {
+        get { return text; }
+        set
+        {
+            text = value ?? "";
+            UpdateMesh();
+        }
+    }
+
+    public int FontSize
+    {
+        get { return fontSize; }
+        set
+        {
+            fontSize = value;
+            UpdateMesh();
+        }
+    }
 
     public int TextWidthPixels
     {
@@ -42,5 +64,16 @@ public class SysFontText : MonoBehaviour
             return new string[0];
         }
         return Text.Split('\n');
+    }
+
+    private void UpdateMesh()
+    {
+        MeshFilter filter = GetComponent<MeshFilter>();
+        if (filter != null)
+        {
+            float x = TextWidthPixels / 2f;
+            float y = TextHeightPixels / 2f;
+            filter.mesh.vertices = new[] { new Vector3(-x, -y, 0), new Vector3(x, -y, 0), new Vector3(-x, y, 0), new Vector3(x, y, 0) };
+        }
     }
 }

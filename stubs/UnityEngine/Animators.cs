@@ -95,6 +95,12 @@ namespace UnityEngine
             SetParameter(name, value);
         }
 
+        public int GetInteger(string name)
+        {
+            int i = parameters.FindIndex(x => x.Name == name);
+            return i >= 0 && parameters[i].Value is int ? (int)parameters[i].Value : 0;
+        }
+
         // With no controller, a trigger is kept set and the state it names becomes the current one.
         public void SetTrigger(string name)
         {

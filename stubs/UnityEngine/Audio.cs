@@ -16,13 +16,21 @@ namespace UnityEngine
         private bool playing;
         private bool paused;
         private float playStart;
+        private float pausedAt;
+        private float volumeValue = 1f;
         private float oneShotsEnd = float.NegativeInfinity;
 
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public bool mute { get; set; }
         public float pitch { get; set; } = 1f;
-        public float volume { get; set; } = 1f;
+
+        // Kept within 0..1, as the engine does.
+        public float volume
+        {
+            get { return volumeValue; }
+            set { volumeValue = Mathf.Clamp01(value); }
+        }
         public bool playOnAwake { get; set; } = true;
 
         // True from Play until the clip's length has passed (for ever with loop), and while a one-shot lasts.
@@ -51,11 +59,12 @@ namespace UnityEngine
             }
         }
 
+        // Play on a paused source resumes it where it was paused.
         public void Play()
         {
+            playStart = paused && playing ? Time.time - (pausedAt - playStart) : Time.time;
             playing = true;
             paused = false;
-            playStart = Time.time;
         }
 
         public void Stop()
@@ -67,7 +76,11 @@ namespace UnityEngine
 
         public void Pause()
         {
-            paused = true;
+            if (!paused)
+            {
+                paused = true;
+                pausedAt = Time.time;
+            }
         }
 
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
@@ -80,9 +93,15 @@ namespace UnityEngine
             oneShotsEnd = Mathf.Max(oneShotsEnd, Time.time + clip.length);
         }
 
-        // Would play the clip from a temporary object at the point; nothing is heard, nothing is left behind.
+        // Plays the clip from a temporary object at the point, destroyed once the clip has played.
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
         {
+            GameObject go = new GameObject("One shot audio");
+            go.transform.position = position;
+            AudioSource source = go.AddComponent<AudioSource>();
+            source.clip = clip;
+            source.Play();
+            Destroy(go, clip.length);
         }
     }
 

@@ -10,6 +10,8 @@ namespace UnityEngine
         private static float frameDelta;
         internal static bool inFixedStep;
         internal static float levelLoadTime;
+        // Counts every frame ever stepped (never reset), so a frame is known by its number across worlds.
+        internal static long frameNumber;
 
         public static float fixedDeltaTime { get; set; } = FrameStep;
         public static float fixedTime { get; internal set; }
@@ -51,6 +53,7 @@ namespace UnityEngine
         {
             frameDelta = FrameStep * timeScale;
             frameTime += frameDelta;
+            frameNumber++;
         }
     }
 
@@ -191,7 +194,25 @@ namespace UnityEngine
             buttonDown = pendingButton && !button;
             buttonUp = !pendingButton && button;
             button = pendingButton;
-            currentTouches = pendingTouches;
+            // The stand-in fills in what a device reports beside the position: the move since the finger's last frame and the frame's time.
+            Touch[] previous = currentTouches;
+            currentTouches = (Touch[])pendingTouches.Clone();
+            for (int i = 0; i < currentTouches.Length; i++)
+            {
+                Touch t = currentTouches[i];
+                t.deltaPosition = Vector2.zero;
+                foreach (Touch before in previous)
+                {
+                    if (before.fingerId == t.fingerId && t.phase != TouchPhase.Began)
+                    {
+                        t.deltaPosition = t.position - before.position;
+                    }
+                }
+                t.deltaTime = Time.smoothDeltaTime;
+                t.rawPosition = t.position;
+                t.tapCount = Mathf.Max(t.tapCount, 1);
+                currentTouches[i] = t;
+            }
             List<Touch> next = new List<Touch>();
             foreach (Touch t in pendingTouches)
             {
@@ -201,7 +222,6 @@ namespace UnityEngine
                 }
                 Touch held = t;
                 held.phase = TouchPhase.Stationary;
-                held.deltaPosition = Vector2.zero;
                 next.Add(held);
             }
             pendingTouches = next.ToArray();

@@ -69,7 +69,7 @@ namespace UnityEngine
             switch (waiting)
             {
                 case Wait.Seconds:
-                    return phase == Wait.Frame && Time.time >= resumeAt;
+                    return phase == Wait.Frame && Time.time >= resumeAt - 1e-5f;
                 case Wait.Other:
                     return phase == Wait.Frame && until();
                 default:
@@ -260,10 +260,12 @@ namespace UnityEngine
                     DestroyNow(child.gameObject);
                 }
                 bool active = go.activeInHierarchy;
+                // As in Unity, the object's components stay reachable from each other's OnDestroy.
                 foreach (Component c in go.components.ToArray())
                 {
-                    DestroyComponent(c, active);
+                    DestroyComponent(c, active, false);
                 }
+                go.components.ForEach(c => c.destroyed = true);
                 go.destroyed = true;
                 if (go.transform.parent != null)
                 {
@@ -287,7 +289,7 @@ namespace UnityEngine
             obj.destroyed = true;
         }
 
-        private static void DestroyComponent(Component c, bool active)
+        private static void DestroyComponent(Component c, bool active, bool mark = true)
         {
             MonoBehaviour script = c as MonoBehaviour;
             if (script != null)
@@ -308,7 +310,10 @@ namespace UnityEngine
                 c.EngineOnDestroy();
                 awakenedEngine.Remove(c);
             }
-            c.destroyed = true;
+            if (mark)
+            {
+                c.destroyed = true;
+            }
         }
 
         private static bool Runs(MonoBehaviour script)
@@ -383,6 +388,8 @@ namespace UnityEngine
             StartPending();
             Broadcast("Update");
             ResumeCoroutines(Coroutine.Wait.Frame);
+            // As in Unity, a script added during Update starts before its first LateUpdate, in the same frame.
+            StartPending();
             Broadcast("LateUpdate");
             ResumeCoroutines(Coroutine.Wait.EndOfFrame);
             ProcessDestroys();

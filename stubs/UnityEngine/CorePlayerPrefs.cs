@@ -43,6 +43,11 @@ namespace UnityEngine
         private static void Set(string key, object value)
         {
             Values[key] = JsonSerializer.SerializeToElement(value);
+            Save();
+        }
+
+        public static void Save()
+        {
             Directory.CreateDirectory(Folder);
             File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
         }

@@ -1,4 +1,5 @@
-// Stand-in for Unity's 2D joints: plain state; the simulation does not yet enforce them.
+// Stand-in for Unity's 2D joints: SpringJoint2D and HingeJoint2D act on their bodies' velocities each fixed step; the slider's and wheel's
+// motion, motors and limits are kept as plain state.
 namespace UnityEngine
 {
     public struct JointAngleLimits2D
@@ -49,6 +50,22 @@ namespace UnityEngine
             set { connected = value; }
         }
 
+        // Each fixed step, before the bodies move: every enabled joint on an active object corrects its bodies' velocities.
+        internal static void Solve(float step)
+        {
+            foreach (Joint2D joint in Object.FindObjectsOfType<Joint2D>())
+            {
+                if (joint != null && joint.enabled && joint.gameObject.activeInHierarchy)
+                {
+                    joint.Constrain(step);
+                }
+            }
+        }
+
+        internal virtual void Constrain(float step)
+        {
+        }
+
         public bool enableCollision
         {
             get { return collideConnected; }
@@ -60,17 +77,80 @@ namespace UnityEngine
     {
         private Vector2 ownAnchor;
         private Vector2 otherAnchor;
+        internal bool connectedAnchorSet;
 
+        // In the joint's object's space.
         public Vector2 anchor
         {
             get { return ownAnchor; }
             set { ownAnchor = value; }
         }
 
+        // In the connected body's space, or in the world when there is none.
         public Vector2 connectedAnchor
         {
             get { return otherAnchor; }
-            set { otherAnchor = value; }
+            set
+            {
+                otherAnchor = value;
+                connectedAnchorSet = true;
+            }
+        }
+
+        internal Vector2 WorldAnchor()
+        {
+            return transform.TransformPoint(ownAnchor);
+        }
+
+        internal Vector2 WorldConnectedAnchor()
+        {
+            return connectedBody != null ? (Vector2)connectedBody.transform.TransformPoint(otherAnchor) : otherAnchor;
+        }
+
+        // Where the anchor is now, as the connected anchor (Unity's auto-configured connected anchor).
+        internal void ConnectAtAnchor()
+        {
+            Vector3 world = WorldAnchor();
+            otherAnchor = connectedBody != null ? (Vector2)connectedBody.transform.InverseTransformPoint(world) : (Vector2)world;
+        }
+
+        internal static float InverseMass(Rigidbody2D body)
+        {
+            return body == null || body.isKinematic ? 0f : 1f / body.mass;
+        }
+
+        internal static float InverseInertia(Rigidbody2D body)
+        {
+            if (body == null || body.isKinematic || body.fixedAngle)
+            {
+                return 0f;
+            }
+            float inertia = body.inertia;
+            return inertia > 0f ? 1f / inertia : 0f;
+        }
+
+        internal static Vector2 Arm(Rigidbody2D body, Vector2 point)
+        {
+            return body == null ? Vector2.zero : point - body.worldCenterOfMass;
+        }
+
+        internal static Vector2 PointVelocity(Rigidbody2D body, Vector2 point)
+        {
+            return body == null ? Vector2.zero : body.GetPointVelocity(point);
+        }
+
+        // The impulse goes to the connected body at its anchor, its opposite to this body at its own.
+        internal void ApplyImpulse(Rigidbody2D own, Rigidbody2D other, Vector2 impulse, Vector2 ownPoint, Vector2 otherPoint)
+        {
+            if (impulse.sqrMagnitude < 1e-12f)
+            {
+                return;
+            }
+            own.AddForceAtPosition(-impulse, ownPoint, ForceMode2D.Impulse);
+            if (other != null)
+            {
+                other.AddForceAtPosition(impulse, otherPoint, ForceMode2D.Impulse);
+            }
         }
     }
 
@@ -80,6 +160,8 @@ namespace UnityEngine
         private float springDistance = 1f;
         private float springDampingRatio = 0f;
         private float springFrequency = 10f;
+        private bool distanceConfigured;
+        private Rigidbody2D configuredFor;
 
         public bool autoConfigureDistance
         {
@@ -104,6 +186,54 @@ namespace UnityEngine
             get { return springFrequency; }
             set { springFrequency = value; }
         }
+
+        // A damped spring along the line between the anchors, integrated implicitly so that any frequency stays stable;
+        // a frequency of 0 holds the distance rigidly.
+        internal override void Constrain(float step)
+        {
+            Rigidbody2D own = GetComponent<Rigidbody2D>();
+            Rigidbody2D other = connectedBody;
+            Vector2 ownPoint = WorldAnchor();
+            Vector2 otherPoint = WorldConnectedAnchor();
+            Vector2 between = otherPoint - ownPoint;
+            if (autoDistance && (!distanceConfigured || configuredFor != other))
+            {
+                springDistance = between.magnitude;
+                distanceConfigured = true;
+                configuredFor = other;
+            }
+            float length = between.magnitude;
+            if (own == null || length < 1e-6f)
+            {
+                return;
+            }
+            Vector2 n = between / length;
+            Vector2 ownArm = Arm(own, ownPoint);
+            Vector2 otherArm = Arm(other, otherPoint);
+            float ownCross = ownArm.x * n.y - ownArm.y * n.x;
+            float otherCross = otherArm.x * n.y - otherArm.y * n.x;
+            float inverse = InverseMass(own) + InverseMass(other) + InverseInertia(own) * ownCross * ownCross + InverseInertia(other) * otherCross * otherCross;
+            if (inverse <= 0f)
+            {
+                return;
+            }
+            float m = 1f / inverse;
+            float stretch = length - springDistance;
+            float speed = Vector2.Dot(PointVelocity(other, otherPoint) - PointVelocity(own, ownPoint), n);
+            float target;
+            if (springFrequency <= 0f)
+            {
+                target = -stretch / step;
+            }
+            else
+            {
+                float omega = 2f * Mathf.PI * springFrequency;
+                float k = m * omega * omega;
+                float c = 2f * m * springDampingRatio * omega;
+                target = (m * speed - step * k * stretch) / (m + step * c + step * step * k);
+            }
+            ApplyImpulse(own, other, n * (m * (target - speed)), ownPoint, otherPoint);
+        }
     }
 
     public class HingeJoint2D : AnchoredJoint2D
@@ -121,6 +251,37 @@ namespace UnityEngine
         {
             get { return hingeLimits; }
             set { hingeLimits = value; }
+        }
+
+        // Holds the two anchors together (a pin); unless set, the connected anchor is where the anchor was first seen.
+        internal override void Constrain(float step)
+        {
+            Rigidbody2D own = GetComponent<Rigidbody2D>();
+            Rigidbody2D other = connectedBody;
+            if (!connectedAnchorSet)
+            {
+                ConnectAtAnchor();
+                connectedAnchorSet = true;
+            }
+            Vector2 ownPoint = WorldAnchor();
+            Vector2 otherPoint = WorldConnectedAnchor();
+            Vector2 a = Arm(own, ownPoint);
+            Vector2 b = Arm(other, otherPoint);
+            float mass = InverseMass(own) + InverseMass(other);
+            float ia = InverseInertia(own);
+            float ib = InverseInertia(other);
+            float k11 = mass + ia * a.y * a.y + ib * b.y * b.y;
+            float k12 = -ia * a.x * a.y - ib * b.x * b.y;
+            float k22 = mass + ia * a.x * a.x + ib * b.x * b.x;
+            float det = k11 * k22 - k12 * k12;
+            if (own == null || Mathf.Abs(det) < 1e-12f)
+            {
+                return;
+            }
+            // Velocity change that closes the gap in one step.
+            Vector2 want = (ownPoint - otherPoint) / step - (PointVelocity(other, otherPoint) - PointVelocity(own, ownPoint));
+            Vector2 impulse = new Vector2(k22 * want.x - k12 * want.y, k11 * want.y - k12 * want.x) / det;
+            ApplyImpulse(own, other, impulse, ownPoint, otherPoint);
         }
     }
 

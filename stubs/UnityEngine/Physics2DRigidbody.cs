@@ -195,6 +195,10 @@ namespace UnityEngine
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
+            if (kinematic)
+            {
+                return; // Forces don't move a kinematic body.
+            }
             if (mode == ForceMode2D.Impulse)
             {
                 bodyVelocity += force / bodyMass;
@@ -208,6 +212,10 @@ namespace UnityEngine
 
         public void AddForceAtPosition(Vector2 force, Vector2 position, ForceMode2D mode = ForceMode2D.Force)
         {
+            if (kinematic)
+            {
+                return; // Forces don't move a kinematic body.
+            }
             Vector2 arm = position - worldCenterOfMass;
             AddForce(force, mode);
             AddTorqueRadians(arm.x * force.y - arm.y * force.x, mode);
@@ -215,6 +223,10 @@ namespace UnityEngine
 
         public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force)
         {
+            if (kinematic)
+            {
+                return; // Forces don't move a kinematic body.
+            }
             AddTorqueRadians(torque, mode);
             WakeUp();
         }

@@ -1,4 +1,5 @@
-// Stand-in for Unity's LayerMask and SortingLayer: fixed tables of the layer names the game's scripts use.
+// Stand-in for Unity's LayerMask and SortingLayer: fixed tables of the layer names the game's scripts use, and the 2D layer collision
+// matrix those names imply.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -51,6 +52,38 @@ namespace UnityEngine
                 return layer;
             }
             return -1;
+        }
+    }
+
+    // The project's 2D collision matrix, as the layer names tell it: a dragged object meets only the border and the layer made to
+    // meet it; "NoCollision"/"NonCollision" meet nothing; "OnlyCollideWithBorder" and "OnlyCollideWithSelf" meet what they say;
+    // "NoIntercollision" objects don't meet each other. All other pairs meet.
+    internal static class LayerMatrix
+    {
+        internal static void Apply()
+        {
+            int dragging = LayerMask.NameToLayer("Dragging");
+            int border = LayerMask.NameToLayer("Border");
+            int onlyBorder = LayerMask.NameToLayer("OnlyCollideWithBorder");
+            int onlySelf = LayerMask.NameToLayer("OnlyCollideWithSelf");
+            for (int layer = 0; layer < 32; layer++)
+            {
+                if (layer != border && layer != LayerMask.NameToLayer("CollideWithDragging"))
+                {
+                    Physics2D.IgnoreLayerCollision(dragging, layer);
+                }
+                Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("NoCollision"), layer);
+                Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("NonCollision"), layer);
+                if (layer != border)
+                {
+                    Physics2D.IgnoreLayerCollision(onlyBorder, layer);
+                }
+                if (layer != onlySelf)
+                {
+                    Physics2D.IgnoreLayerCollision(onlySelf, layer);
+                }
+            }
+            Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("NoIntercollision"), LayerMask.NameToLayer("NoIntercollision"));
         }
     }
 

@@ -1,0 +1,339 @@
+using UnityEngine;
+using Xunit;
+
+// J3, J4, J5: the player's mouse and touches reach the objects through the registered cameras, InputManager and the input objects.
+public class InputTests : WorldTest
+{
+    private Camera camera;
+
+    // A room's camera that receives input, and the InputManager (disabled where the touch input objects do the work).
+    private void Room(bool inputManager = true, bool inputObjects = false)
+    {
+        Host.Build(() =>
+        {
+            GameObject cameraObject = new GameObject("Main Camera");
+            cameraObject.tag = "MainCamera";
+            cameraObject.transform.position = new Vector3(0, 0, -10);
+            camera = cameraObject.AddComponent<Camera>();
+            camera.orthographic = true;
+            cameraObject.AddComponent<SCR_CameraReceiveInput>();
+            new GameObject("InputManager").AddComponent<InputManager>().enabled = inputManager;
+            if (inputObjects)
+            {
+                GameObject manager = new GameObject("_NewInputManager");
+                manager.transform.position = new Vector3(-20, -20, 0);
+                manager.AddComponent<_NewInputManager>();
+            }
+        });
+        Host.Step(2);
+    }
+
+    private static GameObject Hidden(string name)
+    {
+        GameObject target = new GameObject(name);
+        target.SetActive(false);
+        return target;
+    }
+
+    // An object with a box collider at a point; then (trigger, action target) pairs: each trigger runs a toggle of its target.
+    private static GameObject Thing<T>(string name, Vector2 at, params object[] chain) where T : SCR_InteractObject
+    {
+        GameObject thing = new GameObject(name);
+        thing.transform.position = at;
+        thing.AddComponent<BoxCollider2D>();
+        thing.AddComponent<T>();
+        for (int i = 0; i < chain.Length; i += 2)
+        {
+            thing.AddComponent((System.Type)chain[i]);
+            thing.AddComponent<ACTION_Toggle>().Target = (GameObject)chain[i + 1];
+        }
+        return thing;
+    }
+
+    private Vector2 Screen(Vector2 world)
+    {
+        return camera.WorldToScreenPoint(world);
+    }
+
+    private void Press(Vector2 screen, int frames = 1)
+    {
+        Host.SetMouse(screen, true);
+        Host.Step(frames);
+    }
+
+    private void Release(Vector2 screen)
+    {
+        Host.SetMouse(screen, false);
+        Host.Step();
+    }
+
+    private void Click(Vector2 screen)
+    {
+        Press(screen);
+        Release(screen);
+    }
+
+    private static Touch Finger(int id, Vector2 at, TouchPhase phase)
+    {
+        return new Touch { fingerId = id, position = at, phase = phase };
+    }
+
+    [Fact]
+    public void AClickOnAnObjectRunsItsClickTriggersAction()
+    {
+        Room();
+        GameObject glow = Hidden("glow");
+        Thing<SCR_InteractObject>("lamp", new Vector2(2, 1), typeof(TRIGGER_OnClick), glow);
+
+        Click(Screen(new Vector2(2.2f, 0.8f)));
+
+        Assert.True(glow.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void APressHeldPastTheLongPressTimeIsALongPressAndNotAShortClick()
+    {
+        Room();
+        GameObject longPressed = Hidden("long");
+        GameObject shortClicked = Hidden("short");
+        Thing<SCR_InteractObject>("button", Vector2.zero, typeof(TRIGGER_OnLongPress), longPressed, typeof(CUSTOM_OnShortClick), shortClicked);
+        Vector2 at = Screen(Vector2.zero);
+
+        Press(at, 15);
+        Assert.False(longPressed.activeSelf);
+        Press(at, 5);
+        Release(at);
+        Assert.True(longPressed.activeSelf);
+        Assert.False(shortClicked.activeSelf);
+
+        Click(at);
+        Assert.True(shortClicked.activeSelf);
+    }
+
+    [Fact]
+    public void APanFiresThePanTriggerOfItsDirection()
+    {
+        Room();
+        GameObject left = Hidden("left");
+        GameObject right = Hidden("right");
+        GameObject dial = Thing<SCR_InteractObject>("dial", Vector2.zero, typeof(TRIGGER_OnPan), left, typeof(TRIGGER_OnPan), right);
+        dial.GetComponents<TRIGGER_OnPan>()[0].Direction = PanDirection.Left;
+        dial.GetComponents<TRIGGER_OnPan>()[1].Direction = PanDirection.Right;
+        Vector2 at = Screen(Vector2.zero);
+
+        Press(at);
+        for (int i = 1; i <= 6; i++)
+        {
+            Press(at + new Vector2(10 * i, 2));
+        }
+        Release(at + new Vector2(60, 2));
+
+        Assert.True(right.activeSelf);
+        Assert.False(left.activeSelf);
+    }
+
+    [Fact]
+    public void TwoFingersSpreadingOverAnObjectPinchIt()
+    {
+        Room();
+        GameObject zoomed = Hidden("zoomed");
+        Thing<SCR_InteractObject>("picture", Vector2.zero, typeof(TRIGGER_OnPinchZoom), zoomed);
+        Vector2 at = Screen(Vector2.zero);
+
+        Host.SetTouches(Finger(0, at - new Vector2(30, 0), TouchPhase.Began), Finger(1, at + new Vector2(30, 0), TouchPhase.Began));
+        Host.Step();
+        Assert.False(zoomed.activeSelf);
+        Host.SetTouches(Finger(0, at - new Vector2(80, 0), TouchPhase.Moved), Finger(1, at + new Vector2(80, 0), TouchPhase.Moved));
+        Host.Step();
+
+        Assert.True(zoomed.activeSelf);
+    }
+
+    [Fact]
+    public void ADraggedObjectFollowsTheFingerOverAnotherAndReportsTheOverlapOnRelease()
+    {
+        Room();
+        GameObject overB = Hidden("over B");
+        GameObject droppedOnB = Hidden("dropped on B");
+        GameObject a = null;
+        Host.Build(() =>
+        {
+            a = Thing<SCR_InGameObject>("A", new Vector2(-3, 0), typeof(TRIGGER_OnDragEnd), droppedOnB);
+            a.GetComponent<TRIGGER_OnDragEnd>().FilterByName = "B";
+            GameObject b = Thing<SCR_InGameObject>("B", new Vector2(3, 0), typeof(TRIGGER_OnDragOverlap), overB);
+            b.GetComponent<Rigidbody2D>().gravityScale = 0;
+            b.GetComponent<TRIGGER_OnDragOverlap>().FilterByName = "A";
+        });
+        Vector2 from = Screen(new Vector2(-3, 0));
+        Vector2 to = Screen(new Vector2(3, 0.5f));
+
+        Press(from);
+        for (int i = 1; i <= 20; i++)
+        {
+            Press(Vector2.Lerp(from, to, i / 20f));
+        }
+        Press(to, 40);
+
+        Assert.True(a.GetComponent<SCR_InGameObject>().IsDragging);
+        Assert.Equal(LayerMask.NameToLayer("Dragging"), a.layer);
+        Assert.True(((Vector2)a.transform.position - new Vector2(3, 0.65f)).magnitude < 0.3f, "A at " + a.transform.position);
+        Assert.True(overB.activeSelf);
+        Assert.False(droppedOnB.activeSelf);
+
+        Release(to);
+        Assert.True(droppedOnB.activeSelf);
+        Assert.False(a.GetComponent<SCR_InGameObject>().IsDragging);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void APressOnASpawnerMakesACopyThatTheFingerDragsAway()
+    {
+        Room();
+        GameObject spawner = null;
+        Host.Build(() =>
+        {
+            GameObject cup = Thing<SCR_InGameObject>("cup", new Vector2(40, 40));
+            cup.GetComponent<Rigidbody2D>().gravityScale = 0;
+            spawner = Thing<SCR_InteractObject>("shelf", new Vector2(-3, -3));
+            spawner.AddComponent<TRIGGER_OnDown>();
+            spawner.AddComponent<ACTION_SpawnAndDrag>().Spawn = cup;
+        });
+        Vector2 from = Screen(new Vector2(-3, -3));
+        Vector2 to = Screen(new Vector2(2, 1));
+
+        Press(from);
+        for (int i = 1; i <= 10; i++)
+        {
+            Press(Vector2.Lerp(from, to, i / 10f));
+        }
+        Press(to, 30);
+
+        SCR_InGameObject copy = System.Array.Find(Object.FindObjectsOfType<SCR_InGameObject>(), a => a.transform.position.x < 30);
+        Assert.True(copy.IsDragging);
+        Assert.True(((Vector2)copy.transform.position - new Vector2(2, 1)).magnitude < 0.3f, "copy at " + copy.transform.position);
+        Release(to);
+        Assert.False(copy.IsDragging);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void TouchesThroughTheInputObjectsSendDownAndClickToTheTouchedObject()
+    {
+        Room(inputManager: false, inputObjects: true);
+        GameObject down = Hidden("down");
+        GameObject clicked = Hidden("clicked");
+        GameObject ball = Thing<SCR_InGameObject>("ball", new Vector2(1, 1), typeof(TRIGGER_OnDown), down, typeof(TRIGGER_OnClick), clicked);
+        ball.GetComponent<Rigidbody2D>().gravityScale = 0;
+        Vector2 at = Screen(new Vector2(1, 1));
+
+        Host.SetTouches(Finger(0, at, TouchPhase.Began));
+        Host.Step(10);
+        Assert.NotEmpty(Object.FindObjectsOfType<InputObjectSingle>());
+        Assert.True(down.activeSelf);
+        Assert.False(clicked.activeSelf);
+
+        Host.SetTouches(Finger(0, at, TouchPhase.Ended));
+        Host.Step(3);
+        Assert.True(clicked.activeSelf);
+        Assert.Empty(Object.FindObjectsOfType<InputObjectSingle>());
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void TwoTouchesThroughTheInputObjectsPinchTheObjectUnderThem()
+    {
+        Room(inputManager: false, inputObjects: true);
+        GameObject zoomed = Hidden("zoomed");
+        Thing<SCR_InteractObject>("picture", new Vector2(1, 1), typeof(TRIGGER_OnPinchZoom), zoomed);
+        Vector2 at = Screen(new Vector2(1, 1));
+
+        Host.SetTouches(Finger(0, at - new Vector2(30, 0), TouchPhase.Began), Finger(1, at + new Vector2(30, 0), TouchPhase.Began));
+        Host.Step(10);
+        Assert.NotEmpty(Object.FindObjectsOfType<InputObjectZoom>());
+        Assert.False(zoomed.activeSelf);
+        Host.SetTouches(Finger(0, at - new Vector2(80, 0), TouchPhase.Moved), Finger(1, at + new Vector2(80, 0), TouchPhase.Moved));
+        Host.Step(3);
+
+        Assert.True(zoomed.activeSelf);
+    }
+
+    [Fact]
+    public void APressThatMovesPastTheClickThresholdIsNoClick()
+    {
+        Room();
+        GameObject glow = Hidden("glow");
+        Thing<SCR_InteractObject>("lamp", Vector2.zero, typeof(TRIGGER_OnClick), glow);
+        Vector2 at = Screen(Vector2.zero);
+
+        Press(at);
+        Press(at + new Vector2(25, 0));
+        Release(at + new Vector2(25, 0));
+        Assert.False(glow.activeSelf);
+
+        Press(at);
+        Press(at + new Vector2(15, 0));
+        Release(at + new Vector2(15, 0));
+        Assert.True(glow.activeSelf);
+    }
+
+    [Fact]
+    public void APressOnAnEmptySpotReachesNobodyEvenWhenReleasedOverAnObject()
+    {
+        Room();
+        GameObject glow = Hidden("glow");
+        Thing<SCR_InteractObject>("lamp", Vector2.zero, typeof(TRIGGER_OnClick), glow);
+        Vector2 empty = Screen(new Vector2(0, 3));
+
+        Click(empty);
+        Press(empty);
+        Press(Screen(Vector2.zero));
+        Release(Screen(Vector2.zero));
+
+        Assert.False(glow.activeSelf);
+    }
+
+    [Fact]
+    public void TheTopmostOfTwoOverlappingObjectsTakesTheClick()
+    {
+        Room();
+        GameObject backGlow = Hidden("back glow");
+        GameObject frontGlow = Hidden("front glow");
+        Thing<SCR_InteractObject>("back", Vector2.zero, typeof(TRIGGER_OnClick), backGlow);
+        GameObject front = Thing<SCR_InteractObject>("front", new Vector2(0.5f, 0), typeof(TRIGGER_OnClick), frontGlow);
+        front.AddComponent<SpriteRenderer>().sortingOrder = 5;
+
+        Click(Screen(new Vector2(0.2f, 0)));
+
+        Assert.True(frontGlow.activeSelf);
+        Assert.False(backGlow.activeSelf);
+    }
+
+    [Fact]
+    public void OnlyRegisteredCamerasBringInput()
+    {
+        GameObject glow = Hidden("glow");
+        Host.Build(() =>
+        {
+            GameObject cameraObject = new GameObject("Game Camera");
+            cameraObject.transform.position = new Vector3(0, 0, -10);
+            camera = cameraObject.AddComponent<Camera>();
+            camera.orthographic = true;
+            cameraObject.AddComponent<CameraData>().Type = CameraType.Game;
+            new GameObject("InputManager").AddComponent<InputManager>();
+            Thing<SCR_InteractObject>("lamp", Vector2.zero, typeof(TRIGGER_OnClick), glow);
+        });
+        Host.Step(2);
+
+        Click(Screen(Vector2.zero));
+        Assert.False(glow.activeSelf);
+        Assert.Null(InputManager.Instance.InputWorldPosition(CameraType.Game));
+
+        camera.gameObject.AddComponent<SCR_CameraReceiveInput>();
+        Host.Step(2);
+        Click(Screen(Vector2.zero));
+        Assert.True(glow.activeSelf);
+        Assert.True(InputManager.Instance.InputWorldPosition(CameraType.Game).Value.magnitude < 0.01f);
+    }
+}
