@@ -12,21 +12,21 @@ public class AnimateDumpling : MonoBehaviour {
 	private Vector3 originalPosition;
 	// Use this for initialization
 	void Awake () {
-		transform.position = originalPosition;
+		originalPosition = transform.position;
 	}
 
 	void FixedUpdate() {
 		if (manager.dumplingsCooking) {
 			if (moveRight) {
-				transform.position = new Vector3(transform.position.x, transform.position.y + 0.2f, transform.position.z);
+				transform.position = new Vector3(transform.position.x + 0.2f, transform.position.y, transform.position.z);
 				if (transform.position.x > originalPosition.x + 0.8f) {
 					moveRight = false;
 				}
 			}
 			else {
-				transform.position = new Vector3(transform.position.x, transform.position.y - 0.2f, transform.position.z);
+				transform.position = new Vector3(transform.position.x - 0.2f, transform.position.y, transform.position.z);
 				if (transform.position.x < originalPosition.x - 0.8f) {
-					moveRight = false;
+					moveRight = true;
 				}
 			}
 		} 

@@ -66,7 +66,7 @@ public class CUSTOM_ClothingBox : PhysicsArea, IAction, IActionTrigger
     yield return new WaitForFixedUpdate();
     
     inArea.RemoveAll (delegate(SCR_InGameObject a) { return a == item;  });
-    disabled.Add (new ToyBoxData (item, item.transform.parent.InverseTransformPoint (item.transform.position)));
+    disabled.Add (new ToyBoxData (item, transform.parent.InverseTransformPoint (item.transform.position)));
     item.RemovePhysicsData (this);
     
     SCR_DisableWithFadeOut fade = item.gameObject.AddComponent <SCR_DisableWithFadeOut>();

@@ -62,7 +62,7 @@ using System.Collections;
         {
             yield return new WaitForFixedUpdate();
             inArea.RemoveAll(a => a == item);
-            disabled.Add(new ToyBoxData(item, item.transform.parent.InverseTransformPoint(item.transform.position)));
+            disabled.Add(new ToyBoxData(item, transform.parent.InverseTransformPoint(item.transform.position)));
             item.RemovePhysicsData(this);
 
             var fade = item.gameObject.AddComponent<SCR_DisableWithFadeOut>();

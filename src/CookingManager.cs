@@ -321,7 +321,7 @@ public class CookingManager : MonoBehaviour {
     for(int i=0; i < NUM_OF_DUMPLINGS; i++)
     {
       plateDumplings[i].GetComponent<Renderer>().enabled = false;
-      potDumplings[i].GetComponent<Collider>().enabled = false;
+      plateDumplings[i].GetComponent<Collider>().enabled = false;
       potDumplings[i].GetComponent<Renderer>().enabled = false;
       potDumplings[i].GetComponent<Collider>().enabled = false;
       dumplings[i].GetComponent<Renderer>().enabled = true;

@@ -17,14 +17,14 @@ public class Custom_Propane : ActionEvent
     public override void OnEvent()
     {
         //for the flames
-        if (fire.startSize > minParticleStartSize || fire.startSize < maxParticleStartSize)
+        if (fire.startSize > minParticleStartSize && fire.startSize < maxParticleStartSize)
         {
             fire.startSize += particleSizeIncrement;
         }
         //for the beans
         if (beansPot.activeSelf)
         {
-            if (beansPS.emissionRate > minRate || beansPS.emissionRate < maxRate)
+            if (beansPS.emissionRate > minRate && beansPS.emissionRate < maxRate)
             {
                 beansPS.emissionRate += emissionIncrement;
             }
@@ -33,7 +33,7 @@ public class Custom_Propane : ActionEvent
         //for the rice
         if (ricePot.activeSelf)
         {
-            if (ricePS.emissionRate > minRate || ricePS.emissionRate < maxRate)
+            if (ricePS.emissionRate > minRate && ricePS.emissionRate < maxRate)
             {
                 ricePS.emissionRate += emissionIncrement;
             }

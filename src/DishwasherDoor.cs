@@ -9,7 +9,7 @@ public class DishwasherDoor : DoorActionAxis {
 	public DishesSnapToObject[] dishes;
 	private float washTimer;
 	public bool canStartWashing;
-	private bool canOpen;
+	private bool canOpen = true;
 
 	// Use this for initialization
 	protected override void Awake () {

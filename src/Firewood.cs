@@ -3,7 +3,7 @@ using UnityEngine;
 public class Firewood : PanToSpecificObject {
 
     
-    public Stove stove;
+    public StoveManager stove;
 
     public int firewoodID;
 

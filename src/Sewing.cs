@@ -67,7 +67,7 @@ public class Sewing : ResetObject {
 			sp = fabric[index].GetComponent<Renderer>() as SpriteRenderer;
 		}
 		
-		switch(fabricIndex)
+		switch(index + 1)
 		{
 			case 1:
 				sp.sprite = fabricSwatches1[fabricIndex];

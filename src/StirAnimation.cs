@@ -58,7 +58,7 @@ public class StirAnimation : MonoBehaviour {
 			return;
 		}
 		
-		spriteCollider = stirArea.GetComponent<BoxCollider>();
+		spriteCollider = animateSprite.GetComponent<BoxCollider>();
 		
 		if(!spriteCollider) {
 			return;

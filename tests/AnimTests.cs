@@ -275,4 +275,56 @@ public class AnimTests : WorldTest
         Assert.False(door.ContainOpenBehind.gameObject.activeSelf);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void AContainDoorOpensAndClosesOnATapAndHidesWhatItHoldsWhileClosed()
+    {
+        SCR_ContainDoor fridge = null;
+        GameObject milk = null;
+        Host.Build(() =>
+        {
+            InputCamera();
+            Audio();
+            GameObject door = new GameObject("fridge");
+            System.Func<string, float, GameObject> part = (name, x) =>
+            {
+                GameObject go = new GameObject(name);
+                go.transform.parent = door.transform;
+                go.transform.position = new Vector3(x, 0, 0);
+                go.AddComponent<BoxCollider2D>().size = new Vector2(2, 3);
+                go.AddComponent<SpriteRenderer>();
+                return go;
+            };
+            fridge = door.AddComponent<SCR_ContainDoor>();
+            fridge.OpenGraphic = part("door inside", -1);
+            fridge.CloseGraphic = part("door front", 1);
+            fridge.EnableWhenOpen = new GameObject("shelf light");
+            fridge.EnableWhenClosed = new GameObject("closed handle");
+            milk = new GameObject("milk");
+            milk.transform.position = new Vector3(1, 0, 0);
+            milk.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 1);
+            milk.AddComponent<Rigidbody2D>().gravityScale = 0;
+            milk.AddComponent<SCR_InGameObject>();
+        });
+        Host.StepSeconds(0.5f);
+        Assert.True(fridge.OpenGraphic.activeInHierarchy);
+        Assert.False(fridge.CloseGraphic.activeInHierarchy);
+        Assert.True(milk.activeInHierarchy);
+
+        Tap(new Vector2(-1, 0));
+        Host.StepSeconds(1.1f);
+        Assert.True(fridge.CloseGraphic.activeInHierarchy);
+        Assert.False(fridge.OpenGraphic.activeInHierarchy);
+        Assert.False(fridge.EnableWhenOpen.activeInHierarchy);
+        Assert.True(fridge.EnableWhenClosed.activeInHierarchy);
+        Assert.False(milk.activeInHierarchy);
+
+        Tap(new Vector2(1, 0));
+        Host.StepSeconds(1.1f);
+        Assert.True(fridge.OpenGraphic.activeInHierarchy);
+        Assert.True(fridge.EnableWhenOpen.activeInHierarchy);
+        Assert.True(milk.activeInHierarchy);
+        Assert.Equal(1f, milk.transform.position.x, 0.01f);
+        Assert.Empty(Host.Errors);
+    }
 }

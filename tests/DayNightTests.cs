@@ -16,28 +16,6 @@ public class DayNightTests : WorldTest
             "expected " + expected + ", was " + actual);
     }
 
-    // The camera that receives input and the InputManager, as a room scene holds them.
-    private static void Input()
-    {
-        GameObject cameraObject = new GameObject("Main Camera");
-        cameraObject.tag = "MainCamera";
-        cameraObject.transform.position = new Vector3(0f, 0f, -10f);
-        Camera camera = cameraObject.AddComponent<Camera>();
-        camera.orthographic = true;
-        camera.orthographicSize = 5f;
-        cameraObject.AddComponent<SCR_CameraReceiveInput>();
-        new GameObject("InputManager").AddComponent<InputManager>();
-    }
-
-    private static void Tap(GameObject target)
-    {
-        Vector2 at = Camera.main.WorldToScreenPoint(target.transform.position);
-        Host.SetMouse(at, true);
-        Host.Step();
-        Host.SetMouse(at, false);
-        Host.Step();
-    }
-
     [Fact]
     public void TheRoomFollowsTheTimeOfDayAndATapFlipsDayAndNight()
     {
@@ -48,7 +26,7 @@ public class DayNightTests : WorldTest
         Color night = new Color(0.1f, 0.1f, 0.4f);
         Host.Build(() =>
         {
-            Input();
+            InputCamera();
             window = Add<SpriteRenderer>("Neighbour's Window");
             Custom_RandomSelectTextureOn neighbours = Add<Custom_RandomSelectTextureOn>("Neighbours");
             neighbours.textures = new[] { window };
@@ -97,7 +75,7 @@ public class DayNightTests : WorldTest
         Assert.True(sources[0].isPlaying && sources[1].isPlaying);
         Assert.False(window.enabled);
 
-        Tap(button);
+        Tap(button.transform.position);
         Host.StepSeconds(3f);
         Assert.False(sun.activeSelf);
         Assert.True(moon.activeSelf);
@@ -110,7 +88,7 @@ public class DayNightTests : WorldTest
         Assert.Equal(1f, sources[1].volume, 2);
         Assert.True(window.enabled);
 
-        Tap(button);
+        Tap(button.transform.position);
         Host.StepSeconds(3f);
         Assert.True(sun.activeSelf);
         Assert.False(window.enabled);
@@ -188,7 +166,7 @@ public class DayNightTests : WorldTest
         Light outdoor = null;
         Host.Build(() =>
         {
-            Input();
+            InputCamera();
             outdoor = Add<Light>("Outdoor Light");
             sun = Add<SpriteRenderer>("Sun");
             moon = Add<SpriteRenderer>("Moon");
@@ -207,14 +185,14 @@ public class DayNightTests : WorldTest
         Assert.True(sun.enabled);
         Assert.False(moon.enabled);
 
-        Tap(sky.gameObject);
+        Tap(sky.transform.position);
         Assert.False(sun.enabled);
         Assert.True(moon.enabled);
         Assert.Equal(0.3f, outdoor.intensity);
         Assert.Equal(4f, outdoor.range);
         Assert.False(sky.GetTimeOfDayData().isDayTime);
 
-        Tap(sky.gameObject);
+        Tap(sky.transform.position);
         Assert.True(sun.enabled);
         Assert.Equal(1f, outdoor.intensity);
         Assert.Equal(10f, outdoor.range);

@@ -308,6 +308,36 @@ public class GestureTests : WorldTest
     }
 
     [Fact]
+    public void EachPanAcrossTheSwapperPlaysItsSoundOnce()
+    {
+        Host.Build(() =>
+        {
+            MainCamera();
+            GameObject curtain = Thing("curtain", 0, 0);
+            curtain.AddComponent<BoxCollider2D>().size = new Vector2(4, 4);
+            curtain.AddComponent<TapGesture>();
+            curtain.AddComponent<PanGesture>();
+            AudioTapPanTextureSwapper swapper = curtain.AddComponent<AudioTapPanTextureSwapper>();
+            swapper.spriteRenderer = curtain.AddComponent<SpriteRenderer>();
+            swapper.tapSprites = new[] { NewSprite() };
+            swapper.panSprites = new[] { NewSprite() };
+            swapper.myClip = Resources.Load<AudioClip>("swish");
+        });
+        Host.Step();
+
+        for (int pan = 0; pan < 2; pan++)
+        {
+            Drag(At(-1, 0), At(1.5f, 0), 5);
+            AudioSource[] sounds = Object.FindObjectsOfType<AudioSource>();
+            Assert.Single(sounds);
+            Assert.Equal("One shot audio", sounds[0].name);
+            Assert.True(sounds[0].isPlaying);
+            Host.StepSeconds(1.1f);
+        }
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void ASpongeDraggedOntoTheDishStartsAndGrowsTheBubbles()
     {
         ParticleSystem bubbles = null;

@@ -19,7 +19,7 @@ public class HudTests : WorldTest
         return area.AddComponent<SCR_CameraTargetArea>();
     }
 
-    private static Camera InputCamera(string name, Vector3 position, float depth)
+    private static Camera ReceivingCamera(string name, Vector3 position, float depth)
     {
         GameObject cameraObject = new GameObject(name);
         cameraObject.transform.position = position;
@@ -35,20 +35,9 @@ public class HudTests : WorldTest
     {
         data = new GameObject("Setup").AddComponent<SetupData>();
         data.CameraTargetMain = Area("Room", Vector2.zero, new Vector2(16f, 12f));
-        Camera main = InputCamera("Main Camera", new Vector3(0f, 0f, -10f), 0f);
-        main.gameObject.tag = "MainCamera";
-        manager = main.gameObject.AddComponent<CameraManager>();
+        manager = InputCamera().gameObject.AddComponent<CameraManager>();
         manager.Data = data;
-        hud = InputCamera("HUD Camera", new Vector3(100f, 0f, -10f), 1f);
-        new GameObject("Input").AddComponent<InputManager>();
-    }
-
-    private static void Click(Vector2 screen)
-    {
-        Host.SetMouse(screen, true);
-        Host.Step();
-        Host.SetMouse(screen, false);
-        Host.Step();
+        hud = ReceivingCamera("HUD Camera", new Vector3(100f, 0f, -10f), 1f);
     }
 
     private static T Child<T>(Transform parent, string name) where T : Component
@@ -115,7 +104,7 @@ public class HudTests : WorldTest
 
         toNavigation.ExternalActivate();
         Host.Step(60);
-        Click(manager.GetComponent<Camera>().WorldToScreenPoint(shelf.transform.position));
+        Tap(shelf.transform.position);
         Assert.Same(shelf.GetComponent<SCR_CameraTargetArea>(), manager.Target);
 
         Host.StepSeconds(2.5f);
@@ -160,7 +149,7 @@ public class HudTests : WorldTest
             reveal.RevealCameras = new List<RevealScissor>();
             for (int i = 0; i < 2; i++)
             {
-                Camera camera = InputCamera("Reveal Camera " + i, Vector3.zero, 0f);
+                Camera camera = ReceivingCamera("Reveal Camera " + i, Vector3.zero, 0f);
                 RevealScissor scissor = camera.gameObject.AddComponent<RevealScissor>();
                 scissor.MasterCamera = reveal.MasterCamera;
                 reveal.RevealCameras.Add(scissor);

@@ -4,20 +4,12 @@ using Xunit;
 // J3, J4, J5: the player's mouse and touches reach the objects through the registered cameras, InputManager and the input objects.
 public class InputTests : WorldTest
 {
-    private Camera camera;
-
     // A room's camera that receives input, and the InputManager (disabled where the touch input objects do the work).
-    private void Room(bool inputManager = true, bool inputObjects = false)
+    private static void Room(bool inputManager = true, bool inputObjects = false)
     {
         Host.Build(() =>
         {
-            GameObject cameraObject = new GameObject("Main Camera");
-            cameraObject.tag = "MainCamera";
-            cameraObject.transform.position = new Vector3(0, 0, -10);
-            camera = cameraObject.AddComponent<Camera>();
-            camera.orthographic = true;
-            cameraObject.AddComponent<SCR_CameraReceiveInput>();
-            new GameObject("InputManager").AddComponent<InputManager>().enabled = inputManager;
+            InputCamera();
             if (inputObjects)
             {
                 GameObject manager = new GameObject("_NewInputManager");
@@ -25,6 +17,7 @@ public class InputTests : WorldTest
                 manager.AddComponent<_NewInputManager>();
             }
         });
+        InputManager.Instance.enabled = inputManager;
         Host.Step(2);
     }
 
@@ -50,24 +43,19 @@ public class InputTests : WorldTest
         return thing;
     }
 
-    private Vector2 Screen(Vector2 world)
-    {
-        return camera.WorldToScreenPoint(world);
-    }
-
-    private void Press(Vector2 screen, int frames = 1)
+    private static void Press(Vector2 screen, int frames = 1)
     {
         Host.SetMouse(screen, true);
         Host.Step(frames);
     }
 
-    private void Release(Vector2 screen)
+    private static void Release(Vector2 screen)
     {
         Host.SetMouse(screen, false);
         Host.Step();
     }
 
-    private void Click(Vector2 screen)
+    private static void Click(Vector2 screen)
     {
         Press(screen);
         Release(screen);
@@ -78,6 +66,12 @@ public class InputTests : WorldTest
         return new Touch { fingerId = id, position = at, phase = phase };
     }
 
+    // Two fingers on either side of a screen point, the given pixels from it.
+    private static void TwoFingers(Vector2 at, float offset, TouchPhase phase)
+    {
+        Host.SetTouches(Finger(0, at - new Vector2(offset, 0), phase), Finger(1, at + new Vector2(offset, 0), phase));
+    }
+
     [Fact]
     public void AClickOnAnObjectRunsItsClickTriggersAction()
     {
@@ -85,7 +79,7 @@ public class InputTests : WorldTest
         GameObject glow = Hidden("glow");
         Thing<SCR_InteractObject>("lamp", new Vector2(2, 1), typeof(TRIGGER_OnClick), glow);
 
-        Click(Screen(new Vector2(2.2f, 0.8f)));
+        Tap(new Vector2(2.2f, 0.8f));
 
         Assert.True(glow.activeSelf);
         Assert.Empty(Host.Errors);
@@ -98,7 +92,7 @@ public class InputTests : WorldTest
         GameObject longPressed = Hidden("long");
         GameObject shortClicked = Hidden("short");
         Thing<SCR_InteractObject>("button", Vector2.zero, typeof(TRIGGER_OnLongPress), longPressed, typeof(CUSTOM_OnShortClick), shortClicked);
-        Vector2 at = Screen(Vector2.zero);
+        Vector2 at = ScreenPoint(Vector2.zero);
 
         Press(at, 15);
         Assert.False(longPressed.activeSelf);
@@ -120,7 +114,7 @@ public class InputTests : WorldTest
         GameObject dial = Thing<SCR_InteractObject>("dial", Vector2.zero, typeof(TRIGGER_OnPan), left, typeof(TRIGGER_OnPan), right);
         dial.GetComponents<TRIGGER_OnPan>()[0].Direction = PanDirection.Left;
         dial.GetComponents<TRIGGER_OnPan>()[1].Direction = PanDirection.Right;
-        Vector2 at = Screen(Vector2.zero);
+        Vector2 at = ScreenPoint(Vector2.zero);
 
         Press(at);
         for (int i = 1; i <= 6; i++)
@@ -139,12 +133,12 @@ public class InputTests : WorldTest
         Room();
         GameObject zoomed = Hidden("zoomed");
         Thing<SCR_InteractObject>("picture", Vector2.zero, typeof(TRIGGER_OnPinchZoom), zoomed);
-        Vector2 at = Screen(Vector2.zero);
+        Vector2 at = ScreenPoint(Vector2.zero);
 
-        Host.SetTouches(Finger(0, at - new Vector2(30, 0), TouchPhase.Began), Finger(1, at + new Vector2(30, 0), TouchPhase.Began));
+        TwoFingers(at, 30, TouchPhase.Began);
         Host.Step();
         Assert.False(zoomed.activeSelf);
-        Host.SetTouches(Finger(0, at - new Vector2(80, 0), TouchPhase.Moved), Finger(1, at + new Vector2(80, 0), TouchPhase.Moved));
+        TwoFingers(at, 80, TouchPhase.Moved);
         Host.Step();
 
         Assert.True(zoomed.activeSelf);
@@ -165,15 +159,10 @@ public class InputTests : WorldTest
             b.GetComponent<Rigidbody2D>().gravityScale = 0;
             b.GetComponent<TRIGGER_OnDragOverlap>().FilterByName = "A";
         });
-        Vector2 from = Screen(new Vector2(-3, 0));
-        Vector2 to = Screen(new Vector2(3, 0.5f));
+        Vector2 to = new Vector2(3, 0.5f);
 
-        Press(from);
-        for (int i = 1; i <= 20; i++)
-        {
-            Press(Vector2.Lerp(from, to, i / 20f));
-        }
-        Press(to, 40);
+        Drag(new Vector2(-3, 0), to, 20, release: false);
+        Host.Step(40);
 
         Assert.True(a.GetComponent<SCR_InGameObject>().IsDragging);
         Assert.Equal(LayerMask.NameToLayer("Dragging"), a.layer);
@@ -181,7 +170,7 @@ public class InputTests : WorldTest
         Assert.True(overB.activeSelf);
         Assert.False(droppedOnB.activeSelf);
 
-        Release(to);
+        Release(ScreenPoint(to));
         Assert.True(droppedOnB.activeSelf);
         Assert.False(a.GetComponent<SCR_InGameObject>().IsDragging);
         Assert.Empty(Host.Errors);
@@ -200,20 +189,15 @@ public class InputTests : WorldTest
             spawner.AddComponent<TRIGGER_OnDown>();
             spawner.AddComponent<ACTION_SpawnAndDrag>().Spawn = cup;
         });
-        Vector2 from = Screen(new Vector2(-3, -3));
-        Vector2 to = Screen(new Vector2(2, 1));
+        Vector2 to = new Vector2(2, 1);
 
-        Press(from);
-        for (int i = 1; i <= 10; i++)
-        {
-            Press(Vector2.Lerp(from, to, i / 10f));
-        }
-        Press(to, 30);
+        Drag(new Vector2(-3, -3), to, 10, release: false);
+        Host.Step(30);
 
         SCR_InGameObject copy = System.Array.Find(Object.FindObjectsOfType<SCR_InGameObject>(), a => a.transform.position.x < 30);
         Assert.True(copy.IsDragging);
         Assert.True(((Vector2)copy.transform.position - new Vector2(2, 1)).magnitude < 0.3f, "copy at " + copy.transform.position);
-        Release(to);
+        Release(ScreenPoint(to));
         Assert.False(copy.IsDragging);
         Assert.Empty(Host.Errors);
     }
@@ -226,7 +210,7 @@ public class InputTests : WorldTest
         GameObject clicked = Hidden("clicked");
         GameObject ball = Thing<SCR_InGameObject>("ball", new Vector2(1, 1), typeof(TRIGGER_OnDown), down, typeof(TRIGGER_OnClick), clicked);
         ball.GetComponent<Rigidbody2D>().gravityScale = 0;
-        Vector2 at = Screen(new Vector2(1, 1));
+        Vector2 at = ScreenPoint(new Vector2(1, 1));
 
         Host.SetTouches(Finger(0, at, TouchPhase.Began));
         Host.Step(10);
@@ -247,13 +231,13 @@ public class InputTests : WorldTest
         Room(inputManager: false, inputObjects: true);
         GameObject zoomed = Hidden("zoomed");
         Thing<SCR_InteractObject>("picture", new Vector2(1, 1), typeof(TRIGGER_OnPinchZoom), zoomed);
-        Vector2 at = Screen(new Vector2(1, 1));
+        Vector2 at = ScreenPoint(new Vector2(1, 1));
 
-        Host.SetTouches(Finger(0, at - new Vector2(30, 0), TouchPhase.Began), Finger(1, at + new Vector2(30, 0), TouchPhase.Began));
+        TwoFingers(at, 30, TouchPhase.Began);
         Host.Step(10);
         Assert.NotEmpty(Object.FindObjectsOfType<InputObjectZoom>());
         Assert.False(zoomed.activeSelf);
-        Host.SetTouches(Finger(0, at - new Vector2(80, 0), TouchPhase.Moved), Finger(1, at + new Vector2(80, 0), TouchPhase.Moved));
+        TwoFingers(at, 80, TouchPhase.Moved);
         Host.Step(3);
 
         Assert.True(zoomed.activeSelf);
@@ -265,7 +249,7 @@ public class InputTests : WorldTest
         Room();
         GameObject glow = Hidden("glow");
         Thing<SCR_InteractObject>("lamp", Vector2.zero, typeof(TRIGGER_OnClick), glow);
-        Vector2 at = Screen(Vector2.zero);
+        Vector2 at = ScreenPoint(Vector2.zero);
 
         Press(at);
         Press(at + new Vector2(25, 0));
@@ -284,12 +268,9 @@ public class InputTests : WorldTest
         Room();
         GameObject glow = Hidden("glow");
         Thing<SCR_InteractObject>("lamp", Vector2.zero, typeof(TRIGGER_OnClick), glow);
-        Vector2 empty = Screen(new Vector2(0, 3));
 
-        Click(empty);
-        Press(empty);
-        Press(Screen(Vector2.zero));
-        Release(Screen(Vector2.zero));
+        Tap(new Vector2(0, 3));
+        Drag(new Vector2(0, 3), Vector2.zero, 1);
 
         Assert.False(glow.activeSelf);
     }
@@ -304,7 +285,7 @@ public class InputTests : WorldTest
         GameObject front = Thing<SCR_InteractObject>("front", new Vector2(0.5f, 0), typeof(TRIGGER_OnClick), frontGlow);
         front.AddComponent<SpriteRenderer>().sortingOrder = 5;
 
-        Click(Screen(new Vector2(0.2f, 0)));
+        Tap(new Vector2(0.2f, 0));
 
         Assert.True(frontGlow.activeSelf);
         Assert.False(backGlow.activeSelf);
@@ -314,6 +295,7 @@ public class InputTests : WorldTest
     public void OnlyRegisteredCamerasBringInput()
     {
         GameObject glow = Hidden("glow");
+        Camera camera = null;
         Host.Build(() =>
         {
             GameObject cameraObject = new GameObject("Game Camera");
@@ -326,13 +308,13 @@ public class InputTests : WorldTest
         });
         Host.Step(2);
 
-        Click(Screen(Vector2.zero));
+        Click(camera.WorldToScreenPoint(Vector2.zero));
         Assert.False(glow.activeSelf);
         Assert.Null(InputManager.Instance.InputWorldPosition(CameraType.Game));
 
         camera.gameObject.AddComponent<SCR_CameraReceiveInput>();
         Host.Step(2);
-        Click(Screen(Vector2.zero));
+        Click(camera.WorldToScreenPoint(Vector2.zero));
         Assert.True(glow.activeSelf);
         Assert.True(InputManager.Instance.InputWorldPosition(CameraType.Game).Value.magnitude < 0.01f);
     }

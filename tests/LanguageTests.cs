@@ -36,25 +36,17 @@ public class LanguageTests : WorldTest
 
     private void Room()
     {
-        GameObject cameraObject = new GameObject("Main Camera");
-        cameraObject.tag = "MainCamera";
-        cameraObject.transform.position = new Vector3(0, 0, -10);
-        Camera camera = cameraObject.AddComponent<Camera>();
-        camera.orthographic = true;
-        camera.orthographicSize = 8;
-        cameraObject.AddComponent<SCR_CameraReceiveInput>();
-        new GameObject("InputManager").AddComponent<InputManager>();
+        InputCamera(8);
 
         GameObject floor = new GameObject("Floor");
         floor.transform.position = new Vector3(0, -6, 0);
         floor.AddComponent<BoxCollider2D>().size = new Vector2(40, 2);
 
-        AudioManager audio = new GameObject("Audio").AddComponent<AudioManager>();
+        AudioManager audio = Audio();
         attachSound = new GameObject("Attach Sound");
         detachSound = new GameObject("Detach Sound");
         attachSound.SetActive(false);
         detachSound.SetActive(false);
-        audio.GenericCollision = audio.gameObject.AddComponent<AudioSource>();
         audio.LabelAttachEvent = attachSound.AddComponent<TRIGGER_OnDirectEvent>();
         attachSound.AddComponent<ACTION_Toggle>().Target = attachSound;
         audio.LabelDetachEvent = detachSound.AddComponent<TRIGGER_OnDirectEvent>();
@@ -64,11 +56,6 @@ public class LanguageTests : WorldTest
     private static void NoErrors()
     {
         Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
-    }
-
-    private static Vector2 Screen(Vector3 world)
-    {
-        return Camera.main.WorldToScreenPoint(world);
     }
 
     [Fact]
@@ -174,7 +161,7 @@ public class LanguageTests : WorldTest
         Host.Build(() => { Room(); Label("Lamp"); });
         Host.StepSeconds(2);
         GameObject physics = Physics();
-        Vector2 grab = Screen(physics.transform.position);
+        Vector2 grab = ScreenPoint(physics.transform.position);
         Host.SetMouse(grab, true);
         Host.Step();
         for (int i = 1; i <= 10; i++)
@@ -189,13 +176,8 @@ public class LanguageTests : WorldTest
         Host.StepSeconds(2);
         Assert.InRange(physics.transform.position.y, -5.5f, -4);
 
-        for (int tap = 0; tap < 2; tap++)
-        {
-            Host.SetMouse(Screen(physics.transform.position), true);
-            Host.Step();
-            Host.SetMouse(Screen(physics.transform.position), false);
-            Host.Step();
-        }
+        Tap(physics.transform.position);
+        Tap(physics.transform.position);
         Host.StepSeconds(3);
         Assert.True(physics.GetComponent<SCR_Hangable>().IsHanging);
         Assert.True(attachSound.activeSelf);

@@ -175,11 +175,7 @@ public class PersistenceTests : WorldTest
         Enter("Brooklyn Exterior");
         Assert.Equal(1f, lamp.intensity);
         Assert.False(stars.activeSelf);
-        Vector2 sky = Camera.main.WorldToScreenPoint(time.transform.position);
-        Host.SetMouse(sky, true);
-        Host.Step();
-        Host.SetMouse(sky, false);
-        Host.Step();
+        Tap(time.transform.position);
         Assert.True(stars.activeSelf);
         Enter("Scene Dashboard");
 

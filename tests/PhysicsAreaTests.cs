@@ -4,24 +4,13 @@ using Xunit;
 // J6: objects that enter and leave physics areas change as the area scripts say; bodies fall, land and collide.
 public class PhysicsAreaTests : WorldTest
 {
-    private Camera camera;
-
     // A room: a camera that receives input, the InputManager, the AudioManager and a floor whose top is at y = -4.
-    private void Room()
+    private static void Room()
     {
         Host.Build(() =>
         {
-            GameObject cameraObject = new GameObject("Main Camera");
-            cameraObject.tag = "MainCamera";
-            cameraObject.transform.position = new Vector3(0, 0, -10);
-            camera = cameraObject.AddComponent<Camera>();
-            camera.orthographic = true;
-            camera.orthographicSize = 6;
-            cameraObject.AddComponent<SCR_CameraReceiveInput>();
-            new GameObject("InputManager").AddComponent<InputManager>();
-            AudioManager audio = new GameObject("AudioManager").AddComponent<AudioManager>();
-            audio.GenericCollision = audio.gameObject.AddComponent<AudioSource>();
-            audio.CustomCollision = audio.gameObject.AddComponent<AudioSource>();
+            InputCamera(6);
+            Audio();
             GameObject floor = new GameObject("Floor");
             floor.transform.position = new Vector3(0, -5, 0);
             floor.AddComponent<BoxCollider2D>().size = new Vector2(40, 2);
@@ -63,21 +52,13 @@ public class PhysicsAreaTests : WorldTest
     }
 
     // Presses on the object, drags it to the point in steps (keeping the finger there a while), and lifts the finger.
-    private void Drag(GameObject thing, Vector2 to, bool release = true)
+    private static void Drag(GameObject thing, Vector2 to, bool release = true)
     {
-        Vector2 from = camera.WorldToScreenPoint(thing.transform.position);
-        Vector2 target = camera.WorldToScreenPoint(to);
-        Host.SetMouse(from, true);
-        Host.Step();
-        for (int i = 1; i <= 20; i++)
-        {
-            Host.SetMouse(Vector2.Lerp(from, target, i / 20f), true);
-            Host.Step();
-        }
+        Drag(thing.transform.position, to, 20, release: false);
         Host.Step(40);
         if (release)
         {
-            Host.SetMouse(target, false);
+            Host.SetMouse(ScreenPoint(to), false);
             Host.Step();
         }
     }
@@ -137,7 +118,7 @@ public class PhysicsAreaTests : WorldTest
         Assert.Equal("Default", cup.GetComponent<SpriteRenderer>().sortingLayerName);
         Assert.Equal(0, cup.GetComponent<SpriteRenderer>().sortingOrder);
         Assert.DoesNotContain(cup.GetComponent<SCR_InGameObject>(), basket.FullyOverlapping);
-        Host.SetMouse(camera.WorldToScreenPoint(new Vector2(-5, 2)), false);
+        Host.SetMouse(ScreenPoint(new Vector2(-5, 2)), false);
         Host.StepSeconds(2);
         Assert.True(cup.transform.position.x < -3);
         Assert.Null(cup.GetComponent<CUSTOM_LeaveContainerOnDragStart>());
@@ -293,7 +274,7 @@ public class PhysicsAreaTests : WorldTest
         // back and on through the shelf to the floor, where a push out of the shelf would have put it on top.
         Drag(book, new Vector2(1, -0.05f), release: false);
         Assert.True(Vector2.Distance(book.transform.position, new Vector2(1, 0.1f)) < 0.1f, "held at " + book.transform.position);
-        Host.SetMouse(camera.WorldToScreenPoint(new Vector2(1, -0.05f)), false);
+        Host.SetMouse(ScreenPoint(new Vector2(1, -0.05f)), false);
         Host.StepSeconds(2);
         Assert.InRange(book.transform.position.y, -3.75f, -3.65f);
         Assert.Empty(book.GetComponents<DisableCollisionController>());

@@ -5,6 +5,7 @@ using UnityEngine;
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test begins from a fresh world of the engine stand-in, with PlayerPrefs in a folder of its own.
+// The helpers below make what a room scene holds for input and do what a player's finger does.
 public abstract class WorldTest : IDisposable
 {
     protected readonly string PrefsFolder = Path.Combine(Path.GetTempPath(), "homes-tests-" + Guid.NewGuid().ToString("N"));
@@ -19,6 +20,61 @@ public abstract class WorldTest : IDisposable
         if (Directory.Exists(PrefsFolder))
         {
             Directory.Delete(PrefsFolder, true);
+        }
+    }
+
+    // The main camera that receives input (orthographic, looking at the origin) and the InputManager.
+    protected static Camera InputCamera(float orthographicSize = 5f)
+    {
+        GameObject cameraObject = new GameObject("Main Camera");
+        cameraObject.tag = "MainCamera";
+        cameraObject.transform.position = new Vector3(0f, 0f, -10f);
+        Camera camera = cameraObject.AddComponent<Camera>();
+        camera.orthographic = true;
+        camera.orthographicSize = orthographicSize;
+        cameraObject.AddComponent<SCR_CameraReceiveInput>();
+        new GameObject("InputManager").AddComponent<InputManager>();
+        return camera;
+    }
+
+    // The AudioManager that colliding SCR_InGameObjects report to, with its two sources.
+    protected static AudioManager Audio()
+    {
+        AudioManager audio = new GameObject("AudioManager").AddComponent<AudioManager>();
+        audio.GenericCollision = audio.gameObject.AddComponent<AudioSource>();
+        audio.CustomCollision = audio.gameObject.AddComponent<AudioSource>();
+        return audio;
+    }
+
+    protected static Vector2 ScreenPoint(Vector2 world)
+    {
+        return Camera.main.WorldToScreenPoint(world);
+    }
+
+    // A press and release with the mouse at a world point, a frame each.
+    protected static void Tap(Vector2 world)
+    {
+        Vector2 at = ScreenPoint(world);
+        Host.SetMouse(at, true);
+        Host.Step();
+        Host.SetMouse(at, false);
+        Host.Step();
+    }
+
+    // A press at one world point, moved to another over the given frames, and (unless told not to) released there.
+    protected static void Drag(Vector2 from, Vector2 to, int steps = 20, bool release = true)
+    {
+        Host.SetMouse(ScreenPoint(from), true);
+        Host.Step();
+        for (int i = 1; i <= steps; i++)
+        {
+            Host.SetMouse(ScreenPoint(Vector2.Lerp(from, to, (float)i / steps)), true);
+            Host.Step();
+        }
+        if (release)
+        {
+            Host.SetMouse(ScreenPoint(to), false);
+            Host.Step();
         }
     }
 }

@@ -23,6 +23,12 @@ public class Amplitude
         }
     }
 
+    // A fresh world (Host.Reset) starts with no events recorded.
+    internal static void Reset()
+    {
+        instance = null;
+    }
+
     // Every logEvent call, in order (Properties is null when none were given).
     public readonly List<LoggedEvent> Events = new List<LoggedEvent>();
 

@@ -97,10 +97,9 @@ namespace TouchScript.Gestures
             LocalDeltaPosition = ToLocal(WorldDeltaPosition);
         }
 
+        // The deltas of the last move stay readable in PanCompleted, as in the library.
         internal override void Finish()
         {
-            WorldDeltaPosition = Vector3.zero;
-            LocalDeltaPosition = Vector3.zero;
             SetState(GestureState.Ended);
             Raise(PanCompleted);
         }

@@ -45,10 +45,11 @@ namespace UnityEngine
             set { localPositionValue = value; }
         }
 
+        // Unity keeps a transform's rotation normalised.
         public Quaternion localRotation
         {
             get { return localRotationValue; }
-            set { localRotationValue = value; }
+            set { localRotationValue = Quaternion.Normalized(value); }
         }
 
         public Vector3 localScale
@@ -179,7 +180,7 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return parentValue == null ? localRotationValue : parentValue.rotation * localRotationValue; }
-            set { localRotationValue = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
+            set { localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
         }
 
         public Vector3 eulerAngles

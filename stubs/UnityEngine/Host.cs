@@ -30,9 +30,11 @@ namespace UnityEngine
             Resources.Reset();
             Time.Reset();
             Input.Reset();
+            SetScreen(1024, 768, 132f);
             Random.Reset(0);
             Physics2D.Reset();
             PlainState.Reset();
+            global::Amplitude.Reset();
             PlayerPrefs.Folder = prefsFolder;
             Logs.Clear();
             Errors.Clear();

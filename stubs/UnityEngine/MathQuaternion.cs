@@ -109,7 +109,7 @@ namespace UnityEngine
             return Normalized(r);
         }
 
-        private static Quaternion Normalized(Quaternion q)
+        internal static Quaternion Normalized(Quaternion q)
         {
             float mag = (float)Math.Sqrt(Dot(q, q));
             if (mag < 1E-06f)
