@@ -281,4 +281,38 @@ public class AnimalTests : WorldTest
         Assert.InRange(sheep.transform.position.x, 0.9f, 1.05f);
         Assert.Empty(Host.Errors);
     }
+
+    // As the sheep goes from idle to sheared, its fur falls: the hidden fur pile shows where it stands and the fur bits fly.
+    [Fact]
+    public void ShearingTheSheepDropsAFurPileAndFurBits()
+    {
+        GerSheepController sheep = null;
+        ParticleSystem bits = null;
+        GameObject pile = null;
+        Renderer fur = null;
+        Host.Build(() =>
+        {
+            sheep = Animal<GerSheepController>("Sheep", 3f, -1f);
+            bits = new GameObject("Fur Bits").AddComponent<ParticleSystem>();
+            bits.transform.parent = sheep.transform;
+            pile = new GameObject("Fur Pile");
+            pile.AddComponent<GerFurPile>();
+            GameObject tuft = new GameObject("Tuft");
+            tuft.transform.parent = pile.transform;
+            fur = tuft.AddComponent<SpriteRenderer>();
+            sheep.furPile = pile;
+        });
+        bits.Stop();
+        Play(sheep, "Idle");
+        Host.StepSeconds(0.5f);
+        Assert.False(fur.enabled);
+        Assert.False(bits.isPlaying);
+
+        Play(sheep, "IdleSheared");
+        Host.Step();
+        Assert.True(fur.enabled);
+        Assert.True(bits.isPlaying);
+        Assert.Equal(new Vector3(3f, -1f, 0f), pile.transform.position);
+        Assert.Empty(Host.Errors);
+    }
 }

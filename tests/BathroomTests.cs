@@ -304,4 +304,32 @@ public class BathroomTests : WorldTest
         Assert.Equal(new Vector3(3, 0, 0), beater.transform.position);
         Assert.Empty(Host.Errors);
     }
+
+    // Tapping a dirty tile moves its Animator on; as it goes into a cleaner state the dirt overlay fades to that state's alpha.
+    [Fact]
+    public void CleaningAThingFadesItsDirtOverlayStateByState()
+    {
+        GameObject tile = null;
+        SpriteRenderer dirt = null;
+        Host.Build(() =>
+        {
+            InputCamera(6);
+            tile = Thing("Tile", new Vector2(2, 1));
+            tile.AddComponent<BoxCollider2D>();
+            tile.AddComponent<Animator>().Play("dirty");
+            tile.AddComponent<TapGesture>();
+            tile.AddComponent<PlayAnimationOnTap>().triggerWord = "aThirdClean";
+            dirt = Thing("Dirt", new Vector2(2, 1), tile).AddComponent<SpriteRenderer>();
+            tile.AddComponent<CleaningObjectController>().dirtySprite = dirt;
+        });
+        Host.StepSeconds(0.5f);
+        Assert.Equal(1f, dirt.color.a);
+
+        Tap(new Vector2(2, 1));
+        Assert.Equal(0.6f, dirt.color.a, 3);
+        tile.GetComponent<Animator>().SetTrigger("clean");
+        Host.Step();
+        Assert.Equal(0f, dirt.color.a);
+        Assert.Empty(Host.Errors);
+    }
 }

@@ -283,7 +283,7 @@ namespace TouchScript.Gestures
 
     public class GestureStateChangeEventArgs : EventArgs
     {
-        public GestureStateChangeEventArgs(Gesture.GestureState state)
+        internal GestureStateChangeEventArgs(Gesture.GestureState state)
         {
             State = state;
         }

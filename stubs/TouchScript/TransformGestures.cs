@@ -35,10 +35,6 @@ namespace TouchScript.Gestures.Simple
     public class SimplePanGesture : TouchScript.Gestures.PanGesture
     {
     }
-
-    public class SimpleScaleGesture : TouchScript.Gestures.ScaleGesture
-    {
-    }
 }
 
 namespace TouchScript.Gestures

@@ -1,4 +1,5 @@
-// Stand-in for Unity's Animator (with AnimatorStateInfo, AnimatorTransitionInfo) and legacy Animation: parameters and state names are kept, nothing moves.
+// Stand-in for Unity's Animator (with AnimatorStateInfo, AnimatorTransitionInfo) and legacy Animation: parameters and state names are kept, nothing moves;
+// a change of state is a transition from the old state to the new one for a quarter of a second.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -25,12 +26,22 @@ namespace UnityEngine
         }
     }
 
-    // There are no transitions, so no transition info names anything.
+    // Names the transition "From -> To" (either side bare or in the "Layer.State" form); outside a transition it names nothing.
     public struct AnimatorTransitionInfo
     {
+        private readonly string from;
+        private readonly string to;
+
+        internal AnimatorTransitionInfo(string from, string to)
+        {
+            this.from = from;
+            this.to = to;
+        }
+
         public bool IsName(string name)
         {
-            return false;
+            int arrow = name == null ? -1 : name.IndexOf(" -> ");
+            return arrow >= 0 && Animator.SameState(from, name.Substring(0, arrow)) && Animator.SameState(to, name.Substring(arrow + 4));
         }
     }
 
@@ -40,7 +51,12 @@ namespace UnityEngine
 
         // Kept in a list, which Instantiate copies, so a copy has its own parameters.
         private List<Parameter> parameters = new List<Parameter>();
+        private const float TransitionTime = 0.25f;
+
         private string currentState = string.Empty;
+        // The state left by the last change, and when the transition into the current one ends.
+        private string previousState = string.Empty;
+        private float transitionEnd = float.NegativeInfinity;
 
         private struct Parameter
         {
@@ -101,16 +117,27 @@ namespace UnityEngine
             return i >= 0 && parameters[i].Value is int ? (int)parameters[i].Value : 0;
         }
 
+        // A new state is the current one at once (what it shows starts with the transition) and is also the next one until the transition ends.
+        private void ChangeState(string stateName)
+        {
+            if (!SameState(currentState, stateName))
+            {
+                previousState = currentState;
+                transitionEnd = Time.time + TransitionTime;
+            }
+            currentState = stateName;
+        }
+
         // With no controller, a trigger is kept set and the state it names becomes the current one.
         public void SetTrigger(string name)
         {
             SetParameter(name, true);
-            currentState = name;
+            ChangeState(name);
         }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
         {
-            currentState = stateName;
+            ChangeState(stateName);
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -120,17 +147,17 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
         {
-            return new AnimatorStateInfo(null);
+            return new AnimatorStateInfo(IsInTransition(layerIndex) ? currentState : null);
         }
 
         public bool IsInTransition(int layerIndex)
         {
-            return false;
+            return Time.time < transitionEnd;
         }
 
         public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layerIndex)
         {
-            return new AnimatorTransitionInfo();
+            return IsInTransition(layerIndex) ? new AnimatorTransitionInfo(previousState, currentState) : new AnimatorTransitionInfo();
         }
     }
 

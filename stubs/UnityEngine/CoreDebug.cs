@@ -8,10 +8,6 @@ namespace UnityEngine
         public static void Log(object message)
         {
             Host.Logs.Add(message == null ? "Null" : message.ToString());
-            if (Host.EchoLog)
-            {
-                Console.WriteLine(message);
-            }
         }
 
         public static void Log(object message, Object context)
@@ -51,10 +47,6 @@ namespace UnityEngine
         }
 
         public static void DrawRay(Vector3 start, Vector3 dir, Color color)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration)
         {
         }
 

@@ -79,7 +79,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Space = 32,
         C = 99,
         Escape = 27,
@@ -93,22 +92,14 @@ namespace UnityEngine
 
     public enum DeviceOrientation
     {
-        Unknown = 0,
-        Portrait = 1,
-        PortraitUpsideDown = 2,
         LandscapeLeft = 3,
-        LandscapeRight = 4,
-        FaceUp = 5,
-        FaceDown = 6
+        LandscapeRight = 4
     }
 
     public enum ScreenOrientation
     {
-        Portrait = 1,
-        PortraitUpsideDown = 2,
         LandscapeLeft = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5
+        LandscapeRight = 4
     }
 
     public static class Input

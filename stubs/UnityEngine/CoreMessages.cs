@@ -56,11 +56,6 @@ namespace UnityEngine
             return found;
         }
 
-        internal static bool Has(MonoBehaviour script, string name)
-        {
-            return Find(script.GetType(), name, 0) != null;
-        }
-
         // Calls the message; an exception thrown by the script is logged and the caller goes on, as in Unity.
         internal static object Call(MonoBehaviour script, string name, object arg, bool hasArg)
         {
@@ -178,16 +173,6 @@ namespace UnityEngine
             {
                 Collect(child.gameObject, all);
             }
-        }
-
-        internal static void Upwards(GameObject go, string name, object arg, SendMessageOptions options, bool hasArg)
-        {
-            bool received = false;
-            for (Transform t = go.transform; t != null; t = t.parent)
-            {
-                received |= SendTo(t.gameObject, name, arg, hasArg);
-            }
-            Require(received, name, options);
         }
     }
 }

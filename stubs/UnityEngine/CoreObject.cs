@@ -111,11 +111,6 @@ namespace UnityEngine
             return Prefabs.Copy(original, position, rotation, null);
         }
 
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Prefabs.Copy(original, null, null, parent);
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Prefabs.Copy(original, null, null, null);
@@ -131,7 +126,7 @@ namespace UnityEngine
             return (T)FindObjectOfType(typeof(T));
         }
 
-        public static Object FindObjectOfType(Type type)
+        internal static Object FindObjectOfType(Type type)
         {
             return FindObjectsOfType(type).FirstOrDefault();
         }
@@ -141,7 +136,7 @@ namespace UnityEngine
             return FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
         }
 
-        public static Object[] FindObjectsOfType(Type type)
+        internal static Object[] FindObjectsOfType(Type type)
         {
             List<Object> found = new List<Object>();
             foreach (GameObject go in PlayerLoop.Objects)
@@ -311,12 +306,7 @@ namespace UnityEngine
             return (T)(object)GetComponent(typeof(T));
         }
 
-        public Component GetComponent(string type)
-        {
-            return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
-        }
-
-        public Component[] GetComponents(Type type)
+        internal Component[] GetComponents(Type type)
         {
             return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
         }
@@ -331,17 +321,12 @@ namespace UnityEngine
             return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         }
 
-        public Component GetComponentInChildren(Type type)
-        {
-            return GetComponentsInChildren(type).FirstOrDefault();
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
         }
 
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+        internal Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
         {
             List<Component> found = new List<Component>();
             CollectInChildren(this, type, includeInactive, found);
@@ -361,7 +346,7 @@ namespace UnityEngine
             }
         }
 
-        public T GetComponentInParent<T>()
+        internal T GetComponentInParent<T>()
         {
             return GetComponentsInParent<T>().FirstOrDefault();
         }
@@ -387,31 +372,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options)
         {
             Messages.Send(this, methodName, null, options, false);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            Messages.Broadcast(this, methodName, parameter, options, parameter != null);
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            Messages.Broadcast(this, methodName, null, options, false);
-        }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            Messages.Upwards(this, methodName, value, options, value != null);
-        }
-
-        public void SendMessageUpwards(string methodName, SendMessageOptions options)
-        {
-            Messages.Upwards(this, methodName, null, options, false);
-        }
-
-        public bool CompareTag(string tagName)
-        {
-            return tag == tagName;
         }
 
         public static GameObject Find(string name)
@@ -504,16 +464,6 @@ namespace UnityEngine
             return gameObjectValue.GetComponent<T>();
         }
 
-        public Component GetComponent(string type)
-        {
-            return gameObjectValue.GetComponent(type);
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            return gameObjectValue.GetComponents(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return gameObjectValue.GetComponents<T>();
@@ -524,29 +474,14 @@ namespace UnityEngine
             return gameObjectValue.GetComponentInChildren<T>(includeInactive);
         }
 
-        public Component GetComponentInChildren(Type type)
-        {
-            return gameObjectValue.GetComponentInChildren(type);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return gameObjectValue.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            return gameObjectValue.GetComponentsInChildren(type, includeInactive);
-        }
-
         public T GetComponentInParent<T>()
         {
             return gameObjectValue.GetComponentInParent<T>();
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            return gameObjectValue.GetComponentsInParent<T>(includeInactive);
         }
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
@@ -562,21 +497,6 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             Messages.Broadcast(gameObjectValue, methodName, parameter, options, parameter != null);
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            Messages.Broadcast(gameObjectValue, methodName, null, options, false);
-        }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            Messages.Upwards(gameObjectValue, methodName, value, options, value != null);
-        }
-
-        public void SendMessageUpwards(string methodName, SendMessageOptions options)
-        {
-            Messages.Upwards(gameObjectValue, methodName, null, options, false);
         }
     }
 
@@ -602,7 +522,7 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled
+        internal bool isActiveAndEnabled
         {
             get { return enabledValue && gameObjectValue != null && gameObjectValue.activeInHierarchy; }
         }
@@ -661,14 +581,6 @@ namespace UnityEngine
                 {
                     co.Stop();
                 }
-            }
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.Stop();
             }
         }
 

@@ -14,11 +14,11 @@ namespace UnityEngine
     {
         public string text { get; internal set; }
 
-        public TextAsset()
+        internal TextAsset()
         {
         }
 
-        public TextAsset(string text)
+        internal TextAsset(string text)
         {
             this.text = text;
         }
@@ -49,7 +49,7 @@ namespace UnityEngine
             return Load(path, typeof(T)) as T;
         }
 
-        public static Object Load(string path, Type type)
+        internal static Object Load(string path, Type type)
         {
             Object found;
             if (loaded.TryGetValue((path, type), out found))
@@ -193,7 +193,7 @@ namespace UnityEngine
                 foreach (JsonElement c in components.EnumerateArray())
                 {
                     Type type = FindType(c.GetProperty("type").GetString());
-                    Component component = go.GetComponent(type) ?? go.AddComponent(type);
+                    Component component = Array.Find(go.GetComponents(type), x => !values.Exists(v => v.Item1 == x)) ?? go.AddComponent(type);
                     values.Add((component, c));
                 }
             }

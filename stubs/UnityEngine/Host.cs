@@ -10,9 +10,8 @@ namespace UnityEngine
         public static readonly List<string> Logs = new List<string>();
         public static readonly List<string> Errors = new List<string>();
         public static readonly List<string> ExternalEvals = new List<string>();
-        public static readonly List<string> OpenedUrls = new List<string>();
-        public static bool QuitRequested;
-        public static bool EchoLog;
+        internal static readonly List<string> OpenedUrls = new List<string>();
+        internal static bool QuitRequested;
 
         // A fresh world: no objects, scenes or builders, time and input at zero, PlayerPrefs in the given folder.
         public static void Reset(string prefsFolder = null)

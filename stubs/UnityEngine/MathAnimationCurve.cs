@@ -1,16 +1,10 @@
 // Stand-in for Unity's AnimationCurve and Keyframe: keys evaluated by straight lines between them.
 namespace UnityEngine
 {
-    public struct Keyframe
+    internal struct Keyframe
     {
         public float time;
         public float value;
-
-        public Keyframe(float time, float value)
-        {
-            this.time = time;
-            this.value = value;
-        }
     }
 
     public class AnimationCurve
@@ -20,22 +14,6 @@ namespace UnityEngine
         public AnimationCurve()
         {
             m_Keys = new Keyframe[0];
-        }
-
-        public AnimationCurve(params Keyframe[] keys)
-        {
-            this.keys = keys;
-        }
-
-        // Kept sorted by time.
-        public Keyframe[] keys
-        {
-            get { return (Keyframe[])m_Keys.Clone(); }
-            set
-            {
-                m_Keys = value == null ? new Keyframe[0] : (Keyframe[])value.Clone();
-                System.Array.Sort(m_Keys, (p, q) => p.time.CompareTo(q.time));
-            }
         }
 
         // Clamped to the first and last keys; 0 with no keys.

@@ -19,31 +19,16 @@ namespace UnityEngine
             this.height = height;
         }
 
-        public Rect(Vector2 position, Vector2 size)
-        {
-            x = position.x;
-            y = position.y;
-            width = size.x;
-            height = size.y;
-        }
-
-        public Vector2 position
-        {
-            get { return new Vector2(x, y); }
-            set { x = value.x; y = value.y; }
-        }
-
         public Vector2 size
         {
             get { return new Vector2(width, height); }
             set { width = value.x; height = value.y; }
         }
 
-        public Vector2 center { get { return new Vector2(x + width / 2f, y + height / 2f); } }
-        public float xMin { get { return x; } }
-        public float xMax { get { return x + width; } }
-        public float yMin { get { return y; } }
-        public float yMax { get { return y + height; } }
+        internal float xMin { get { return x; } }
+        internal float xMax { get { return x + width; } }
+        internal float yMin { get { return y; } }
+        internal float yMax { get { return y + height; } }
 
         // Min edges inclusive, max edges exclusive; a negative size contains nothing, as in Unity.
         public bool Contains(Vector2 point)
@@ -51,16 +36,8 @@ namespace UnityEngine
             return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
         }
 
-        public bool Contains(Vector3 point)
-        {
-            return Contains(new Vector2(point.x, point.y));
-        }
-
-        public static bool operator ==(Rect a, Rect b) { return a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height; }
-        public static bool operator !=(Rect a, Rect b) { return !(a == b); }
-
-        public bool Equals(Rect other) { return this == other; }
-        public override bool Equals(object other) { return other is Rect && this == (Rect)other; }
+        public bool Equals(Rect other) { return x == other.x && y == other.y && width == other.width && height == other.height; }
+        public override bool Equals(object other) { return other is Rect && Equals((Rect)other); }
         public override int GetHashCode() { return x.GetHashCode() ^ (width.GetHashCode() << 2) ^ (y.GetHashCode() >> 2) ^ (height.GetHashCode() >> 1); }
 
         public override string ToString()
@@ -110,7 +87,7 @@ namespace UnityEngine
             set { SetMinMax(min, value); }
         }
 
-        public void SetMinMax(Vector3 min, Vector3 max)
+        internal void SetMinMax(Vector3 min, Vector3 max)
         {
             m_Extents = (max - min) * 0.5f;
             m_Center = min + m_Extents;
@@ -132,7 +109,7 @@ namespace UnityEngine
             return lo.x <= ohi.x && hi.x >= olo.x && lo.y <= ohi.y && hi.y >= olo.y && lo.z <= ohi.z && hi.z >= olo.z;
         }
 
-        public void Encapsulate(Vector3 point)
+        internal void Encapsulate(Vector3 point)
         {
             Vector3 lo = min;
             Vector3 hi = max;
@@ -146,19 +123,10 @@ namespace UnityEngine
             Encapsulate(bounds.center + bounds.extents);
         }
 
-        public void Expand(float amount)
-        {
-            amount *= 0.5f;
-            m_Extents += new Vector3(amount, amount, amount);
-        }
-
         public void Expand(Vector3 amount)
         {
             m_Extents += amount * 0.5f;
         }
-
-        public static bool operator ==(Bounds a, Bounds b) { return a.center == b.center && a.extents == b.extents; }
-        public static bool operator !=(Bounds a, Bounds b) { return !(a == b); }
 
         public bool Equals(Bounds other) { return m_Center.Equals(other.m_Center) && m_Extents.Equals(other.m_Extents); }
         public override bool Equals(object other) { return other is Bounds && Equals((Bounds)other); }
@@ -175,7 +143,7 @@ namespace UnityEngine
         private Vector3 m_Origin;
         private Vector3 m_Direction;
 
-        public Ray(Vector3 origin, Vector3 direction)
+        internal Ray(Vector3 origin, Vector3 direction)
         {
             m_Origin = origin;
             m_Direction = direction.normalized;

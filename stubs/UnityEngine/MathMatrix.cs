@@ -6,12 +6,12 @@ namespace UnityEngine
 {
     public struct Matrix4x4
     {
-        public float m00, m01, m02, m03;
-        public float m10, m11, m12, m13;
-        public float m20, m21, m22, m23;
-        public float m30, m31, m32, m33;
+        internal float m00, m01, m02, m03;
+        internal float m10, m11, m12, m13;
+        internal float m20, m21, m22, m23;
+        internal float m30, m31, m32, m33;
 
-        public static Matrix4x4 identity
+        internal static Matrix4x4 identity
         {
             get
             {
@@ -24,16 +24,16 @@ namespace UnityEngine
             }
         }
 
-        public static Matrix4x4 zero { get { return new Matrix4x4(); } }
+        internal static Matrix4x4 zero { get { return new Matrix4x4(); } }
 
-        public float this[int row, int column]
+        internal float this[int row, int column]
         {
             get { return this[row + column * 4]; }
             set { this[row + column * 4] = value; }
         }
 
         // Column-major index, as in Unity.
-        public float this[int index]
+        internal float this[int index]
         {
             get
             {
@@ -98,7 +98,7 @@ namespace UnityEngine
         }
 
         // OpenGL-style projections, as Unity's Camera.projectionMatrix holds them.
-        public static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar)
+        internal static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar)
         {
             Matrix4x4 m = identity;
             m.m00 = 2f / (right - left);
@@ -110,7 +110,7 @@ namespace UnityEngine
             return m;
         }
 
-        public static Matrix4x4 Perspective(float fov, float aspect, float zNear, float zFar)
+        internal static Matrix4x4 Perspective(float fov, float aspect, float zNear, float zFar)
         {
             float f = 1f / (float)Math.Tan(fov * Mathf.Deg2Rad * 0.5f);
             Matrix4x4 m = new Matrix4x4();
@@ -122,7 +122,7 @@ namespace UnityEngine
             return m;
         }
 
-        public Matrix4x4 inverse
+        internal Matrix4x4 inverse
         {
             get
             {
@@ -173,7 +173,7 @@ namespace UnityEngine
             return new Vector3(x * w, y * w, z * w);
         }
 
-        public Vector3 MultiplyPoint3x4(Vector3 p)
+        internal Vector3 MultiplyPoint3x4(Vector3 p)
         {
             return new Vector3(
                 m00 * p.x + m01 * p.y + m02 * p.z + m03,
@@ -181,7 +181,7 @@ namespace UnityEngine
                 m20 * p.x + m21 * p.y + m22 * p.z + m23);
         }
 
-        public Vector3 MultiplyVector(Vector3 v)
+        internal Vector3 MultiplyVector(Vector3 v)
         {
             return new Vector3(
                 m00 * v.x + m01 * v.y + m02 * v.z,

@@ -27,7 +27,7 @@ namespace UnityEngine
             set { this = Euler(value); }
         }
 
-        public static float Dot(Quaternion a, Quaternion b)
+        internal static float Dot(Quaternion a, Quaternion b)
         {
             return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
         }

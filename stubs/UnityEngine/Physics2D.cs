@@ -47,7 +47,7 @@ namespace UnityEngine
             return (ignoredLayers[layer1] & (1 << layer2)) != 0;
         }
 
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        internal static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
         {
             if (!ValidLayer(layer1) || !ValidLayer(layer2))
             {
@@ -111,11 +111,6 @@ namespace UnityEngine
         }
 
         // --- Queries ---
-
-        public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = DefaultRaycastLayers, float minDepth = float.NegativeInfinity, float maxDepth = float.PositiveInfinity)
-        {
-            return Query(layerMask, minDepth, maxDepth, c => c.OverlapPoint(point)).ToArray();
-        }
 
         public static int OverlapPointNonAlloc(Vector2 point, Collider2D[] results, int layerMask = DefaultRaycastLayers, float minDepth = float.NegativeInfinity, float maxDepth = float.PositiveInfinity)
         {

@@ -39,11 +39,6 @@ namespace UnityEngine
             contactPoints = contacts ?? new ContactPoint2D[0];
         }
 
-        internal Collider2D collider
-        {
-            get { return otherCollider; }
-        }
-
         public GameObject gameObject
         {
             get { return otherCollider != null ? otherCollider.gameObject : null; }

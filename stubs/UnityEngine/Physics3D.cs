@@ -19,13 +19,11 @@ namespace UnityEngine
     public struct RaycastHit
     {
         private Collider hitCollider;
-        private Vector3 hitPoint;
         private float hitDistance;
 
-        internal RaycastHit(Collider collider, Vector3 point, float distance)
+        internal RaycastHit(Collider collider, float distance)
         {
             hitCollider = collider;
-            hitPoint = point;
             hitDistance = distance;
         }
 
@@ -37,11 +35,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return hitCollider != null ? hitCollider.transform : null; }
-        }
-
-        internal Vector3 point
-        {
-            get { return hitPoint; }
         }
 
         internal float distance
@@ -420,7 +413,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                hitInfo = new RaycastHit(collider, origin + direction * distance, distance);
+                hitInfo = new RaycastHit(collider, distance);
                 hit = true;
             }
             return hit;

@@ -129,7 +129,7 @@ namespace UnityEngine
             shaderValue = shader;
         }
 
-        public Material(Material source)
+        internal Material(Material source)
         {
             name = source.name;
             colorValue = source.colorValue;

@@ -33,11 +33,6 @@ namespace UnityEngine.EventSystems
             }
         }
 
-        public bool IsPointerOverGameObject()
-        {
-            return false;
-        }
-
         public bool IsPointerOverGameObject(int pointerId)
         {
             return false;
