@@ -11,15 +11,6 @@ public class CameraAreaTests : WorldTest
     private CameraManager manager;
     private Camera hud;
 
-    private static SCR_CameraTargetArea Area(string name, Vector2 center, Vector2 size)
-    {
-        GameObject area = new GameObject(name);
-        area.transform.position = center;
-        area.transform.localScale = new Vector3(size.x, size.y, 1f);
-        area.AddComponent<BoxCollider2D>();
-        return area.AddComponent<SCR_CameraTargetArea>();
-    }
-
     // A room as a scene holds it: its setup data with the main area, and the camera that frames it.
     private void Room(SCR_CameraTargetArea main)
     {

@@ -12,15 +12,6 @@ public class HudMoreTests : WorldTest
     private ActionPanel panel;
     private Camera hud;
 
-    private static SCR_CameraTargetArea Area(string name, Vector2 center, Vector2 size)
-    {
-        GameObject area = new GameObject(name);
-        area.transform.position = center;
-        area.transform.localScale = new Vector3(size.x, size.y, 1f);
-        area.AddComponent<BoxCollider2D>();
-        return area.AddComponent<SCR_CameraTargetArea>();
-    }
-
     // A room 16 x 12 at the origin: its setup data, and the main camera (with input) that frames it.
     private void Room()
     {

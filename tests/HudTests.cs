@@ -10,15 +10,6 @@ public class HudTests : WorldTest
     private CameraManager manager;
     private Camera hud;
 
-    private static SCR_CameraTargetArea Area(string name, Vector2 center, Vector2 size)
-    {
-        GameObject area = new GameObject(name);
-        area.transform.position = center;
-        area.transform.localScale = new Vector3(size.x, size.y, 1f);
-        area.AddComponent<BoxCollider2D>();
-        return area.AddComponent<SCR_CameraTargetArea>();
-    }
-
     private static Camera ReceivingCamera(string name, Vector3 position, float depth)
     {
         GameObject cameraObject = new GameObject(name);

@@ -37,6 +37,16 @@ public abstract class WorldTest : IDisposable
         return camera;
     }
 
+    // A camera target area of the given centre and size (a scaled unit box).
+    protected static SCR_CameraTargetArea Area(string name, Vector2 center, Vector2 size)
+    {
+        GameObject area = new GameObject(name);
+        area.transform.position = center;
+        area.transform.localScale = new Vector3(size.x, size.y, 1f);
+        area.AddComponent<BoxCollider2D>();
+        return area.AddComponent<SCR_CameraTargetArea>();
+    }
+
     // The AudioManager that colliding SCR_InGameObjects report to, with its two sources.
     protected static AudioManager Audio()
     {
