@@ -513,11 +513,12 @@ public class AnimalController : MonoBehaviour {
 			
 			//switch off audiosource if not moving
 			if(info.IsTag("move") || info.IsTag("run") || info.IsTag("trot") || info.IsTag("rest")){
-				// Move, run, trot and rest keep their clip looping, and every other state stops
-				// the audio on every frame.
+				// Move, run, trot and rest keep their clip looping, eat plays its sound once, and
+				// every other state stops the audio on every frame.
 				animalAudioSource.loop = true;
 			}else{
 			animalAudioSource.loop = false;
+			if(!info.IsTag("eat"))
 			animalAudioSource.Stop();
 			}
 		}

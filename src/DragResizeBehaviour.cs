@@ -1,5 +1,6 @@
 public enum DragResizeBehaviour
 {
+    Auto,
     On,
     Off
 }

@@ -1,5 +1,5 @@
-// Only sun is referenced by the scripts.
 public enum WeatherStates
 {
-    sun
+    sun,
+    snow
 }

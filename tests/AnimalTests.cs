@@ -81,6 +81,15 @@ public class AnimalTests : WorldTest
         Assert.False(Spine(goat).GetCurrentLoop(0));
         Assert.Equal(new[] { "idle" }, Spine(goat).GetQueuedNames(0));
 
+        // Eating plays its sound out once.
+        goat.eatingSound = Resources.Load<AudioClip>("Munch");
+        Play(goat, "eat");
+        Host.StepSeconds(0.5f);
+        Assert.Same(goat.eatingSound, voice.clip);
+        Assert.True(voice.isPlaying);
+        Host.StepSeconds(0.6f);
+        Assert.False(voice.isPlaying);
+
         Play(goat, "idle");
         Assert.Equal("idle", Spine(goat).GetCurrentName(0));
         Assert.False(voice.isPlaying);

@@ -177,6 +177,27 @@ public class InputTests : WorldTest
     }
 
     [Fact]
+    public void OnlyAnObjectSmallerThanTheThresholdGrowsWhileHeld()
+    {
+        Room();
+        GameObject cup = null, chest = null;
+        Host.Build(() =>
+        {
+            cup = Thing<SCR_InGameObject>("cup", new Vector2(-3, 0));
+            chest = Thing<SCR_InGameObject>("chest", new Vector2(3, 0));
+            chest.GetComponent<BoxCollider2D>().size = new Vector2(3, 3);
+            cup.GetComponent<Rigidbody2D>().gravityScale = chest.GetComponent<Rigidbody2D>().gravityScale = 0;
+        });
+
+        Drag(new Vector2(-3, 0), new Vector2(-3, 1), 10, release: false);
+        Assert.True(cup.transform.localScale.x > 1.3f, "cup at " + cup.transform.localScale);
+        Release(ScreenPoint(new Vector2(-3, 1)));
+        Drag(new Vector2(3, 0), new Vector2(3, 1), 10, release: false);
+        Assert.True(chest.GetComponent<SCR_InGameObject>().IsDragging);
+        Assert.Equal(1f, chest.transform.localScale.x, 3);
+    }
+
+    [Fact]
     public void APressOnASpawnerMakesACopyThatTheFingerDragsAway()
     {
         Room();

@@ -27,7 +27,7 @@ public class WaterTests : WorldTest
         }
     }
 
-    // A cup filled by dragging the full pitcher over it, once, and drunk with a tap.
+    // A cup filled by dragging the full pitcher over it, once, and drunk with a tap, to the generic drink sound.
     [Fact]
     public void ACupFillsWhenThePitcherIsDraggedOverItOnceAndIsDrunkOnATap()
     {
@@ -49,7 +49,6 @@ public class WaterTests : WorldTest
             go.AddComponent<BoxCollider2D>();
             cup = go.AddComponent<SCR_Fillable>();
             cup.EmptyGraphic = Child(go, "empty");
-            cup.DrinkAudio = Resources.Load<AudioClip>("Drink");
             water = new FillableData { FillObjectName = "PitcherFull", OnFillGlobalEvent = "CupFilled", Graphic = Child(go, "water") };
             cup.FillTypes = new[] { water };
         });

@@ -7,9 +7,6 @@ using Xunit;
 // J25: weather fades in and out; accents, lights, clocks, eyes and plants move.
 public class WeatherTests : WorldTest
 {
-    // The scripts name only sun; a scene's other states are numbers.
-    private const WeatherStates Snow = (WeatherStates)1;
-
     private static SpriteRenderer Sprite(string name, Vector3 at, Color color)
     {
         GameObject go = new GameObject(name);
@@ -36,20 +33,20 @@ public class WeatherTests : WorldTest
             new GameObject("Weather").AddComponent<CUSTOM_WeatherStates>();
             GameObject cloud = new GameObject("Cloud");
             snowing = cloud.AddComponent<TRIGGER_OnDirectEvent>();
-            cloud.AddComponent<CUSTOM_SetWeather>().ToWeather = Snow;
+            cloud.AddComponent<CUSTOM_SetWeather>().ToWeather = WeatherStates.snow;
             sunny = cloud.AddComponent<TRIGGER_OnDirectEvent>();
             cloud.AddComponent<CUSTOM_SetWeather>().ToWeather = WeatherStates.sun;
             flakes = Sprite("Flakes", new Vector3(0, 2, 0), Color.clear);
             flakes.transform.localScale = new Vector3(0.2f, 0.2f, 1);
             CUSTOM_FadeWeather fade = flakes.gameObject.AddComponent<CUSTOM_FadeWeather>();
-            fade.stateFadeIn = Snow;
+            fade.stateFadeIn = WeatherStates.snow;
             fade.waitMax = 0.5f;
             fade.speedMin = fade.speedMax = 1;
             fade.TargetAlpha = 0.8f;
             fade.scaleUp = true;
             fade.moveUp = true;
             drift = Sprite("Drift", new Vector3(0, -3, 0), Color.clear);
-            drift.gameObject.AddComponent<CUSTOM_Snow>().stateFadeIn = Snow;
+            drift.gameObject.AddComponent<CUSTOM_Snow>().stateFadeIn = WeatherStates.snow;
         });
         Host.StepSeconds(2);
         Assert.Equal(0, flakes.color.a);

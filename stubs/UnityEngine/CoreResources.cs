@@ -27,6 +27,12 @@ namespace UnityEngine
     public static class Resources
     {
         private static readonly string[] TextExtensions = { ".txt", ".strings", ".xml", ".json", ".bytes", ".csv" };
+        // Blank placeholder files of art that the scripts load by name without a type: the extension tells the type.
+        private static readonly Dictionary<string, Type> ArtExtensions = new Dictionary<string, Type>
+        {
+            { ".wav", typeof(AudioClip) },
+            { ".mat", typeof(Material) },
+        };
         private static readonly Dictionary<(string, Type), Object> loaded = new Dictionary<(string, Type), Object>();
 
         internal static string Root
@@ -76,6 +82,16 @@ namespace UnityEngine
                     if (File.Exists(file + extension))
                     {
                         return new TextAsset(File.ReadAllText(file + extension)) { name = Path.GetFileName(path) };
+                    }
+                }
+            }
+            if (type == typeof(Object))
+            {
+                foreach (KeyValuePair<string, Type> art in ArtExtensions)
+                {
+                    if (File.Exists(file + art.Key))
+                    {
+                        type = art.Value;
                     }
                 }
             }
