@@ -204,8 +204,10 @@ public class InputTests : WorldTest
         GameObject spawner = null;
         Host.Build(() =>
         {
+            // The cup stands on a saucer, so it keeps a record of the saucer that the copy takes along.
             GameObject cup = Thing<SCR_InGameObject>("cup", new Vector2(40, 40));
             cup.GetComponent<Rigidbody2D>().gravityScale = 0;
+            Thing<SCR_InGameObject>("saucer", new Vector2(40, 39.5f)).GetComponent<Rigidbody2D>().gravityScale = 0;
             spawner = Thing<SCR_InteractObject>("shelf", new Vector2(-3, -3));
             spawner.AddComponent<TRIGGER_OnDown>();
             spawner.AddComponent<ACTION_SpawnAndDrag>().Spawn = cup;

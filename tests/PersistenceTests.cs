@@ -162,6 +162,29 @@ public class PersistenceTests : WorldTest
         Assert.InRange(data.CurrentTimeOfDay, 200f, 201f);
     }
 
+    // Without leaving the room: the player paused and then ended by the device, or quit, keeps what was set.
+    [Fact]
+    public void APauseOrAQuitInTheRoomKeepsItsStateForTheRestart()
+    {
+        RegisterGer();
+        Enter("Ger Exterior");
+        rope.ExternalActivate();
+        Host.Pause(true);
+        Host.Reset(PrefsFolder);
+        RegisterGer();
+        Enter("Ger Exterior");
+        Assert.False(cover.activeSelf);
+
+        rope.ExternalActivate();
+        Host.Quit();
+        Assert.Empty(Object.FindObjectsOfType<GameObject>());
+        Assert.Empty(Host.Errors);
+        Host.Reset(PrefsFolder);
+        RegisterGer();
+        Enter("Ger Exterior");
+        Assert.True(cover.activeSelf);
+    }
+
     // A restart is a fresh world on the same PlayerPrefs file; a fresh world on a new file (another install) shows that
     // nothing of the first run is kept in memory.
     [Fact]

@@ -370,7 +370,53 @@ namespace UnityEngine
             }
         }
 
-        // One frame: fixed steps, Update, coroutines, LateUpdate, end of frame, destruction, scene loads.
+        // The player's pause and quit messages go to every script on an active object, enabled or not.
+        internal static void SendToAll(string message, object arg)
+        {
+            foreach (MonoBehaviour script in Scripts.ToArray())
+            {
+                if (!script.destroyed && script.gameObject.activeInHierarchy)
+                {
+                    Messages.Invoke(script, message, arg);
+                }
+            }
+        }
+
+        // The player quits: OnApplicationQuit, then every script is disabled, then every object destroyed.
+        internal static void Quit()
+        {
+            Host.QuitRequested = false;
+            SendToAll("OnApplicationQuit", null);
+            foreach (MonoBehaviour script in Scripts.ToArray())
+            {
+                if (Runs(script))
+                {
+                    script.enabled = false;
+                }
+            }
+            foreach (GameObject root in Objects.Where(go => go.transform.parent == null).ToArray())
+            {
+                DestroyNow(root);
+            }
+            destroyQueue.Clear();
+        }
+
+        // Rendering: each enabled camera in depth order tells its scripts OnPreRender; nothing is drawn.
+        private static void PreRender()
+        {
+            foreach (Camera camera in Object.FindObjectsOfType<Camera>().Where(c => c.enabled).OrderBy(c => c.depth))
+            {
+                foreach (MonoBehaviour script in camera.GetComponents<MonoBehaviour>())
+                {
+                    if (script.started && Runs(script))
+                    {
+                        Messages.Invoke(script, "OnPreRender");
+                    }
+                }
+            }
+        }
+
+        // One frame: fixed steps, Update, coroutines, LateUpdate, rendering, end of frame, destruction, scene loads, a quit.
         internal static void Frame()
         {
             Time.BeginFrame();
@@ -391,9 +437,14 @@ namespace UnityEngine
             // As in Unity, a script added during Update starts before its first LateUpdate, in the same frame.
             StartPending();
             Broadcast("LateUpdate");
+            PreRender();
             ResumeCoroutines(Coroutine.Wait.EndOfFrame);
             ProcessDestroys();
             Scenes.ProcessPendingLoad();
+            if (Host.QuitRequested)
+            {
+                Quit();
+            }
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -486,7 +487,9 @@ namespace UnityEngine
             }
             if (!engine && type.IsClass && type.IsSerializable)
             {
-                object copy = Activator.CreateInstance(type, true);
+                // As the engine's serializer, a class with no parameterless constructor is made without calling one.
+                object copy = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                    ? Activator.CreateInstance(type, true) : RuntimeHelpers.GetUninitializedObject(type);
                 CopyFields(value, copy, type, map, true);
                 return copy;
             }

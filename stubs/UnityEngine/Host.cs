@@ -1,4 +1,5 @@
-// The host's side of the engine stand-in: what Unity's player does around the scripts (frames, input, scenes, a fresh world).
+// The host's side of the engine stand-in: what Unity's player does around the scripts (frames, input, scenes, pause and quit,
+// a fresh world).
 // Only the example and the tests call it.
 using System;
 using System.Collections.Generic;
@@ -53,6 +54,18 @@ namespace UnityEngine
         public static void StepSeconds(float seconds)
         {
             Step((int)System.Math.Ceiling(seconds / Time.FrameStep - 1e-4f));
+        }
+
+        // The player is sent to the background (true) or comes back (false).
+        public static void Pause(bool paused)
+        {
+            PlayerLoop.SendToAll("OnApplicationPause", paused);
+        }
+
+        // The player quits, as Application.Quit does at the end of its frame.
+        public static void Quit()
+        {
+            PlayerLoop.Quit();
         }
 
         // The scene's content, made when a scene of that name loads, as the scene file would hold it.
