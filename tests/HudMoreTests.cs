@@ -299,13 +299,14 @@ public class HudMoreTests : WorldTest
         Host.Build(() =>
         {
             GameObject panel = new GameObject("Panel", typeof(RectTransform));
+            panel.transform.SetParent(Overlay().transform);
             panel.transform.position = new Vector3(-300f, 0f, 0f);
             tray = panel.AddComponent<SlideSideBar>();
             tray.rectTrans = panel.GetComponent<RectTransform>();
-            tray.openButton = Child<Button>(panel.transform, "Open");
+            tray.openButton = UiButton(panel.transform, "Open", new Vector2(400f, 700f), tray.OpenTray);
             tray.keyButton = Child<Image>(panel.transform, "Key");
             tray.keyButton.gameObject.AddComponent<Animator>();
-            tray.openButtonIphone = Child<Button>(panel.transform, "Open iPhone");
+            tray.openButtonIphone = UiButton(panel.transform, "Open iPhone", new Vector2(400f, 700f), tray.OpenTray);
             tray.keyButtonIphone = Child<Image>(panel.transform, "Key iPhone");
             tray.keyButtonIphone.gameObject.AddComponent<Animator>();
         });
@@ -316,12 +317,13 @@ public class HudMoreTests : WorldTest
         Assert.False((phone ? tray.openButton : tray.openButtonIphone).gameObject.activeSelf);
         Assert.Equal(0f, tray.transform.position.x);
 
-        tray.OpenTray();
+        Button open = phone ? tray.openButtonIphone : tray.openButton;
+        PressUi(open);
         Assert.True(key.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(phone ? "KeyTurnIphone" : "KeyTurn"));
         Host.StepSeconds(0.8f);
         Assert.Equal(-300f, tray.transform.position.x, 1);
         Assert.True(key.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Default"));
-        tray.OpenTray();
+        PressUi(open);
         Host.StepSeconds(0.8f);
         Assert.Equal(0f, tray.transform.position.x, 1);
         Assert.Empty(Host.Errors);

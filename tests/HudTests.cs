@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
-// The HUD over a room: the action panel (J16), the reveal slider (J15) and the settings sidebar (J17).
+// The HUD over a room: the action panel (J16), the reveal slider (J15) and the settings sidebar (J17); a touch on a HUD
+// button stays out of the room (J5).
 public class HudTests : WorldTest
 {
     private SetupData data;
@@ -195,12 +197,12 @@ public class HudTests : WorldTest
         Assert.InRange(left.rect.width, 0.05f, 0.1f);
         Assert.Empty(Host.Errors);
     }
-    private static T Button<T>(Transform parent, string name, bool selected, out CUSTOM_ColoredObject colored) where T : Component
+    // A sidebar button coloured with the accent while selected.
+    private static CUSTOM_ColoredObject Coloured(Button button, bool selected)
     {
-        UnityEngine.UI.Image image = Child<UnityEngine.UI.Image>(parent, name);
-        colored = image.gameObject.AddComponent<CUSTOM_ColoredObject>();
+        CUSTOM_ColoredObject colored = button.gameObject.AddComponent<CUSTOM_ColoredObject>();
         colored.isSelected = selected;
-        return image.gameObject.AddComponent<T>();
+        return colored;
     }
 
     [Fact]
@@ -210,58 +212,66 @@ public class HudTests : WorldTest
         Color orange = new Color(243f / 255f, 161f / 255f, 0f);
         Color blue = new Color(30f / 255f, 193f / 255f, 214f / 255f);
         CUSTOM_SlideSidebar tray = null;
-        CUSTOM_ColorButton accent = null;
+        Button key = null, accent = null, sound = null, labels = null;
         CUSTOM_ColoredObject soundColour = null;
         CUSTOM_ColoredObject labelColour = null;
-        CUSTOM_ToggleSound sound = null;
-        CUSTOM_ToggleLanguages labels = null;
         Host.Build(() =>
         {
-            GameObject canvas = new GameObject("iPad Canvas", typeof(SCR_PersistentSingleton));
+            Canvas canvas = Overlay("iPad Canvas");
+            canvas.gameObject.AddComponent<SCR_PersistentSingleton>();
             GameObject panel = new GameObject("Panel", typeof(RectTransform));
             panel.transform.SetParent(canvas.transform);
             panel.transform.position = new Vector3(-300f, 0f, 0f);
             tray = panel.AddComponent<CUSTOM_SlideSidebar>();
             tray.rectTrans = panel.GetComponent<RectTransform>();
-            tray.keyButton = Child<UnityEngine.UI.Image>(panel.transform, "Key");
-            tray.keyButton.gameObject.AddComponent<Animator>();
+            key = tray.openButton = UiButton(panel.transform, "Key", new Vector2(400f, 700f), tray.OpenTray);
+            tray.keyButton = key.GetComponent<Image>();
+            key.gameObject.AddComponent<Animator>();
             tray.keyAnimName = "KeyTurn";
-            accent = panel.AddComponent<CUSTOM_ColorButton>();
-            sound = Button<CUSTOM_ToggleSound>(panel.transform, "Sound", true, out soundColour);
-            sound.coloredObject = soundColour;
-            labels = Button<CUSTOM_ToggleLanguages>(panel.transform, "Labels", true, out labelColour);
-            labels.coloredObject = labelColour;
+            CUSTOM_ColorButton colours = panel.AddComponent<CUSTOM_ColorButton>();
+            accent = UiButton(panel.transform, "Colour", new Vector2(400f, 600f), () => colours.ChangeColor(true));
+            sound = UiButton(panel.transform, "Sound", new Vector2(400f, 500f));
+            CUSTOM_ToggleSound toggleSound = sound.gameObject.AddComponent<CUSTOM_ToggleSound>();
+            soundColour = toggleSound.coloredObject = Coloured(sound, true);
+            sound.onClick.AddListener(toggleSound.OnClick);
+            labels = UiButton(panel.transform, "Labels", new Vector2(400f, 400f));
+            CUSTOM_ToggleLanguages toggleLabels = labels.gameObject.AddComponent<CUSTOM_ToggleLanguages>();
+            labelColour = toggleLabels.coloredObject = Coloured(labels, true);
+            labels.onClick.AddListener(toggleLabels.OnClickButton);
+            labels.onClick.AddListener(labelColour.OnClickUI);
         });
         Host.Step();
         Assert.Equal(0f, tray.transform.position.x);
         Assert.Equal(orange, soundColour.GetColor());
 
-        tray.OpenTray();
+        PressUi(key);
         Host.StepSeconds(0.8f);
         Assert.Equal(-300f, tray.transform.position.x, 1);
-        tray.OpenTray();
+        PressUi(key);
         Host.StepSeconds(0.8f);
         Assert.Equal(0f, tray.transform.position.x, 1);
 
-        accent.ChangeColor();
+        PressUi(accent);
         Assert.Equal(blue, soundColour.GetColor());
         Assert.Equal(blue, labelColour.GetColor());
         Assert.Equal("30,193,214", External.DashboardGetColor());
 
-        sound.OnClick();
+        PressUi(sound);
         Assert.True(AudioListener.pause);
         Assert.Equal(Color.white, soundColour.GetColor());
-        accent.ChangeColor();
+        PressUi(accent);
         Assert.Equal(Color.white, soundColour.GetColor());
-        sound.OnClick();
+        PressUi(sound);
         Assert.False(AudioListener.pause);
         Assert.Equal(labelColour.GetColor(), soundColour.GetColor());
 
         LocalizationManager manager = LocalizationManager.Instance;
-        labels.OnClickButton();
+        PressUi(labels);
         Assert.False(manager.IsVisible);
-        labels.OnClickButton();
+        Assert.Equal(Color.white, labelColour.GetColor());
+        PressUi(labels);
         Assert.True(manager.IsVisible);
+        Assert.Equal(soundColour.GetColor(), labelColour.GetColor());
         Assert.Empty(Host.Errors);
     }
 
@@ -299,7 +309,9 @@ public class HudTests : WorldTest
         RectTransform dot = null;
         Host.Build(() =>
         {
-            cog = new GameObject("Cog").AddComponent<CogAction>();
+            Button button = UiButton(Overlay().transform, "Cog", new Vector2(980f, 720f));
+            cog = button.gameObject.AddComponent<CogAction>();
+            button.onClick.AddListener(cog.PressCog);
             tray = cog.trayObject = new GameObject("Tray");
             cog.interiorObjects = new GameObject("Interior");
             dot = cog.movingDot = new GameObject("Dot", typeof(RectTransform)).GetComponent<RectTransform>();
@@ -308,13 +320,47 @@ public class HudTests : WorldTest
         Host.Step();
         Assert.Equal(-150f, dot.anchoredPosition.y);
 
-        cog.PressCog();
+        PressUi(cog);
         Assert.False(tray.activeSelf);
         Assert.Equal(100f, dot.anchoredPosition.y);
         Host.StepSeconds(1.5f);
         Assert.Equal(180f, cog.transform.eulerAngles.z, 1);
-        cog.PressCog();
+        PressUi(cog);
         Assert.True(cog.interiorObjects.activeSelf);
         Assert.Equal(-150f, dot.anchoredPosition.y);
+    }
+
+    [Fact]
+    public void ATouchOnAHudButtonPressesItAndNotTheRoomObjectUnderIt()
+    {
+        int presses = 0;
+        GameObject clicked = null;
+        Button button = null;
+        Host.Build(() =>
+        {
+            Camera camera = InputCamera();
+            new GameObject("_NewInputManager").AddComponent<_NewInputManager>().transform.position = new Vector3(-20f, -20f, 0f);
+            GameObject ball = new GameObject("Ball");
+            ball.transform.position = new Vector3(1f, 1f, 0f);
+            ball.AddComponent<BoxCollider2D>();
+            ball.AddComponent<SCR_InGameObject>();
+            ball.GetComponent<Rigidbody2D>().gravityScale = 0f;
+            ball.AddComponent<TRIGGER_OnClick>();
+            clicked = new GameObject("Clicked");
+            clicked.SetActive(false);
+            ball.AddComponent<ACTION_Toggle>().Target = clicked;
+            button = UiButton(Overlay().transform, "Sound", camera.WorldToScreenPoint(new Vector3(1f, 1f, 0f)), () => presses++);
+        });
+        InputManager.Instance.enabled = false;
+        Host.Step(2);
+
+        Vector2 at = button.transform.position;
+        Host.SetTouches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Began });
+        Host.Step(10);
+        Host.SetTouches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Ended });
+        Host.Step(3);
+        Assert.Equal(1, presses);
+        Assert.False(clicked.activeSelf);
+        Assert.Empty(Host.Errors);
     }
 }

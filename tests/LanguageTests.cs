@@ -63,18 +63,25 @@ public class LanguageTests : WorldTest
     {
         External.DashboardSetLanguage("en");
         CUSTOM_ChangeLanguage button = null;
+        CUSTOM_LanguageSubject labels = null;
         Host.Build(() =>
         {
-            button = new GameObject("Language Button").AddComponent<CUSTOM_ChangeLanguage>();
+            Canvas canvas = Overlay();
+            Button language = UiButton(canvas.transform, "Language Button", new Vector2(960f, 700f));
+            button = language.gameObject.AddComponent<CUSTOM_ChangeLanguage>();
             button.currentLanguage = new GameObject("Code").AddComponent<Text>();
-            new GameObject("Labels Button").AddComponent<CUSTOM_LanguageSubject>().OnClickUI();
+            language.onClick.AddListener(button.OnButtonClick);
+            Button labelsButton = UiButton(canvas.transform, "Labels Button", new Vector2(960f, 620f));
+            labels = labelsButton.gameObject.AddComponent<CUSTOM_LanguageSubject>();
+            labelsButton.onClick.AddListener(labels.OnClickUI);
             Label("Lamp");
         });
+        PressUi(labels);
         Host.StepSeconds(2);
         Assert.Equal("en", button.currentLanguage.text);
         Assert.Equal("Lamp", Shown().Text);
 
-        button.OnButtonClick();
+        PressUi(button);
         Host.StepSeconds(2);
         Assert.Equal("fr", button.currentLanguage.text);
         Assert.Equal("Lampe", Shown().Text);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -149,14 +148,16 @@ public class SceneFlowTests : WorldTest
         LoadSceneFromSidebar disabled = null;
         Host.Build(() =>
         {
+            Canvas canvas = Overlay();
             new GameObject("Panel").AddComponent<CUSTOM_ColorButton>();
             foreach (string room in new[] { "Kitchen", "Garden" })
             {
-                GameObject background = new GameObject(room + " Entry", typeof(CUSTOM_ColoredObject));
-                LoadSceneFromSidebar load = background.AddComponent<LoadSceneFromSidebar>();
+                Button button = UiButton(canvas.transform, room + " Entry", new Vector2(60f, room == "Kitchen" ? 600f : 500f));
+                button.gameObject.AddComponent<CUSTOM_ColoredObject>();
+                LoadSceneFromSidebar load = button.gameObject.AddComponent<LoadSceneFromSidebar>();
                 load.sceneToLoad = room;
-                load.backgroundImage = background.AddComponent<Image>();
-                load.currentButton = new GameObject(room + " Button", typeof(Image)).AddComponent<Button>();
+                load.backgroundImage = button.GetComponent<Image>();
+                load.currentButton = button;
                 load.autoLoadSceneOnRollover = true;
                 load.disableButton = room == "Garden";
                 (room == "Kitchen" ? ref entry : ref disabled) = load;
@@ -166,13 +167,15 @@ public class SceneFlowTests : WorldTest
         Assert.False(disabled.currentButton.interactable);
         Assert.Equal(Color.gray, disabled.currentButton.GetComponent<Image>().color);
 
-        entry.OnPointerEnter(new PointerEventData());
+        Vector2 onEntry = entry.transform.position;
+        Host.SetMouse(onEntry, false);
         Host.StepSeconds(0.5f);
         Assert.Equal(0.55f, entry.backgroundImage.color.a, 2);
-        entry.OnPointerExit(new PointerEventData());
+        Host.SetMouse(onEntry + new Vector2(200f, 0f), false);
+        Host.Step();
         Assert.Equal(Color.white, entry.backgroundImage.color);
 
-        entry.OnPointerEnter(new PointerEventData());
+        Host.SetMouse(onEntry, false);
         Host.StepSeconds(1.3f);
         Assert.Equal("HomesLoadingScene", Application.loadedLevelName);
         Host.Step(6);

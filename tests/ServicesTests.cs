@@ -112,22 +112,24 @@ public class ServicesTests : WorldTest
     public void OpeningTheSidebarAndReleasingASliderAreLoggedAndTheSliderTellsThePage()
     {
         Host.LoadScene("Barn Night");
-        CUSTOM_SlideSidebar sidebar = null;
+        Button key = null;
         RevealSliderElement slider = null;
         Host.Build(() =>
         {
             new GameObject("Setup").AddComponent<SetupData>();
             GameObject panel = new GameObject("Panel", typeof(RectTransform));
+            panel.transform.SetParent(Overlay().transform);
             panel.transform.position = new Vector3(-300f, 0f, 0f);
-            sidebar = panel.AddComponent<CUSTOM_SlideSidebar>();
+            CUSTOM_SlideSidebar sidebar = panel.AddComponent<CUSTOM_SlideSidebar>();
             sidebar.rectTrans = (RectTransform)panel.transform;
-            sidebar.keyButton = new GameObject("Key").AddComponent<Image>();
+            key = UiButton(panel.transform, "Key", new Vector2(400f, 700f), sidebar.OpenTray);
+            sidebar.keyButton = key.GetComponent<Image>();
             sidebar.keyButton.gameObject.AddComponent<Animator>();
             GameObject sliderObject = new GameObject("Slider", typeof(BoxCollider2D), typeof(AudioSource));
             slider = sliderObject.AddComponent<RevealSliderElement>();
         });
         Host.Step();
-        sidebar.OpenTray();
+        PressUi(key);
         Assert.Null(Logged("Open Tray").Properties);
 
         // The slider's data marker, as the slider manager leaves it under the slider.
@@ -181,23 +183,31 @@ public class ServicesTests : WorldTest
         // appLoaded goes once a process: no other test makes a receiver.
         BrareNexReceiver receiver = null;
         WebDebugPanel panel = null;
+        Button push = null, close = null;
         Host.Build(() =>
         {
             receiver = new GameObject("BrareNexReceiver").AddComponent<BrareNexReceiver>();
             receiver.stateText = new GameObject("State Text").AddComponent<Text>();
-            panel = new GameObject("Debug Panel").AddComponent<WebDebugPanel>();
-            panel.stateInput = new GameObject("State Input").AddComponent<InputField>();
         });
         Host.Step();
         Host.LoadScene("Second Room");
-        Host.Build(() => new GameObject("BrareNexReceiver").AddComponent<BrareNexReceiver>().stateText = receiver.stateText);
+        Host.Build(() =>
+        {
+            new GameObject("BrareNexReceiver").AddComponent<BrareNexReceiver>().stateText = receiver.stateText;
+            GameObject debug = new GameObject("Debug Panel", typeof(RectTransform));
+            debug.transform.SetParent(Overlay().transform, false);
+            panel = debug.AddComponent<WebDebugPanel>();
+            panel.stateInput = new GameObject("State Input").AddComponent<InputField>();
+            push = UiButton(debug.transform, "Push", new Vector2(500f, 400f), panel.pushStateChange);
+            close = UiButton(debug.transform, "Close", new Vector2(600f, 400f), panel.close);
+        });
         Host.Step();
 
         GameObject.Find("BrareNexReceiver").SendMessage("DebugMessage", "hello from the page");
         GameObject.Find("BrareNexReceiver").SendMessage("ChangeScene", "{\"scene\":\"Kitchen\"}");
         panel.stateInput.text = "Services_Typed";
-        panel.pushStateChange();
-        panel.close();
+        PressUi(push);
+        PressUi(close);
 
         Assert.Equal("hello from the page", receiver.stateText.text);
         Assert.Contains("Change Scene:{\"scene\":\"Kitchen\"}", Host.Logs);

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -86,5 +89,39 @@ public abstract class WorldTest : IDisposable
             Host.SetMouse(ScreenPoint(to), false);
             Host.Step();
         }
+    }
+
+    // A screen-space overlay canvas at the origin (so its children's positions are screen pixels) and the EventSystem.
+    protected static Canvas Overlay(string name = "Canvas")
+    {
+        new GameObject("EventSystem").AddComponent<EventSystem>();
+        Canvas canvas = new GameObject(name, typeof(RectTransform)).AddComponent<Canvas>();
+        canvas.renderMode = RenderMode.ScreenSpaceOverlay;
+        return canvas;
+    }
+
+    // A 60 px square button with its image at a point of its parent, its onClick wired to the given call as the scene held it.
+    protected static Button UiButton(Transform parent, string name, Vector2 at, UnityAction onClick = null)
+    {
+        GameObject element = new GameObject(name, typeof(RectTransform), typeof(Image));
+        element.transform.SetParent(parent, false);
+        element.transform.localPosition = at;
+        ((RectTransform)element.transform).sizeDelta = new Vector2(60f, 60f);
+        Button button = element.AddComponent<Button>();
+        if (onClick != null)
+        {
+            button.onClick.AddListener(onClick);
+        }
+        return button;
+    }
+
+    // A mouse press and release on a UI element where it is on the screen now, a frame each.
+    protected static void PressUi(Component element)
+    {
+        Vector2 at = element.transform.position;
+        Host.SetMouse(at, true);
+        Host.Step();
+        Host.SetMouse(at, false);
+        Host.Step();
     }
 }
