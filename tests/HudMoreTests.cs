@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // The HUD's less-travelled parts: the pinch to the nearest panel area and the peek arrows' holder (J9), the action panel's
-// scroll, tab and notify (J16), the older reveal slider (J15) and tray (J17), and the loading screen's spinner (J10).
+// scroll, tab and notify (J16), the older reveal slider and the slider bar (J15) and tray (J17), and the loading screen's spinner (J10).
 public class HudMoreTests : WorldTest
 {
     private SetupData data;
@@ -289,6 +289,43 @@ public class HudMoreTests : WorldTest
         Assert.Equal((x + 8f) / 16f, left.rect.width, 2);
         Assert.Equal((x + 8f) / 16f, right.rect.x, 2);
         Assert.Equal(1f - (x + 8f) / 16f, right.rect.width, 2);
+        Assert.Empty(Host.Errors);
+    }
+
+    private static Camera ClippedCamera(string name)
+    {
+        Camera camera = new GameObject(name).AddComponent<Camera>();
+        camera.gameObject.AddComponent<Scissor>();
+        camera.cullingMask = 0;
+        camera.depth = -1f;
+        return camera;
+    }
+
+    // The bar spans the screen from its left edge to 5 units short of its right (-8 to 3); panned, it clips both cameras.
+    [Fact]
+    public void PanningTheSliderBarClipsTheTwoCamerasAtIt()
+    {
+        SliderBar bar = null;
+        Host.Build(() =>
+        {
+            Camera main = InputCamera(6f);
+            GameObject go = new GameObject("Slider Bar", typeof(BoxCollider2D), typeof(TouchScript.Gestures.PanGesture),
+                typeof(TouchScript.Behaviors.Transformer2D));
+            bar = go.AddComponent<SliderBar>();
+            bar.clippingCamera = ClippedCamera("Clipping Camera");
+            bar.topLayerCamera = ClippedCamera("Top Layer Camera");
+            bar.screenBoundsCamera = main;
+            bar.sliderGraphic = new GameObject("Graphic");
+            bar.slider = new GameObject("Knob");
+        });
+        Host.Step();
+        Assert.Equal(0f, bar.clippingCamera.rect.width, 2);
+
+        Drag(new Vector2(-8f, 0f), new Vector2(-2.5f, 0f), 10, release: false);
+        Host.Step();
+        Assert.Equal(-2.5f, bar.transform.position.x, 1);
+        Assert.Equal(0.5f, bar.clippingCamera.rect.width, 2);
+        Assert.Equal(0.5f, bar.topLayerCamera.rect.width, 2);
         Assert.Empty(Host.Errors);
     }
 

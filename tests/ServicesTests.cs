@@ -74,7 +74,7 @@ public class ServicesTests : WorldTest
         barn.ExternalActivate();
         plus.ExternalActivate();
         leave.ExternalActivate();
-        GameObject.Find("Setup").SendMessage("OnApplicationPause", false);
+        Host.Pause(false);
 
         Assert.Null(Logged("Tap Cow").Properties);
         Assert.Equal("Open", Logged("Tap Barn").Properties["Door"]);

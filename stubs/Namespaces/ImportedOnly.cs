@@ -24,14 +24,6 @@ namespace ValroVelStudios.Notification
     }
 }
 
-namespace UnityEngine.Events
-{
-    // Placeholder: imported by the scripts, none of its types is used.
-    internal class NamespacePlaceholder
-    {
-    }
-}
-
 namespace UnityEngine.Sprites
 {
     // Placeholder: imported by the scripts, none of its types is used.
