@@ -309,4 +309,35 @@ public class PhysicsAreaTests : WorldTest
         Assert.InRange(rising.transform.position.y, 0.35f, 0.45f);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void AnAppleDroppedIntoABasketLiesInsideItAndIsCarriedWithIt()
+    {
+        Room();
+        GameObject basket = null;
+        GameObject apple = null;
+        Host.Build(() =>
+        {
+            // A U, 3 wide and 2 high, with walls and a bottom 0.3 thick, standing on the floor.
+            basket = new GameObject("basket");
+            basket.transform.position = new Vector2(0, -3);
+            basket.AddComponent<PolygonCollider2D>().points = new[]
+            {
+                new Vector2(-1.5f, -1), new Vector2(1.5f, -1), new Vector2(1.5f, 1), new Vector2(1.2f, 1),
+                new Vector2(1.2f, -0.7f), new Vector2(-1.2f, -0.7f), new Vector2(-1.2f, 1), new Vector2(-1.5f, 1),
+            };
+            basket.AddComponent<SCR_Basket>().Size = new Vector2(2.4f, 1.7f);
+            apple = Thing("apple", new Vector2(0, 1), 0.6f, true);
+        });
+        Host.StepSeconds(3);
+        Assert.InRange(apple.transform.position.y, -3.45f, -3.35f);
+
+        // Grabbed in its hollow and carried up and aside, slowly, the basket takes the apple along in it.
+        Drag(new Vector2(0, -3), new Vector2(4, -1), 60, release: false);
+        Host.Step(30);
+        Vector3 inside = basket.transform.InverseTransformPoint(apple.transform.position);
+        Assert.True(basket.transform.position.x > 3.5f, "basket at " + basket.transform.position);
+        Assert.True(Mathf.Abs(inside.x) < 1.2f && inside.y > -0.7f && inside.y < 0, "apple at " + inside);
+        Assert.Empty(Host.Errors);
+    }
 }

@@ -319,16 +319,39 @@ namespace UnityEngine
             return body != null && !body.isKinematic;
         }
 
-        // Overlap depth of two shapes along the axis where it is least (negative: their gap), by separating axes;
-        // the normal points from a to b.
-        internal static float Penetration(Collider2D a, Collider2D b, out Vector2 normal)
+        // Overlap depth of two colliders where a convex piece of each overlaps most (negative: their gap), with those pieces
+        // (null for a circle); the normal points from a to b.
+        internal static float Penetration(Collider2D a, Collider2D b, out Vector2 normal, out Vector2[] pieceA, out Vector2[] pieceB)
         {
-            Vector2[] polyA = a.GetWorldPolygon();
-            Vector2[] polyB = b.GetWorldPolygon();
             Vector2 centerA, centerB;
             float radiusA, radiusB;
             a.GetWorldCircle(out centerA, out radiusA);
             b.GetWorldCircle(out centerB, out radiusB);
+            float best = float.NegativeInfinity;
+            normal = Vector2.up;
+            pieceA = null;
+            pieceB = null;
+            foreach (Vector2[] polyA in a.GetWorldPieces())
+            {
+                foreach (Vector2[] polyB in b.GetWorldPieces())
+                {
+                    Vector2 n;
+                    float depth = Penetration(polyA, centerA, radiusA, polyB, centerB, radiusB, out n);
+                    if (depth > best)
+                    {
+                        best = depth;
+                        normal = n;
+                        pieceA = polyA;
+                        pieceB = polyB;
+                    }
+                }
+            }
+            return best;
+        }
+
+        // Overlap depth of two convex shapes along the axis where it is least, by separating axes.
+        private static float Penetration(Vector2[] polyA, Vector2 centerA, float radiusA, Vector2[] polyB, Vector2 centerB, float radiusB, out Vector2 normal)
+        {
             if (polyA == null && polyB == null)
             {
                 Vector2 d = centerB - centerA;
@@ -410,11 +433,9 @@ namespace UnityEngine
             }
         }
 
-        // Where two overlapping shapes meet: the corners of each inside the other, else the middle of their common box.
-        private static Vector2 ContactPoint(Collider2D a, Collider2D b, Vector2 normal)
+        // Where two overlapping pieces meet: the corners of each inside the other, else the middle of their common box.
+        private static Vector2 ContactPoint(Collider2D a, Collider2D b, Vector2 normal, Vector2[] polyA, Vector2[] polyB)
         {
-            Vector2[] polyA = a.GetWorldPolygon();
-            Vector2[] polyB = b.GetWorldPolygon();
             Vector2 center;
             float radius;
             if (polyB == null)
@@ -487,17 +508,19 @@ namespace UnityEngine
             // Triggers: do the shapes overlap (touching counts)?
             internal bool Overlaps()
             {
-                return BoxesMeet(0f) && Penetration(A, B, out normal) >= 0f;
+                Vector2[] pieceA, pieceB;
+                return BoxesMeet(0f) && Penetration(A, B, out normal, out pieceA, out pieceB) >= 0f;
             }
 
             // Solids: touching (within the skin)? Keeps the contact and the velocities from before it is resolved.
             internal bool Detect()
             {
-                if (!BoxesMeet(ContactSkin) || Penetration(A, B, out normal) < -ContactSkin)
+                Vector2[] pieceA, pieceB;
+                if (!BoxesMeet(ContactSkin) || Penetration(A, B, out normal, out pieceA, out pieceB) < -ContactSkin)
                 {
                     return false;
                 }
-                point = ContactPoint(A, B, normal);
+                point = ContactPoint(A, B, normal, pieceA, pieceB);
                 velocityA = bodyA != null ? bodyA.GetPointVelocity(point) : Vector2.zero;
                 velocityB = bodyB != null ? bodyB.GetPointVelocity(point) : Vector2.zero;
                 return true;
@@ -521,12 +544,13 @@ namespace UnityEngine
                     return;
                 }
                 Vector2 n = Vector2.up;
-                float depth = BoxesMeet(0f) ? Penetration(A, B, out n) : 0f;
+                Vector2[] pieceA = null, pieceB = null;
+                float depth = BoxesMeet(0f) ? Penetration(A, B, out n, out pieceA, out pieceB) : 0f;
                 if (depth <= 0f)
                 {
                     return;
                 }
-                Vector2 at = ContactPoint(A, B, n);
+                Vector2 at = ContactPoint(A, B, n, pieceA, pieceB);
                 Vector2 move = n * (depth / (inverseA + inverseB));
                 if (inverseA > 0f)
                 {

@@ -95,6 +95,12 @@ namespace UnityEngine
             radius = 0f;
         }
 
+        // The shape as convex pieces in world space, for contacts: the outline itself (null for a circle) unless it is split.
+        internal virtual List<Vector2[]> GetWorldPieces()
+        {
+            return new List<Vector2[]> { GetWorldPolygon() };
+        }
+
         internal void GetWorldBox(out Vector2 min, out Vector2 max)
         {
             Vector2[] polygon = GetWorldPolygon();
@@ -223,7 +229,7 @@ namespace UnityEngine
             return a + ab * t;
         }
 
-        private static bool SegmentsCross(Vector2 a, Vector2 b, Vector2 c, Vector2 d)
+        internal static bool SegmentsCross(Vector2 a, Vector2 b, Vector2 c, Vector2 d)
         {
             float d1 = Cross(d - c, a - c);
             float d2 = Cross(d - c, b - c);
@@ -232,7 +238,7 @@ namespace UnityEngine
             return ((d1 > 0f && d2 < 0f) || (d1 < 0f && d2 > 0f)) && ((d3 > 0f && d4 < 0f) || (d3 < 0f && d4 > 0f));
         }
 
-        private static float Cross(Vector2 a, Vector2 b)
+        internal static float Cross(Vector2 a, Vector2 b)
         {
             return a.x * b.y - a.y * b.x;
         }
@@ -302,10 +308,17 @@ namespace UnityEngine
             new Vector2(0.4755283f, 0.1545085f),
         };
 
+        // The outline split into convex pieces, made when first needed after the points are set.
+        private List<Vector2[]> convexPieces;
+
         public Vector2[] points
         {
             get { return (Vector2[])polygonPoints.Clone(); }
-            set { polygonPoints = value == null ? new Vector2[0] : (Vector2[])value.Clone(); }
+            set
+            {
+                polygonPoints = value == null ? new Vector2[0] : (Vector2[])value.Clone();
+                convexPieces = null;
+            }
         }
 
         internal override Vector2[] GetWorldPolygon()
@@ -315,6 +328,120 @@ namespace UnityEngine
                 return base.GetWorldPolygon();
             }
             return TransformPoints(polygonPoints);
+        }
+
+        // A concave outline (a 'U') meets others piece by piece, not as its convex hull.
+        internal override List<Vector2[]> GetWorldPieces()
+        {
+            if (polygonPoints.Length < 4)
+            {
+                return base.GetWorldPieces();
+            }
+            if (convexPieces == null)
+            {
+                List<Vector2> outline = new List<Vector2>(polygonPoints);
+                if (SignedArea(outline) < 0f)
+                {
+                    outline.Reverse();
+                }
+                convexPieces = new List<Vector2[]>();
+                Split(outline, convexPieces);
+            }
+            List<Vector2[]> result = new List<Vector2[]>(convexPieces.Count);
+            foreach (Vector2[] piece in convexPieces)
+            {
+                result.Add(TransformPoints(piece));
+            }
+            return result;
+        }
+
+        private static float SignedArea(List<Vector2> polygon)
+        {
+            float twice = 0f;
+            for (int i = 0; i < polygon.Count; i++)
+            {
+                Vector2 a = polygon[i];
+                Vector2 b = polygon[(i + 1) % polygon.Count];
+                twice += a.x * b.y - b.x * a.y;
+            }
+            return twice * 0.5f;
+        }
+
+        // Turn at corner i of a counter-clockwise outline from a to b to c: negative where it bends inwards (a reflex corner).
+        private static float Turn(Vector2 a, Vector2 b, Vector2 c)
+        {
+            return Cross(b - a, c - b);
+        }
+
+        // Cuts a counter-clockwise outline at its first reflex corner along a diagonal to another corner (one that leaves the corner
+        // convex on both sides when there is one) and splits both halves again, until every piece is convex.
+        private static void Split(List<Vector2> polygon, List<Vector2[]> pieces)
+        {
+            int n = polygon.Count;
+            for (int i = 0; i < n; i++)
+            {
+                Vector2 previous = polygon[(i + n - 1) % n];
+                Vector2 corner = polygon[i];
+                Vector2 next = polygon[(i + 1) % n];
+                if (Turn(previous, corner, next) >= -1e-6f)
+                {
+                    continue;
+                }
+                int cut = -1;
+                for (int k = 2; k < n - 1; k++)
+                {
+                    int j = (i + k) % n;
+                    if (!IsDiagonal(polygon, i, j))
+                    {
+                        continue;
+                    }
+                    if (cut < 0)
+                    {
+                        cut = j;
+                    }
+                    if (Turn(polygon[j], corner, next) >= -1e-6f && Turn(previous, corner, polygon[j]) >= -1e-6f)
+                    {
+                        cut = j;
+                        break;
+                    }
+                }
+                if (cut < 0)
+                {
+                    break;
+                }
+                List<Vector2> first = new List<Vector2>();
+                List<Vector2> second = new List<Vector2>();
+                for (int k = i; k != cut; k = (k + 1) % n)
+                {
+                    first.Add(polygon[k]);
+                }
+                first.Add(polygon[cut]);
+                for (int k = cut; k != i; k = (k + 1) % n)
+                {
+                    second.Add(polygon[k]);
+                }
+                second.Add(corner);
+                Split(first, pieces);
+                Split(second, pieces);
+                return;
+            }
+            pieces.Add(polygon.ToArray());
+        }
+
+        // Corners i and j are joined inside the outline: the cut crosses no edge and its middle lies inside.
+        private static bool IsDiagonal(List<Vector2> polygon, int i, int j)
+        {
+            Vector2 a = polygon[i];
+            Vector2 b = polygon[j];
+            for (int k = 0; k < polygon.Count; k++)
+            {
+                int l = (k + 1) % polygon.Count;
+                if (k != i && k != j && l != i && l != j && SegmentsCross(a, b, polygon[k], polygon[l]))
+                {
+                    return false;
+                }
+            }
+            return PolygonContains(polygon.ToArray(), (a + b) * 0.5f);
         }
     }
 }

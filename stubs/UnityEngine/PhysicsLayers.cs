@@ -55,8 +55,8 @@ namespace UnityEngine
         }
     }
 
-    // The project's 2D collision matrix, as the layer names tell it: a dragged object meets only the border and the layer made to
-    // meet it; "NoCollision"/"NonCollision" meet nothing; "OnlyCollideWithBorder" and "OnlyCollideWithSelf" meet what they say;
+    // The project's 2D collision matrix, as the layer names tell it: a dragged object meets only the border, the layer made to
+    // meet it and other dragged objects (a dragged basket's contents); "NoCollision"/"NonCollision" meet nothing; "OnlyCollideWithBorder" and "OnlyCollideWithSelf" meet what they say;
     // "NoIntercollision" objects don't meet each other. All other pairs meet.
     internal static class LayerMatrix
     {
@@ -68,7 +68,7 @@ namespace UnityEngine
             int onlySelf = LayerMask.NameToLayer("OnlyCollideWithSelf");
             for (int layer = 0; layer < 32; layer++)
             {
-                if (layer != border && layer != LayerMask.NameToLayer("CollideWithDragging"))
+                if (layer != border && layer != dragging && layer != LayerMask.NameToLayer("CollideWithDragging"))
                 {
                     Physics2D.IgnoreLayerCollision(dragging, layer);
                 }
