@@ -211,16 +211,18 @@ namespace UnityEngine
                 }
             }
 
-            // 1. Joints: constrain connected bodies.
-            Joint2D.Solve(step);
-
-            // 2. Integrate: forces, gravity, drag, then move the transforms.
+            // 1. Integrate: forces, gravity and drag; the joints constrain the connected bodies' velocities; then the transforms move.
             foreach (Rigidbody2D body in bodies)
             {
-                body.Integrate(step);
+                body.ApplyForces(step);
+            }
+            Joint2D.Solve(step);
+            foreach (Rigidbody2D body in bodies)
+            {
+                body.Move(step);
             }
 
-            // 3. Contacts: a dynamic body is pushed out of the solids it overlaps and stops moving into them.
+            // 2. Contacts: a dynamic body is pushed out of the solids it overlaps and stops moving into them.
             List<Collider2D> colliders = ActiveColliders();
             Dictionary<Collider2D, Rigidbody2D> bodyOf = new Dictionary<Collider2D, Rigidbody2D>();
             foreach (Collider2D collider in colliders)
@@ -277,7 +279,7 @@ namespace UnityEngine
                 }
             }
 
-            // 4. Messages: pairs that stopped touching exit (unless a collider went away: then nothing is sent), new ones
+            // 3. Messages: pairs that stopped touching exit (unless a collider went away: then nothing is sent), new ones
             // enter, the others stay.
             List<Contact> exits = new List<Contact>();
             foreach (KeyValuePair<long, Contact> pair in touching)

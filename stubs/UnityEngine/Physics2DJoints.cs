@@ -1,5 +1,5 @@
-// Stand-in for Unity's 2D joints: SpringJoint2D and HingeJoint2D act on their bodies' velocities each fixed step; the slider's and wheel's
-// motion, motors and limits are kept as plain state.
+// Stand-in for Unity's 2D joints: SpringJoint2D, HingeJoint2D and SliderJoint2D act on their bodies' velocities each fixed step; the
+// wheel's motor is kept as plain state.
 namespace UnityEngine
 {
     public struct JointAngleLimits2D
@@ -287,12 +287,80 @@ namespace UnityEngine
 
     public class SliderJoint2D : AnchoredJoint2D
     {
+        private bool sliderUseLimits;
         private JointTranslationLimits2D sliderLimits;
+        // The body's angle from the connected body's, as first seen: the joint keeps it.
+        private float referenceAngle;
+
+        public bool useLimits
+        {
+            get { return sliderUseLimits; }
+            set { sliderUseLimits = value; }
+        }
 
         public JointTranslationLimits2D limits
         {
             get { return sliderLimits; }
             set { sliderLimits = value; }
+        }
+
+        // Keeps the body's angle, its anchor on the joint's axis (the x axis) through the connected anchor and, with useLimits, its
+        // translation within the limits. The translation is the connected anchor's offset from the anchor along the axis (the reveal
+        // slider sets its limits so). Unless set, the connected anchor is where the anchor was first seen.
+        internal override void Constrain(float step)
+        {
+            Rigidbody2D own = GetComponent<Rigidbody2D>();
+            Rigidbody2D other = connectedBody;
+            if (own == null)
+            {
+                return;
+            }
+            if (!connectedAnchorSet)
+            {
+                ConnectAtAnchor();
+                connectedAnchorSet = true;
+                referenceAngle = own.rotation - (other != null ? other.rotation : 0f);
+            }
+            float inverseInertia = InverseInertia(own) + InverseInertia(other);
+            if (inverseInertia > 0f)
+            {
+                float turned = Mathf.Repeat(own.rotation - (other != null ? other.rotation : 0f) - referenceAngle + 180f, 360f) - 180f;
+                float spin = own.angularVelocity - (other != null ? other.angularVelocity : 0f);
+                float impulse = (-turned / step - spin) * Mathf.Deg2Rad / inverseInertia;
+                if (Mathf.Abs(impulse) > 1e-6f)
+                {
+                    own.AddTorque(impulse, ForceMode2D.Impulse);
+                    if (other != null)
+                    {
+                        other.AddTorque(-impulse, ForceMode2D.Impulse);
+                    }
+                }
+            }
+            Vector2 ownPoint = WorldAnchor();
+            Vector2 otherPoint = WorldConnectedAnchor();
+            Vector2 offset = otherPoint - ownPoint;
+            Hold(own, other, Vector2.up, ownPoint, otherPoint, offset.y / step, offset.y / step);
+            if (sliderUseLimits)
+            {
+                Hold(own, other, Vector2.right, ownPoint, otherPoint, (offset.x - sliderLimits.max) / step, (offset.x - sliderLimits.min) / step);
+            }
+        }
+
+        // Brings the anchor's speed along the direction, relative to the connected anchor's, within lowest..highest.
+        private void Hold(Rigidbody2D own, Rigidbody2D other, Vector2 direction, Vector2 ownPoint, Vector2 otherPoint, float lowest, float highest)
+        {
+            float speed = Vector2.Dot(PointVelocity(own, ownPoint) - PointVelocity(other, otherPoint), direction);
+            float wanted = Mathf.Clamp(speed, lowest, highest);
+            Vector2 ownArm = Arm(own, ownPoint);
+            Vector2 otherArm = Arm(other, otherPoint);
+            float ownCross = ownArm.x * direction.y - ownArm.y * direction.x;
+            float otherCross = otherArm.x * direction.y - otherArm.y * direction.x;
+            float inverse = InverseMass(own) + InverseMass(other) + InverseInertia(own) * ownCross * ownCross + InverseInertia(other) * otherCross * otherCross;
+            if (wanted == speed || inverse <= 0f)
+            {
+                return;
+            }
+            ApplyImpulse(own, other, direction * ((speed - wanted) / inverse), ownPoint, otherPoint);
         }
     }
 

@@ -302,8 +302,8 @@ namespace UnityEngine
 
         // --- Simulation ---
 
-        // One fixed step: forces and gravity (dynamic bodies), drag, then the move; MovePosition wins over velocity.
-        internal void Integrate(float step)
+        // One fixed step, before the joints: forces and gravity (dynamic bodies) and drag change the velocities.
+        internal void ApplyForces(float step)
         {
             if (sleeping)
             {
@@ -328,6 +328,15 @@ namespace UnityEngine
             if (freezeRotation)
             {
                 bodyAngularVelocity = 0f;
+            }
+        }
+
+        // Then, after the joints, the move; MovePosition wins over velocity.
+        internal void Move(float step)
+        {
+            if (sleeping)
+            {
+                return;
             }
 
             if (hasMoveTarget)
