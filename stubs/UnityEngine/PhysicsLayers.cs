@@ -1,34 +1,14 @@
-// Stand-in for Unity's LayerMask and SortingLayer: fixed tables of the layer names the game's scripts use, and the 2D layer collision
-// matrix those names imply.
+// Stand-in for Unity's LayerMask and SortingLayer, and the project's 2D layer collision matrix: the layer names, sorting layers and the
+// pairs of layers that don't meet are the game's settings, read from ProjectSettings.json beside the game's build.
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 
 namespace UnityEngine
 {
     public struct LayerMask
     {
-        // Unity's built-in layers, then the game's own layers (8..31) as the scripts name them.
-        private static readonly Dictionary<string, int> layers = new Dictionary<string, int>
-        {
-            { "Default", 0 },
-            { "TransparentFX", 1 },
-            { "Ignore Raycast", 2 },
-            { "Water", 4 },
-            { "UI", 5 },
-            { "Dragging", 8 },
-            { "Border", 9 },
-            { "NoCollision", 10 },
-            { "NonCollision", 11 },
-            { "Throw", 12 },
-            { "Floor 0", 13 },
-            { "AnimalsLayer", 14 },
-            { "IngameUI", 15 },
-            { "NoIntercollision", 16 },
-            { "RevealForeground", 17 },
-            { "OnlyCollideWithBorder", 18 },
-            { "OnlyCollideWithSelf", 19 },
-            { "CollideWithDragging", 20 },
-        };
-
         private int mask;
 
         public static implicit operator int(LayerMask mask)
@@ -47,7 +27,7 @@ namespace UnityEngine
         public static int NameToLayer(string layerName)
         {
             int layer;
-            if (layerName != null && layers.TryGetValue(layerName, out layer))
+            if (layerName != null && ProjectSettings.Layers.TryGetValue(layerName, out layer))
             {
                 return layer;
             }
@@ -55,57 +35,55 @@ namespace UnityEngine
         }
     }
 
-    // The project's 2D collision matrix, as the layer names tell it: a dragged object meets only the border, the layer made to
-    // meet it and other dragged objects (a dragged basket's contents); "NoCollision"/"NonCollision" meet nothing; "OnlyCollideWithBorder" and "OnlyCollideWithSelf" meet what they say;
-    // "NoIntercollision" objects don't meet each other. All other pairs meet.
+    // The project's settings, read once: layer numbers by name, sorting layer ids by name (in drawing order, back to front, from 0),
+    // and the pairs of layers that don't meet in 2D physics (all other pairs meet).
+    internal static class ProjectSettings
+    {
+        internal static readonly Dictionary<string, int> Layers = new Dictionary<string, int>();
+        internal static readonly Dictionary<string, int> SortingLayers = new Dictionary<string, int>();
+        internal static readonly List<KeyValuePair<string, string>> LayersThatDontMeet = new List<KeyValuePair<string, string>>();
+
+        static ProjectSettings()
+        {
+            string file = Path.Combine(AppContext.BaseDirectory, "ProjectSettings.json");
+            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+            {
+                JsonElement root = doc.RootElement;
+                foreach (JsonProperty layer in root.GetProperty("layers").EnumerateObject())
+                {
+                    Layers[layer.Name] = layer.Value.GetInt32();
+                }
+                foreach (JsonElement name in root.GetProperty("sortingLayers").EnumerateArray())
+                {
+                    SortingLayers[name.GetString()] = SortingLayers.Count;
+                }
+                foreach (JsonElement pair in root.GetProperty("layerPairsThatDontMeet").EnumerateArray())
+                {
+                    LayersThatDontMeet.Add(new KeyValuePair<string, string>(pair[0].GetString(), pair[1].GetString()));
+                }
+            }
+        }
+    }
+
+    // The project's 2D collision matrix, from the settings.
     internal static class LayerMatrix
     {
         internal static void Apply()
         {
-            int dragging = LayerMask.NameToLayer("Dragging");
-            int border = LayerMask.NameToLayer("Border");
-            int onlyBorder = LayerMask.NameToLayer("OnlyCollideWithBorder");
-            int onlySelf = LayerMask.NameToLayer("OnlyCollideWithSelf");
-            for (int layer = 0; layer < 32; layer++)
+            foreach (KeyValuePair<string, string> pair in ProjectSettings.LayersThatDontMeet)
             {
-                if (layer != border && layer != dragging && layer != LayerMask.NameToLayer("CollideWithDragging"))
-                {
-                    Physics2D.IgnoreLayerCollision(dragging, layer);
-                }
-                Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("NoCollision"), layer);
-                Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("NonCollision"), layer);
-                if (layer != border)
-                {
-                    Physics2D.IgnoreLayerCollision(onlyBorder, layer);
-                }
-                if (layer != onlySelf)
-                {
-                    Physics2D.IgnoreLayerCollision(onlySelf, layer);
-                }
+                Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer(pair.Key), LayerMask.NameToLayer(pair.Value));
             }
-            Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("NoIntercollision"), LayerMask.NameToLayer("NoIntercollision"));
         }
     }
 
     public static class SortingLayer
     {
-        // Ids follow the drawing order (back to front); unknown names give 0, the Default layer.
-        private static readonly Dictionary<string, int> ids = new Dictionary<string, int>
-        {
-            { "Default", 0 },
-            { "Background", 1 },
-            { "Interior", 2 },
-            { "Transparent", 3 },
-            { "Foreground Interior", 4 },
-            { "ForegroundInterior", 5 },
-            { "Foreground Exterior", 6 },
-            { "Foreground", 7 },
-        };
-
+        // Unknown names give 0, the Default layer.
         public static int NameToID(string name)
         {
             int id;
-            if (name != null && ids.TryGetValue(name, out id))
+            if (name != null && ProjectSettings.SortingLayers.TryGetValue(name, out id))
             {
                 return id;
             }
@@ -115,7 +93,7 @@ namespace UnityEngine
         // For the renderer stand-ins: the name of a layer id, or null when none has it.
         internal static string IDToName(int id)
         {
-            foreach (KeyValuePair<string, int> pair in ids)
+            foreach (KeyValuePair<string, int> pair in ProjectSettings.SortingLayers)
             {
                 if (pair.Value == id)
                 {
