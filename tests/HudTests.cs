@@ -195,6 +195,23 @@ public class HudTests : WorldTest
         Assert.True(closed.activeSelf);
         Assert.Equal((reveal.SliderElements[0].GetPosition() + 8f) / 16f, left.rect.width, 2);
         Assert.InRange(left.rect.width, 0.05f, 0.1f);
+
+        // Pulled up and on past the screen's left edge, the knob keeps to its rail at y -4 and stops at its limit (the room's
+        // edge less the widget's half width), held and let go.
+        Transform handle = reveal.SliderElements[0].transform;
+        Vector2 grip = reveal.MasterCamera.WorldToScreenPoint(handle.position);
+        Host.SetMouse(grip, true);
+        Host.Step();
+        for (int i = 1; i <= 20; i++)
+        {
+            Host.SetMouse(Vector2.Lerp(grip, new Vector2(0f, grip.y + 80f), i / 20f), true);
+            Host.Step();
+        }
+        Host.Step(30);
+        Assert.Equal(new Vector2(-6.6f, -4f), (Vector2)handle.position);
+        Host.SetMouse(new Vector2(0f, grip.y + 80f), false);
+        Host.StepSeconds(1);
+        Assert.Equal(new Vector2(-6.6f, -4f), (Vector2)handle.position);
         Assert.Empty(Host.Errors);
     }
     // A sidebar button coloured with the accent while selected.

@@ -270,7 +270,7 @@ public class PhysicsAreaTests : WorldTest
         });
         Host.Step(5);
 
-        // Dragged into the shelf's upper half (a dragged object meets nothing but the border) and let go there, it hops, falls
+        // Dragged into the shelf's upper half (a dragged object meets only the border and other dragged ones) and let go there, it hops, falls
         // back and on through the shelf to the floor, where a push out of the shelf would have put it on top.
         Drag(book, new Vector2(1, -0.05f), release: false);
         Assert.True(Vector2.Distance(book.transform.position, new Vector2(1, 0.1f)) < 0.1f, "held at " + book.transform.position);
