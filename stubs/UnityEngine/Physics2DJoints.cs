@@ -134,6 +134,16 @@ namespace UnityEngine
             return body == null ? Vector2.zero : point - body.worldCenterOfMass;
         }
 
+        // The two bodies' inverse mass along a direction through their anchors, their turning included.
+        internal static float InverseMassAlong(Rigidbody2D own, Rigidbody2D other, Vector2 ownPoint, Vector2 otherPoint, Vector2 direction)
+        {
+            Vector2 ownArm = Arm(own, ownPoint);
+            Vector2 otherArm = Arm(other, otherPoint);
+            float ownCross = ownArm.x * direction.y - ownArm.y * direction.x;
+            float otherCross = otherArm.x * direction.y - otherArm.y * direction.x;
+            return InverseMass(own) + InverseMass(other) + InverseInertia(own) * ownCross * ownCross + InverseInertia(other) * otherCross * otherCross;
+        }
+
         internal static Vector2 PointVelocity(Rigidbody2D body, Vector2 point)
         {
             return body == null ? Vector2.zero : body.GetPointVelocity(point);
@@ -208,11 +218,7 @@ namespace UnityEngine
                 return;
             }
             Vector2 n = between / length;
-            Vector2 ownArm = Arm(own, ownPoint);
-            Vector2 otherArm = Arm(other, otherPoint);
-            float ownCross = ownArm.x * n.y - ownArm.y * n.x;
-            float otherCross = otherArm.x * n.y - otherArm.y * n.x;
-            float inverse = InverseMass(own) + InverseMass(other) + InverseInertia(own) * ownCross * ownCross + InverseInertia(other) * otherCross * otherCross;
+            float inverse = InverseMassAlong(own, other, ownPoint, otherPoint, n);
             if (inverse <= 0f)
             {
                 return;
@@ -351,11 +357,7 @@ namespace UnityEngine
         {
             float speed = Vector2.Dot(PointVelocity(own, ownPoint) - PointVelocity(other, otherPoint), direction);
             float wanted = Mathf.Clamp(speed, lowest, highest);
-            Vector2 ownArm = Arm(own, ownPoint);
-            Vector2 otherArm = Arm(other, otherPoint);
-            float ownCross = ownArm.x * direction.y - ownArm.y * direction.x;
-            float otherCross = otherArm.x * direction.y - otherArm.y * direction.x;
-            float inverse = InverseMass(own) + InverseMass(other) + InverseInertia(own) * ownCross * ownCross + InverseInertia(other) * otherCross * otherCross;
+            float inverse = InverseMassAlong(own, other, ownPoint, otherPoint, direction);
             if (wanted == speed || inverse <= 0f)
             {
                 return;
