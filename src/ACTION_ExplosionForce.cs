@@ -58,7 +58,8 @@ using GlobalsExtensions;
                 float scalar = 1 - (dist / Radius);
                 scalar = Mathf.Clamp(scalar, 0, 1);
 
-                diff = diff / dist;
+                if (dist > 0)
+                    diff = diff / dist;
                 diff = diff * scalar;
 
                 r.AddForce(diff * Force * r.mass * 100);
