@@ -33,8 +33,9 @@ public class ACTION_PlayAudio : ActionEvent {
 			if( Randomize.Length > 0 ){
 				clip = Randomize.RandomlySelectValue();
 			}else if( Ordered.Length > 0 ){
-				orderedIndex = (orderedIndex + 1) % Ordered.Length;
+				orderedIndex = orderedIndex % Ordered.Length;
 				clip = Ordered[ orderedIndex ];
+				orderedIndex = (orderedIndex + 1) % Ordered.Length;
 			}
 
 			// Set loop.

@@ -26,8 +26,8 @@ public class Custom_PlayAudioWithDelay : ActionEvent
             if (Randomize.Length > 0) {
                 this.gameObject.GetComponent<AudioSource>().clip = this.Randomize.RandomlySelectValue();
             } else if (Ordered.Length > 0) {
-                this.orderedIndex = (this.orderedIndex + 1) % this.Ordered.Length;
                 this.gameObject.GetComponent<AudioSource>().clip = this.Ordered[this.orderedIndex];
+                this.orderedIndex = (this.orderedIndex + 1) % this.Ordered.Length;
             }
             this.gameObject.GetComponent<AudioSource>().loop = this.IsLoop;
             this.gameObject.GetComponent<AudioSource>().Play();

@@ -263,6 +263,9 @@ public class ActionTests : WorldTest
         Assert.True(source.isPlaying);
         stop.ExternalActivate();
         Assert.False(source.isPlaying);
+        play.Ordered = new[] { Resources.Load<AudioClip>("b"), a };
+        trigger.ExternalActivate();
+        Assert.Same(play.Ordered[0], source.clip);
 
         GameObject camera = new GameObject("camera", typeof(Camera));
         camera.tag = "MainCamera";
