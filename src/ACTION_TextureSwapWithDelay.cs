@@ -20,7 +20,7 @@ public class ACTION_TextureSwapWithDelay : ACTION_TextureSwap {
 		{
 			timer-=Time.deltaTime;
 		}
-		if(timer<0 && !canProgressToNext)
+		if(timer<=0 && !canProgressToNext)
 		{
 			if(OnSwitch!=null && this.gameObject.GetComponent<SpriteRenderer>().sprite != Sprites[currentIndex])
 				OnSwitch.ExternalActivate();

@@ -150,6 +150,13 @@ public class ActionTests : WorldTest
         Host.StepSeconds(0.6f);
         Assert.Same(sprites[2], renderer.sprite);
         Assert.Equal(new[] { "switch", "last", "switch", "last" }, fired);
+
+        // With no delay the next sprite shows at once.
+        renderer.GetComponent<ACTION_TextureSwapWithDelay>().delay = 0;
+        renderer.GetComponent<ACTION_TextureSwapWithDelay>().Loop = true;
+        trigger.ExternalActivate();
+        Host.Step();
+        Assert.Same(sprites[0], renderer.sprite);
     }
 
     [Fact]
