@@ -49,7 +49,7 @@ public class ACTION_OpenableDrawer : ActionEvent
     private void CreateDisableArea()
     {
         var area = new GameObject();
-        area.transform.parent = transform.parent.transform;
+        area.transform.parent = transform.parent;
         area.name = this.name + " Disable Physics Area (Generated)";
         area.transform.position = this.transform.position;
 
@@ -66,7 +66,7 @@ public class ACTION_OpenableDrawer : ActionEvent
     private void CreateBuoyancyArea()
     {
         var area = new GameObject();
-        area.transform.parent = transform.parent.transform;
+        area.transform.parent = transform.parent;
         area.name = this.name + " Buoyancy Area (Generated)";
         area.transform.position = this.transform.position;
 
@@ -87,7 +87,7 @@ public class ACTION_OpenableDrawer : ActionEvent
     private void CreateColliders()
     {
         var newObj = new GameObject();
-        newObj.transform.parent = transform.parent.transform;
+        newObj.transform.parent = transform.parent;
         newObj.name = this.name + " Collider (Generated)";
         newObj.transform.position = this.transform.position;
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 using GlobalsExtensions;
 
 [RequireComponent(typeof(BoxCollider2D))]
@@ -28,7 +29,7 @@ public class ANIM_DoorOpenableArea : ANIM_OpenDoor
         if (DisableArea == null)
         {
             GameObject g = new GameObject();
-            g.transform.parent = transform.parent.transform;
+            g.transform.parent = transform.parent;
             g.name = name + " Disable Physics Area (Generated)";
             g.transform.position = transform.position;
             var c = g.AddComponent<BoxCollider2D>();
@@ -101,9 +102,11 @@ public class ANIM_DoorOpenableArea : ANIM_OpenDoor
     {
         if (Colliders == null)
             return;
+        var toggled = new HashSet<GameObject>();
         foreach (var c in Colliders.GetComponentsInChildren<Collider2D>(true))
         {
-            c.gameObject.SetActive(!c.gameObject.activeSelf);
+            if (toggled.Add(c.gameObject))
+                c.gameObject.SetActive(!c.gameObject.activeSelf);
         }
     }
 
