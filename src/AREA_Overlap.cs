@@ -80,8 +80,6 @@ public class AREA_Overlap : MonoBehaviour
 
 	public void OnDisable()
 	{
-		if(enabled == false) { return; }
-		
 		OnEnd();
 	}
 
