@@ -91,7 +91,7 @@ public class AREA_OverlapStay : MonoBehaviour
 
 	void OnEnd()
 	{ 
-		if(enabled == false) { return; }
+		if(overlap == null) { return; }
 		
 		updateCount += 2;
 		Validate(false);
