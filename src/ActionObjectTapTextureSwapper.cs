@@ -53,6 +53,7 @@ public class ActionObjectTapTextureSwapper : ActionObjectToSpecificObject
 		{
 			spriteRenderer.sprite=tapSprites[0];
 		}
+		tapNumber=0;
 		shouldContinue=true;
 	}
 }
