@@ -30,6 +30,8 @@ public class AudioExterior : MonoBehaviour {
 			}
 			if (audioFinished)
 			{
+				audioFinished=false;
+				audioSwitch=false;
 				PlayNextClip();
 			}
 		}

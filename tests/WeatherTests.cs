@@ -111,6 +111,16 @@ public class WeatherTests : WorldTest
     }
 
     [Fact]
+    public void TheOutdoorSoundsPlayClipAfterClip()
+    {
+        GameObject street = new GameObject("Street");
+        AudioSource source = street.AddComponent<AudioSource>();
+        street.AddComponent<AudioExterior>().sounds = new[] { Resources.Load<AudioClip>("car") };
+        Host.StepSeconds(2.5f);
+        Assert.True(source.isPlaying);
+    }
+
+    [Fact]
     public void HolidayLightsChaseAlongTheStringAndATapChangesThePattern()
     {
         HolidayLight lights = null;
