@@ -34,9 +34,16 @@ using UnityEngine;
 
         private void OnDisable()
         {
-            GetComponent<global::TouchScript.Gestures.Simple.SimplePanGesture>().Panned -= playAudio;
-            if (stopAfterPan)
+            if (GetComponent<global::TouchScript.Gestures.Simple.SimplePanGesture>())
+            {
+                GetComponent<global::TouchScript.Gestures.Simple.SimplePanGesture>().Panned -= playAudio;
                 GetComponent<global::TouchScript.Gestures.Simple.SimplePanGesture>().PanCompleted -= endPan;
+            }
+            else if (GetComponent<global::TouchScript.Gestures.PanGesture>())
+            {
+                GetComponent<global::TouchScript.Gestures.PanGesture>().Panned -= playAudio;
+                GetComponent<global::TouchScript.Gestures.PanGesture>().PanCompleted -= endPan;
+            }
         }
 
         private void playAudio(object sender, EventArgs e)
