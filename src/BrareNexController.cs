@@ -49,7 +49,7 @@ public class BrareNexController : MonoBehaviour
 				sb.Append("\\\"");
 				sb.Append(EscapeForEval(entry.Key));
 				sb.Append("\\\":\\\"");
-				sb.Append(EscapeForEval(entry.Value.ToString()));
+				sb.Append(EscapeForEval(Convert.ToString(entry.Value)));
 				sb.Append("\\\",");
 				hasFields = true;
 			}
