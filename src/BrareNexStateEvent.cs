@@ -55,6 +55,11 @@ public class BrareNexStateEvent : MonoBehaviour {
 			// OnLevelLoad gets no such fallback.
 			stateKey = SceneManager.GetActiveScene().name;
 		}
+		FireStateChange();
+	}
+
+	void FireStateChange()
+	{
 		if (fireOnce)
 		{
 			if (!hasFired.ContainsKey(stateKey))
@@ -81,6 +86,6 @@ public class BrareNexStateEvent : MonoBehaviour {
 	{
 
 		Debug.Log("this:"+this.gameObject+" stateKey:"+stateKey);
-		BrareNexController.stateChangeEvent(stateKey);
+		FireStateChange();
 	}
 }
