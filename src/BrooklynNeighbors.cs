@@ -90,6 +90,9 @@ public class BrooklynNeighbors : MonoBehaviour {
           lightIndex++;
         }
       }
+      lightTimer = Time.time;
+      sequenceTimer = Time.time;
+      sequenceLightTimer = Time.time;
     }
   }
 	
@@ -132,13 +135,13 @@ public class BrooklynNeighbors : MonoBehaviour {
 	
 	// Returns a random neighbor
 	int GerRandomNeighbor(){
-		float value = UnityEngine.Random.Range(1, TOTAL_NEIGHBORS);
+		float value = UnityEngine.Random.Range(0, TOTAL_NEIGHBORS);
 		return (Mathf.FloorToInt(value));
 	}
 	
 	// Gets a random light index
 	int GerRandomLight(){
-		float value = UnityEngine.Random.Range(1, TOTAL_LIGHTS);
+		float value = UnityEngine.Random.Range(0, TOTAL_LIGHTS);
 		return (Mathf.FloorToInt(value));
 	}	
 }

@@ -199,6 +199,28 @@ public class DayNightTests : WorldTest
     }
 
     [Fact]
+    public void ANeighboursLightComesOnSoonAfterNightFalls()
+    {
+        BrooklynNeighbors street = null;
+        Host.Build(() =>
+        {
+            street = Add<BrooklynNeighbors>("Neighbours");
+            street.neighbors = new GameObject[5];
+            for (int i = 0; i < 5; i++)
+            {
+                street.neighbors[i] = new GameObject("House");
+                for (int j = 0; j < 10; j++)
+                    Add<SpriteRenderer>("Window").transform.parent = street.neighbors[i].transform;
+            }
+            street.initialDelay = 1f;
+        });
+        Host.StepSeconds(5f);
+        street.isNight = true;
+        Host.StepSeconds(1.2f);
+        Assert.Single(Object.FindObjectsOfType<SpriteRenderer>(), r => r.enabled);
+    }
+
+    [Fact]
     public void TheAmbientColourActionEasesBetweenDayAndNight()
     {
         TRIGGER_OnDirectEvent tap = null;
