@@ -126,6 +126,7 @@ public class CONTENT_LanguageCode : MonoBehaviour
 	
 	//used for getting the device language to translate
 	static string _lastLanguageGotten = "en";
+	static string _lastLanguageResult = "en";
 	public static string GetDeviceLanguage()
 	{
 		try
@@ -136,9 +137,10 @@ public class CONTENT_LanguageCode : MonoBehaviour
 			//redundant calls to Android
 			if(_lastLanguageGotten == lowerCase)
 			{
-				return (lowerCase);
+				return (_lastLanguageResult);
 			}
 			_lastLanguageGotten = lowerCase;
+			_lastLanguageResult = "en";
 			
 			
 			
@@ -187,6 +189,7 @@ public class CONTENT_LanguageCode : MonoBehaviour
 			
 			if(DATA_Dashboard.Instance.validLanguage(lowerCase))
 			{
+				_lastLanguageResult = lowerCase;
 				return (lowerCase);
 			}
 		}
