@@ -11,7 +11,7 @@ public class CUSTOM_EnterLaundryMachine : Trigger, IOnDragEnd, IOnPhysicsOverlap
 
 	private void Start()
 	{
-		Laundry = Laundry ?? GetComponent<CUSTOM_Laundry>();
+		Laundry = Laundry != null ? Laundry : GetComponent<CUSTOM_Laundry>();
 	}
 
 	public void OnDragEnd(List<GameObject> overlap)

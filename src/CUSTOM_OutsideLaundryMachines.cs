@@ -11,7 +11,7 @@ public class CUSTOM_OutsideLaundryMachines : Trigger, IOnDragEnd, IOnPhysicsOver
 
 	private void Start()
 	{
-		Laundry = Laundry ?? GetComponent<CUSTOM_Laundry>();
+		Laundry = Laundry != null ? Laundry : GetComponent<CUSTOM_Laundry>();
 
 		_Machines = new List<GameObject>();
 
