@@ -42,6 +42,10 @@ public class CUSTOM_FadeAudio : ActionEvent
 			if ((Fade == FadeType.In && Audio.volume < 0.99f) || (Fade == FadeType.Out && Audio.volume > 0.01f))
 			{
 				isPlaying = true;
+				if (Fade == FadeType.In && !Audio.isPlaying)
+				{
+					Audio.Play();
+				}
 				StartCoroutine(FadeInEnumerator());
 			}
 		}

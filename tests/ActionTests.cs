@@ -396,4 +396,26 @@ public class ActionTests : WorldTest
         Host.StepSeconds(0.3f);
         Assert.Equal(new[] { "on", "off" }, fired);
     }
+
+    [Fact]
+    public void AFadeInAfterAFadeOutPlaysTheSoundAgain()
+    {
+        TRIGGER_OnDirectEvent fadeOut, fadeIn;
+        CUSTOM_FadeAudio fade = Switch<CUSTOM_FadeAudio>(out fadeOut, "radio");
+        fade.Fade = CUSTOM_FadeAudio.FadeType.Out;
+        AudioSource music = fade.gameObject.AddComponent<AudioSource>();
+        music.clip = Resources.Load<AudioClip>("music");
+        music.loop = true;
+        music.Play();
+        fadeIn = fade.gameObject.AddComponent<TRIGGER_OnDirectEvent>();
+        fade.gameObject.AddComponent<CUSTOM_FadeAudio>();
+        Host.Step();
+
+        fadeOut.ExternalActivate();
+        Host.StepSeconds(2);
+        Assert.False(music.isPlaying);
+        fadeIn.ExternalActivate();
+        Host.StepSeconds(2);
+        Assert.True(music.isPlaying && music.volume > 0.9f);
+    }
 }
