@@ -42,6 +42,7 @@ public class CUSTOM_FadeWeather : MonoBehaviour {
 			WeatherStates fadeState = CUSTOM_WeatherStates.Instance.weather;
 			if(fadeState == this.stateFadeIn && !startedFadeIn)
 			{
+				startedFadeOut = true;
 				StartCoroutine(FadeIn());
 				startedFadeIn = true;
 			}else if(fadeState != stateFadeIn && !startedFadeOut)
