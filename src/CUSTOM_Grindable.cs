@@ -95,7 +95,7 @@ public class CUSTOM_Grindable : MonoBehaviour, IOnPhysicsOverlapEnd, IOnPhysicsO
             inJar = true;
         }
 
-        if (overlapObj.name == pestleName)
+        if (inJar && overlapObj.name == pestleName)
         {
             startTimer = true;
             ACTION_GlobalEvent.SendGlobalEvent(grindGlobalEventName);
