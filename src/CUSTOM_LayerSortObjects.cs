@@ -11,6 +11,7 @@ public class CUSTOM_LayerSortObjects: MonoBehaviour, IComparable {
 	
 	private Renderer sprite;
 	private bool stopped = false;
+	private int layerKey;
 	
     public void Start()
     {
@@ -27,8 +28,21 @@ public class CUSTOM_LayerSortObjects: MonoBehaviour, IComparable {
 
         sprite = GetComponent<Renderer>() != null ? GetComponent<Renderer>() : GetComponentInChildren<Renderer>();
 
-        layerOrders.Add (sprite.sortingOrder, sprite.sortingOrder);
+        layerKey = sprite.sortingOrder;
+        while (layerOrders.ContainsKey(layerKey))
+        {
+            layerKey++;
+        }
+        layerOrders.Add (layerKey, layerKey);
         
+    }
+
+    public void OnDestroy()
+    {
+        if (toSort != null && toSort.Remove(this))
+        {
+            layerOrders.Remove(layerKey);
+        }
     }
 	
 	public int CompareTo(object o) {

@@ -340,4 +340,20 @@ public class PhysicsAreaTests : WorldTest
         Assert.True(Mathf.Abs(inside.x) < 1.2f && inside.y > -0.7f && inside.y < 0, "apple at " + inside);
         Assert.Empty(Host.Errors);
     }
+
+    // Two copies of one thing (one sorting order) falling side by side: the lower one is drawn in front.
+    [Fact]
+    public void TwoFallingCopiesOfOneThingAreSortedByHeight()
+    {
+        SpriteRenderer[] copies = new SpriteRenderer[2];
+        for (int i = 0; i < 2; i++)
+        {
+            copies[i] = Thing("jar", new Vector2(2 * i, 3 * i)).AddComponent<SpriteRenderer>();
+            copies[i].sortingOrder = 5;
+            copies[i].gameObject.AddComponent<CUSTOM_LayerSortObjects>();
+        }
+        Host.StepSeconds(0.5f);
+        Assert.True(copies[0].sortingOrder > copies[1].sortingOrder);
+        Assert.Empty(Host.Errors);
+    }
 }
