@@ -47,7 +47,8 @@ public class CUSTOM_MaxSizeContainer : MonoBehaviour, IOnPhysicsOverlapStart
             {
                 if (overlapObject.GetComponent<Collider2D>().bounds.size.x < MaxWidth)
                 {
-                    Add(overlapObject.gameObject);
+                    if (!contents.Contains(overlapObject.gameObject))
+                        Add(overlapObject.gameObject);
                 }
             }
         }
