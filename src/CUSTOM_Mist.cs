@@ -24,6 +24,8 @@ public class CUSTOM_Mist : ActionEvent {
 	
 	public override void OnEvent ()
 	{
+		StopAllCoroutines();
+		transform.position = InitialPosition;
 		StartCoroutine(FadeOut());
 	}
 
