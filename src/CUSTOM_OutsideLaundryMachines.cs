@@ -23,6 +23,7 @@ public class CUSTOM_OutsideLaundryMachines : Trigger, IOnDragEnd, IOnPhysicsOver
 
 	public void OnDragEnd(List<GameObject> overlap)
 	{
+		overlapping = overlap.Find(o => _Machines.Contains(o));
 		if(overlapping == null)
 		{
 			SendEvent();
