@@ -8,7 +8,7 @@ public class CUSTOM_SetParticleSystemStartColor : ActionEvent
 
     public override void OnEvent() {
         Color randomColor = this.Colors.RandomlySelectValue();
-        this.GetComponent<ParticleSystem>().startColor = randomColor;
+        (this.ParticleSystem != null ? this.ParticleSystem : this.GetComponent<ParticleSystem>()).startColor = randomColor;
     }
 
 }
