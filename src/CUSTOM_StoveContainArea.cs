@@ -51,6 +51,10 @@ public class CUSTOM_StoveContainArea : SCR_ContainsArea {
 					Destroy(keepUprightScript);
 				}
 			}
+			var rootKeepUpright = overlapObject.GetComponent<SCR_KeepUpright>();
+			if (rootKeepUpright != null){
+				Destroy(rootKeepUpright);
+			}
 	}
 	
 }
