@@ -26,7 +26,10 @@ public class CameraManager : MonoBehaviour
 		}
 
 		Target = target;
-		Target.ActivateEnter();
+		if (Target != null)
+		{
+			Target.ActivateEnter();
+		}
 	}
 
 	public void Awake()

@@ -318,4 +318,13 @@ public class CameraAreaTests : WorldTest
         Assert.Equal(width - 10f, cornerOnScreen.x, 1);
         Assert.Equal(height - 20f, cornerOnScreen.y, 1);
     }
+
+    [Fact]
+    public void ARoomWithNoMainAreaStartsWithoutAnError()
+    {
+        Room(null);
+        Host.Step();
+        Assert.Empty(Host.Errors);
+    }
+
 }
