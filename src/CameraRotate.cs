@@ -21,7 +21,7 @@ public class CameraRotate : MonoBehaviour {
 		float amountToRotate = rotateSpeed * (previousMouseX - Input.GetAxis("Mouse X"));
 		amountToRotate *= Time.deltaTime;
 
-		var rot = Quaternion.Euler(0f, amountToRotate, 0f);
+		var rot = Quaternion.Euler(0f, amountToRotate, 0f) * transform.rotation;
 		transform.rotation = Quaternion.Slerp(transform.rotation, rot, Time.deltaTime * smoothFactor);
 	}
 }

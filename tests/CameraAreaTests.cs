@@ -327,4 +327,19 @@ public class CameraAreaTests : WorldTest
         Assert.Empty(Host.Errors);
     }
 
+    // A mouse drag to the right over a second keeps turning the camera left.
+    [Fact]
+    public void DraggingTheMouseSidewaysKeepsTurningTheCamera()
+    {
+        CameraRotate turn = new GameObject("Camera").AddComponent<CameraRotate>();
+        turn.rotateSpeed = 1000f;
+        turn.smoothFactor = 10f;
+        Host.Step();
+        for (int x = 0; x < 600; x += 10)
+        {
+            Host.SetMouse(new Vector2(x, 100), true);
+            Host.Step();
+        }
+        Assert.InRange(turn.transform.rotation.eulerAngles.y, 200f, 320f);
+    }
 }
