@@ -27,11 +27,11 @@ public class ConstrainHeightInHorzRange : MonoBehaviour {
 		boundaryCollider = boundaryObject.GetComponent<BoxCollider> ();
 
 			if(boundaryCollider != null){
-				leftBoundary = boundaryCollider.transform.position.x - boundaryCollider.size.x * 0.5f;
-				rightBoundary = boundaryCollider.transform.position.x + boundaryCollider.size.x * 0.5f;
+				leftBoundary = boundaryCollider.bounds.min.x;
+				rightBoundary = boundaryCollider.bounds.max.x;
 
-				maxHeight = boundaryCollider.transform.position.y + boundaryCollider.size.y * 0.5f;
-				minHeight = boundaryCollider.transform.position.y - boundaryCollider.size.y* 0.5f;
+				maxHeight = boundaryCollider.bounds.max.y;
+				minHeight = boundaryCollider.bounds.min.y;
 			}
 		}else{
 			Debug.Log ("boundary Object is not assigned");

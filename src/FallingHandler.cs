@@ -148,12 +148,12 @@ public class FallingHandler : MonoBehaviour
 
         //keeping X in a place
         //clamp the x
-        if (objectTransform.position.x < screenBound.position.x - boxSize.size.x/2)
+        if (objectTransform.position.x < boxSize.bounds.min.x)
         {
-            objectTransform.position = new Vector3(screenBound.position.x - boxSize.size.x/2, objectTransform.position.y, objectTransform.position.z);
-        } else if (objectTransform.position.x > screenBound.position.x + boxSize.size.x / 2)
+            objectTransform.position = new Vector3(boxSize.bounds.min.x, objectTransform.position.y, objectTransform.position.z);
+        } else if (objectTransform.position.x > boxSize.bounds.max.x)
         {
-            objectTransform.position = new Vector3(screenBound.position.x + boxSize.size.x / 2, objectTransform.position.y, objectTransform.position.z);
+            objectTransform.position = new Vector3(boxSize.bounds.max.x, objectTransform.position.y, objectTransform.position.z);
         }
 
     }//end FixedUpdate
