@@ -104,11 +104,11 @@ public class CookingObject : ResetObject
                     break;
 
                 case 1:
-                    burningTime = Time.time;
+                    cookingTime = Time.time;
                     break;
 
                 case 2:
-                    resetTime = Time.time;
+                    burningTime = Time.time;
                     break;
             }
         } else

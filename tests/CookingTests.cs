@@ -305,7 +305,7 @@ public class CookingTests : WorldTest
         Assert.Empty(Host.Errors);
     }
 
-    // An egg in the pan on the stove fries after 5 s and burns after 15 s more; the dial turns the burner and smoke off.
+    // An egg in the pan on the stove fries after 5 s, counted anew when the dial turns it off and on, and burns after 15 s more; the dial turns the burner and smoke off.
     [Fact]
     public void AnEggOnTheBurnerFriesThenBurnsAndTheDialTurnsTheBurnerOff()
     {
@@ -330,6 +330,8 @@ public class CookingTests : WorldTest
         Assert.True(dial.smoke.isPlaying);
         Assert.True(Shown(egg.plate));
         Assert.Equal("s0", SpriteOf(egg.cookingObject));
+        Tap(new Vector2(4, 3));
+        Tap(new Vector2(4, 3));
         Host.StepSeconds(5.2f);
         Assert.Equal("s1", SpriteOf(egg.cookingObject));
 
