@@ -12,6 +12,7 @@ public class DayNight_Accent : DayNightObject {
 	private AudioSource audioSource;		// AudioSource component on this gameObject
 
 	private float preTime;					// accumulator for when the sound was last played
+	private float rand_interval;			// seconds to wait, drawn anew after each play
 	
 	private bool canPlay;					// if the sound can play or not
 	private float volume;					// the AudioSource's volume, given back when a faded sound plays again
@@ -25,6 +26,7 @@ public class DayNight_Accent : DayNightObject {
 		audioSource.clip = clip;
 		audioSource.loop = false;
 		volume = audioSource.volume;
+		rand_interval = UnityEngine.Random.Range (minInterval, maxInterval);
 	}
 
 	/// <summary>
@@ -33,11 +35,11 @@ public class DayNight_Accent : DayNightObject {
 	/// </summary>
 	public void Update () {
 		float curTime = Time.time - preTime;
-		float rand_interval = UnityEngine.Random.Range (minInterval, maxInterval);
 		if (curTime > rand_interval && canPlay) {
 			audioSource.volume = volume;
 			audioSource.Play ();
 			preTime = Time.time;
+			rand_interval = UnityEngine.Random.Range (minInterval, maxInterval);
 		}
 		if (audioSource.isPlaying && !canPlay) {
 			audioSource.volume -= 0.1f;
