@@ -19,6 +19,7 @@ public class Custom_CookMore : PhysicsArea
             {
                 if (item.Key != null)
                     item.Key.BroadcastMessage(TargetMethodInvoke, particleSysEmissionRate, SendMessageOptions.DontRequireReceiver);
+                item.Value.Triggered = true;
             }
         }
     }
