@@ -15,7 +15,7 @@ public class Custom_OnTipOverNumTimes : Trigger
     {
         float tilt = Vector2.Dot(this.UpVector, this.GetComponent<Rigidbody2D>().transform.up);
 
-        if (!this.hasTriggered && tilt < this.tipThreshold && this.numTimes <= MaxTimes)
+        if (!this.hasTriggered && tilt < this.tipThreshold && this.numTimes < MaxTimes)
         {
             if (gameObject.transform.position.y <= MaxHeight)
             {
