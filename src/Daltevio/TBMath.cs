@@ -8,7 +8,7 @@ public struct TBMath
         if (startAngle > 0) {
             startAngle = Mathf.Repeat(startAngle, 360);
         } else {
-            startAngle = Mathf.Repeat(startAngle, -360);
+            startAngle = -Mathf.Repeat(-startAngle, 360);
         }
         var fixedTargetAngle1 = targetAngle - startAngle;
         if (fixedTargetAngle1 > 180) fixedTargetAngle1 -= 360;
