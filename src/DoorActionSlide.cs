@@ -61,7 +61,7 @@ public class DoorActionSlide : MonoBehaviour {
 		} 		
 		if (!initialized && closeDoor) {
 			door.transform.position = startDoor;
-			isOpen = !isOpen;
+			isOpen = false;
 			closeDoor = !closeDoor;
 		}
 	}
