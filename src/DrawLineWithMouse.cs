@@ -105,7 +105,7 @@ public class DrawLineWithMouse : MonoBehaviour
     
     void Update()
 	{
-        if (canDraw == true)
+        if (canDraw == true && line != null)
         {
             Vector3 pointOnFace;
             if (cam != null)
@@ -135,11 +135,11 @@ public class DrawLineWithMouse : MonoBehaviour
 							linePoints[0] = this.gameObject.transform.InverseTransformPoint(pointOnFace);
 							lineIndex = 0;
 						}
-						else
+						else if (lineIndex < (maxPoints - 1))
 						{
-							line.SetColor (invisColor, lineIndex, lineIndex++);
+							line.SetColor (invisColor, lineIndex, lineIndex);
 							line.SetWidth (0);
-							linePoints[lineIndex++] = this.gameObject.transform.InverseTransformPoint(pointOnFace);
+							linePoints[++lineIndex] = this.gameObject.transform.InverseTransformPoint(pointOnFace);
 						}
 					}
 					else if(hasMovedEnough(Input.mousePosition)) //does not register pixel movements of 16 or less
@@ -193,7 +193,7 @@ public class DrawLineWithMouse : MonoBehaviour
 	}
 
 	void LateUpdate() {
-		if (lineIndex > 0)
+		if (lineIndex > 0 && line != null)
 		{
 			line.Draw3D ();		
 		}

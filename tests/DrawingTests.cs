@@ -92,13 +92,12 @@ public class DrawingTests : WorldTest
         Host.StepSeconds(3.5f);
         Assert.Empty(fired);
 
-        Assert.Empty(Host.Errors);
         GameObject mesh = line.vectorObject;
-        // (Until its end-of-frame destruction the drawing's Update and LateUpdate meet the cleared line: logged, left as written.)
         clear.ExternalActivate();
         Host.Step();
         Assert.True(drawing == null);
         Assert.True(mesh == null);
+        Assert.Empty(Host.Errors);
         leave.ExternalActivate();
         Host.StepSeconds(2.9f);
         Assert.Empty(fired);
@@ -122,15 +121,15 @@ public class DrawingTests : WorldTest
         eraser.ExternalActivate();
         Drag(new Vector2(-2.5f, 1f), new Vector2(4.5f, 1f), 7);
 
-        // Points 0-4 are the first stroke, 5 the second's start after the jump, 6 is left unset, 7 onwards the eraser's.
+        // Points 0-4 are the first stroke, 5 the second's start after the jump, 6 onwards the eraser's.
         VectorLine line = drawing.line;
         Assert.Contains(0, VisibleSegments(line));
-        Assert.Equal(new[] { 7, 8, 9, 10 }, VisibleSegments(line).Where(a => a >= 4));
-        Assert.Equal(20f, line.GetWidth(8));
-        Assert.Equal(Color.white, line.GetColor(8));
+        Assert.Equal(new[] { 6, 7, 8, 9 }, VisibleSegments(line).Where(a => a >= 4));
+        Assert.Equal(20f, line.GetWidth(7));
+        Assert.Equal(Color.white, line.GetColor(7));
         // The finger left the paper after x 2.5: the stroke ends at its last point on the paper.
-        Assert.Equal(line.points3[11], line.points3[12]);
-        Assert.Equal(2.5f, line.points3[12].x, 2);
+        Assert.Equal(line.points3[10], line.points3[11]);
+        Assert.Equal(2.5f, line.points3[11].x, 2);
         Assert.Empty(Host.Errors);
     }
 
