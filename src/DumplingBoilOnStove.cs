@@ -43,6 +43,7 @@ using UnityEngine;
 			} else {
 				if(startCooking == false){ 
 					startCooking = true;
+					startTime = Time.time;
 					boil.Play();
 				}
 			}
