@@ -15,6 +15,14 @@ public class EatFood : MonoBehaviour {
         }
     }
 
+    private void OnDisable()
+    {
+        if (GetComponent<TouchScript.Gestures.TapGesture>() != null)
+        {
+            GetComponent<TouchScript.Gestures.TapGesture>().Tapped -= HandleTapped;
+        }
+    }
+
     void HandleTapped(object sender, System.EventArgs e)
     {
             Debug.Log("Eating food...");
