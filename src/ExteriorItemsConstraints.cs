@@ -19,6 +19,11 @@ public class ExteriorItemsConstraints : MonoBehaviour {
         GetComponent<TouchScript.Gestures.ReleaseGesture>().Released += ReleaseHandler;
     }
 
+    void OnDisable()
+    {
+        GetComponent<TouchScript.Gestures.ReleaseGesture>().Released -= ReleaseHandler;
+    }
+
     private void ReleaseHandler(object sender, System.EventArgs e)
     {
     }
