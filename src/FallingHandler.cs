@@ -96,6 +96,9 @@ public class FallingHandler : MonoBehaviour
 
     protected virtual void FixedUpdate()
     {
+        if (!rigid || colliderChildren == null || !screenBound || !boxSize || !box || !upperBound)
+            return;
+
             //if object is moving fast vertically
             if (Mathf.Abs(rigid.velocity.y) > 10)
             {
