@@ -140,7 +140,7 @@ public static class FrameworkExtensions
         
         int order = other.sortingOrder;
         int value = (order & 0x3fffff);
-        if (Math.Sign(order) == 1)
+        if (Math.Sign(order) >= 0)
         {
             value = (value | 0x800000);
         }

@@ -304,13 +304,20 @@ public class InputTests : WorldTest
         Room();
         GameObject backGlow = Hidden("back glow");
         GameObject frontGlow = Hidden("front glow");
-        Thing<SCR_InteractObject>("back", Vector2.zero, typeof(TRIGGER_OnClick), backGlow);
+        GameObject back = Thing<SCR_InteractObject>("back", Vector2.zero, typeof(TRIGGER_OnClick), backGlow);
         GameObject front = Thing<SCR_InteractObject>("front", new Vector2(0.5f, 0), typeof(TRIGGER_OnClick), frontGlow);
         front.AddComponent<SpriteRenderer>().sortingOrder = 5;
 
         Tap(new Vector2(0.2f, 0));
 
         Assert.True(frontGlow.activeSelf);
+        Assert.False(backGlow.activeSelf);
+
+        // Order 0 is in front of order -1 too: the second click turns the front glow off again.
+        front.GetComponent<SpriteRenderer>().sortingOrder = 0;
+        back.AddComponent<SpriteRenderer>().sortingOrder = -1;
+        Tap(new Vector2(0.2f, 0));
+        Assert.False(frontGlow.activeSelf);
         Assert.False(backGlow.activeSelf);
     }
 
