@@ -79,6 +79,7 @@ public class GameObjectPanParticleSystem : ResetObject
 
 	public override void Reset()
 	{
+		numberOfContact = 0;
 		gameObjectParticleSystem.Stop();
 		gameObjectParticleSystem.GetComponent<ParticleSystem>().startSize = particleSystemStartSize;
 		if (otherParticleSystem != null) {
