@@ -52,7 +52,7 @@ public class ActionObjectSnapToObjectReplace : ActionObject
 		objectToSnapTo.GetComponent<Collider>().enabled=false;		
 		
 		
-		for (int i=0; i<parentsToDisable.Length;i++)
+		for (int i=0; intersects && i<parentsToDisable.Length;i++)
 		{
 			EnableSpriteRendererAndCollider(parentsToDisable[i], false);
 		}

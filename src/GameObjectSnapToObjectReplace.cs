@@ -60,7 +60,7 @@ public class GameObjectSnapToObjectReplace: MonoBehaviour
         isObjectSnapped = false;
         bool overLap = GetComponent<Collider>().bounds.Intersects(objectToSnapTo.GetComponent<Collider>().bounds);
         objectToSnapTo.GetComponent<Collider>().enabled = false;
-        for (int i = 0; i < parentsToDisable.Length; i++)
+        for (int i = 0; overLap && i < parentsToDisable.Length; i++)
         {
             
             EnableSpriteRendererAndCollider(parentsToDisable[i], false);

@@ -209,6 +209,32 @@ public class GestureTests : WorldTest
         Assert.Empty(Host.Errors);
     }
 
+    // A rug dropped away from its spot leaves the other rug shown; dropped on the spot, it replaces it.
+    [Fact]
+    public void ARugDroppedAwayFromItsSpotReplacesNothing()
+    {
+        MainCamera();
+        GameObject spot = Thing("spot", 2, 0);
+        spot.AddComponent<BoxCollider>();
+        SpriteRenderer other = Thing("oldRug", 2, 0).AddComponent<SpriteRenderer>();
+        GameObject rug = Thing("rug", -2, 0);
+        rug.AddComponent<BoxCollider>();
+        rug.AddComponent<SimplePanGesture>();
+        rug.AddComponent<Transformer2D>();
+        GameObjectSnapToObjectReplace snap = rug.AddComponent<GameObjectSnapToObjectReplace>();
+        snap.objectToSnapTo = spot;
+        snap.parentToEnable = Thing("newRug", 2, 0);
+        snap.parentsToDisable = new[] { other.gameObject };
+        Host.Step();
+
+        Drag(At(-2, 0), At(-2, 3), 4);
+        Assert.True(other.enabled);
+        Drag(At(-2, 0), At(2, 0), 4);
+        Assert.True(snap.isObjectSnapped);
+        Assert.False(other.enabled);
+        Assert.Empty(Host.Errors);
+    }
+
     [Fact]
     public void AnItemDraggedFromTheCloseUpsBarOntoItsTargetSnapsThere()
     {
