@@ -70,6 +70,7 @@ public class GameObjectTapParticleSystem : ResetObject
 	{
 		gameObjectParticleSystem.Stop();
 		gameObjectParticleSystem.GetComponent<ParticleSystem>().startSize = particleSystemStartSize;
+		numberOfContact = 0;
 		if (otherParticleSystem != null)
 		{
 			otherParticleSystem.Stop();
