@@ -40,6 +40,8 @@ public class GeneralNeighbors : MonoBehaviour {
         }
         else
         {
+            lightTimer = Time.time;
+
             // turn off all lights
             foreach (GameObject light in neighborLights)
             {
@@ -60,7 +62,7 @@ public class GeneralNeighbors : MonoBehaviour {
 
     int GerRandomNeighbor()
     {
-        float rand = Random.Range(1, TOTAL_NEIGHBORS);
+        float rand = Random.Range(0, TOTAL_NEIGHBORS);
         return Mathf.FloorToInt(rand);
     }
 }
