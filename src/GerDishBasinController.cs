@@ -10,7 +10,7 @@ public class GerDishBasinController : MonoBehaviour {
 	public bool canReceiveItems = true;
 
 
-	void OnAwake(){
+	void Awake(){
 		gameObject.layer = physicsLayer;
 	}
 
