@@ -30,11 +30,13 @@ public class GerFurPile : MonoBehaviour {
 				child.gameObject.GetComponent<Renderer>().enabled = true;;
 			}
 
-			timer-=0.1f;
+			timer-=Time.deltaTime;
 		}
 		if(timer<0)
 		{
 			show = false;
+
+			timer = 30f;
 
 			foreach(Transform child in transform)
 			{

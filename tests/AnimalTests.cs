@@ -322,6 +322,14 @@ public class AnimalTests : WorldTest
         Assert.True(fur.enabled);
         Assert.True(bits.isPlaying);
         Assert.Equal(new Vector3(3f, -1f, 0f), pile.transform.position);
+
+        // Once the pile has gone, the next shearing shows it again.
+        Host.StepSeconds(31f);
+        Assert.False(fur.enabled);
+        Play(sheep, "Idle");
+        Play(sheep, "IdleSheared");
+        Host.Step();
+        Assert.True(fur.enabled);
         Assert.Empty(Host.Errors);
     }
 }
