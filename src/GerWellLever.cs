@@ -57,9 +57,9 @@ public class GerWellLever : MonoBehaviour {
         float deltaPos = panGesture.LocalDeltaPosition.y;
 
 
-        float totalAmountToMove = Mathf.Clamp((int)(deltaPos * speedOfMovement), (int)maxZRotation, (int)origRotation.z);
+        float totalAmountToMove = Mathf.Clamp(deltaPos * speedOfMovement, maxZRotation, origRotation.z);
 
-        transform.localRotation = Quaternion.Euler(origRotation.x, origRotation.y, totalAmountToMove);
+        transform.localRotation = Quaternion.Euler(origRotation.eulerAngles.x, origRotation.eulerAngles.y, totalAmountToMove);
 
 
     }
