@@ -431,7 +431,7 @@ namespace GlobalsExtensions
         #region Set Layer
         public static void SetLayerRecursively(this Component component, int layerNumber)
         {
-            component.GetComponentsInChildren<Transform>().ForEach((comp) => {
+            component.GetComponentsInChildren<Transform>(true).ForEach((comp) => {
                 comp.gameObject.layer = layerNumber;
             });
         }
