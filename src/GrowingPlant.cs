@@ -55,7 +55,7 @@ public class GrowingPlant : MonoBehaviour {
 		{
 			growTimer = 0f;
 			sp.sprite = growingSprites[0];
-			transform.position = originalPosition;
+			actionObject.transform.position = originalPosition;
 			indexOfGrowth = 0;
 			actionObject.objectIsSnapped = false;
 			isGrowing = false;
