@@ -15,8 +15,8 @@ public class HomesLoadingScreen : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if (Mathf.Abs(_timer-Time.time) > switchSpeed){
-			int randomWindow = (int)Random.Range(1f, _windows.Length);
+		if (_windows.Length > 1 && Mathf.Abs(_timer-Time.time) > switchSpeed){
+			int randomWindow = Random.Range(1, _windows.Length);
 			_windows[randomWindow].enabled = !_windows[randomWindow].enabled;
 			_timer = Time.time;
 		}
