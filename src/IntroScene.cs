@@ -17,7 +17,6 @@ public class IntroScene : MonoBehaviour
 	public void Awake()
 	{
 		var iosType = Globals.GetIOSType();
-		iosType = IOSType.iPad;
 		
 		IPhoneCanvas.SetActive(false);
 		IPadCanvas.SetActive(false);

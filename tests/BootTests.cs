@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -45,5 +46,24 @@ public class BootTests : WorldTest
         Host.Step();
         Assert.True(kept.activeInHierarchy);
         Assert.Single(Object.FindObjectsOfType<SCR_PersistentSingleton>());
+    }
+
+    [Fact]
+    public void OnAPhoneTheIntroShowsTheIPhoneLayoutAndCanvas()
+    {
+        FieldInfo kept = typeof(Globals).GetField("iosType", BindingFlags.NonPublic | BindingFlags.Static);
+        Host.SetScreen(1136, 640, 326);
+        kept.SetValue(null, null);
+        try
+        {
+            Host.Build(BuildIntro);
+            Assert.True(intro.IPhonePositioning.activeSelf);
+            Assert.Same(intro.IPhoneTarget, intro.Data.CameraTargetMain);
+            Assert.True(intro.IPhoneCanvas.activeSelf);
+        }
+        finally
+        {
+            kept.SetValue(null, null);
+        }
     }
 }
