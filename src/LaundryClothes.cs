@@ -149,7 +149,7 @@ public class LaundryClothes : GameObjectInteractWithSpecificObjects {
 				if (washingState == WashingState.Dry) {
 					washingState = WashingState.Folded;
 					sp.sprite = foldedSprite;
-					transform.localScale = new Vector3(originalScale.x * 0.5f, originalScale.x * 0.5f, 1);
+					transform.localScale = new Vector3(originalScale.x * 0.5f, originalScale.y * 0.5f, 1);
 				}
 				if (washingState == WashingState.Folded) {
 					clothing.transform.position = snapToFoldedPoint;
