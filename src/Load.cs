@@ -7,6 +7,7 @@ public class Load : MonoBehaviour {
     public GameObject background;
     public GameObject text;
     public LoadingScreen spinner;
+    private bool isLoading;
 
     void Awake() {
         background.SetActive(false);
@@ -16,7 +17,8 @@ public class Load : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	  if(Input.GetKeyDown("space")){
+	  if(!isLoading && Input.GetKeyDown("space")){
+           isLoading = true;
            StartCoroutine(DisplayLoadingScreen(levelToLoad));
       }
 
