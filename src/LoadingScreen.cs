@@ -11,6 +11,8 @@ public class LoadingScreen : MonoBehaviour {
 
 	float timeToLightSprite;
 
+	bool loadStarted = false;
+
 	void Awake () {
 		HideLoadingScreen();
 	}
@@ -18,7 +20,10 @@ public class LoadingScreen : MonoBehaviour {
 	void Update () {
 
 		if(isLoading){
-			StartCoroutine(DisplayLoadingScreen(levelToLoad));
+			if(!loadStarted){
+				loadStarted = true;
+				StartCoroutine(DisplayLoadingScreen(levelToLoad));
+			}
 			ShowRandomSprite();
 		}
 	}
@@ -43,13 +48,14 @@ public class LoadingScreen : MonoBehaviour {
     	home.GetComponent<Renderer>().enabled = true;
 		AsyncOperation async = Application.LoadLevelAsync(level);
 
-		if(async.isDone){
-			isLoading = false;
-			HideLoadingScreen();
-		}
-
     	while(!async.isDone) {
       		yield return null;
     	}
+
+		if(async.isDone){
+			isLoading = false;
+			loadStarted = false;
+			HideLoadingScreen();
+		}
 	}
 }
