@@ -109,11 +109,13 @@ public class LocalizationManager : MonoBehaviour
     {
         string translated = string.Empty;
         string[] words = source.Split('\n');
-        bool foundTranslationTag = true;
+        bool foundTranslationTag = false;
         string s = string.Empty;
         foreach (string word in words)
         {
-            translated += s + TranslateWord(word, ref foundTranslationTag, logErrors);
+            bool foundWord = false;
+            translated += s + TranslateWord(word, ref foundWord, logErrors);
+            foundTranslationTag |= foundWord;
             s = "\n";
         }
 

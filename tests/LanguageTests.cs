@@ -85,6 +85,7 @@ public class LanguageTests : WorldTest
         Host.StepSeconds(2);
         Assert.Equal("fr", button.currentLanguage.text);
         Assert.Equal("Lampe", Shown().Text);
+        Assert.Equal("Lampe\nZ", LocalizationManager.Instance.Translate("Lamp\nZ", false));
         Assert.Equal(1f, Shown().FontColor.a);
         Assert.Equal("fr", Amplitude.Instance.Events.Last().Properties["Set Language"]);
 
