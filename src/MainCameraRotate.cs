@@ -22,7 +22,7 @@ public class MainCameraRotate : MonoBehaviour {
 		float amountToRotate = rotateSpeed * (previousMouseX - Input.GetAxis("Mouse X"));
 		amountToRotate *= Time.deltaTime;
 		
-		var rot = Quaternion.Euler(0f, amountToRotate, 0f);
+		var rot = Quaternion.Euler(0f, amountToRotate, 0f) * cam.rotation;
 		cam.rotation = Quaternion.Slerp(cam.rotation, rot, Time.deltaTime * smoothFactor);
 	}
 }
