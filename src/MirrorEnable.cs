@@ -4,8 +4,8 @@
  * remembers the material's original texture, creates the camera texture and starts it. Each tap,
  * or ExternalToggle, swaps between the camera feed and the original texture. Every frame,
  * checkForFlip reorients the image for landscape left or right, either by rebuilding the PolyMesh
- * UVs or by switching between the normal and z-flipped scale. OnDisable stops and destroys the
- * camera texture.
+ * UVs or by switching between the normal and z-flipped scale. OnDisable stops the camera texture
+ * and OnDestroy destroys it.
  */
 using UnityEngine;
 using TouchScript.Gestures;
@@ -31,13 +31,17 @@ public class MirrorEnable : MonoBehaviour {
 
   protected void OnEnable() {
       GetComponent<TapGesture>().Tapped += tappedHandler;
+      if (frontTex != null && isMirrorOn && mirrorLocation.GetComponent<Renderer>().material.mainTexture == frontTex) frontTex.Play();
 
   }
 
   protected void OnDisable() {
     GetComponent<TapGesture>().Tapped -= tappedHandler;
-    frontTex.Stop();
-    Object.Destroy(frontTex);
+    if (frontTex != null) frontTex.Stop();
+  }
+
+  protected void OnDestroy() {
+    if (frontTex != null) Object.Destroy(frontTex);
   }
 
   // Use this for initialization

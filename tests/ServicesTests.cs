@@ -281,6 +281,10 @@ public class ServicesTests : WorldTest
         mirror.gameObject.SetActive(false);
         Host.Step();
         Assert.False(camera.isPlaying);
+        mirror.gameObject.SetActive(true);
+        Assert.True(camera.isPlaying);
+        UnityEngine.Object.Destroy(mirror.gameObject);
+        Host.Step(2);
         Assert.True(camera == null);
         Assert.Empty(Host.Errors);
     }
