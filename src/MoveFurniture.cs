@@ -18,7 +18,10 @@ public class MoveFurniture : MonoBehaviour
 
         print("world location: " + viewPoint.ToString("F4"));
 
-        Gizmos.DrawLine (transform.position, Camera.main.ViewportToWorldPoint (new Vector3(0,0.5f,1f)));
+    }
 
+    void OnDrawGizmos()
+    {
+        Gizmos.DrawLine (transform.position, Camera.main.ViewportToWorldPoint (new Vector3(0,0.5f,1f)));
     }
 }
