@@ -17,7 +17,7 @@ public class OutdoorSinkCup : MonoBehaviour {
 			foreach( OutdoorSink s in drainFrom ) {
 				if( s.scale > 0.01f ) {
 					if( GetComponent<Collider>().bounds.Intersects( s.fillCollider.bounds ) ) {
-						s.Fill( drainRate );
+						s.Fill( -drainRate * Time.deltaTime );
 						fill = Mathf.Min( capacity, fill + drainRate * Time.deltaTime );
 					}
 				}

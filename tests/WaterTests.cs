@@ -129,7 +129,7 @@ public class WaterTests : WorldTest
         Assert.Empty(Host.Errors);
     }
 
-    // The tap runs into the sink, whose water rises and drains away; a cup standing in it fills up.
+    // The tap runs into the sink; a cup standing in it drinks the water until full, then the sink's water rises, and drains away.
     [Fact]
     public void TheSinkTapFillsTheSinkAndACupInItAndTheSinkDrainsWhenTurnedOff()
     {
@@ -157,11 +157,13 @@ public class WaterTests : WorldTest
         Tap(new Vector2(-3, 3));
         Assert.True(tap.pourStream.isPlaying);
         Host.StepSeconds(3);
-        Assert.True(sink.fillObject.transform.localScale.y > 0.3f);
+        Assert.Equal(0.1f, sink.fillObject.transform.localScale.y, 2);
         Assert.False(cup.fullSprite.enabled);
         Host.StepSeconds(8);
         Assert.True(cup.full);
         Assert.True(cup.fullSprite.enabled);
+        Host.StepSeconds(3);
+        Assert.True(sink.fillObject.transform.localScale.y > 0.3f);
 
         Tap(new Vector2(-3, 3));
         Assert.False(tap.pourStream.isPlaying);
