@@ -33,7 +33,7 @@ public class ParallaxSway : MonoBehaviour {
 
 			Quaternion target = Quaternion.Euler(0, 0, ay);
 
-			transform.localRotation = Quaternion.Slerp(transform.rotation, target, Time.deltaTime * smooth);
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, target, Time.deltaTime * smooth);
 			
 		} else {
 
@@ -45,7 +45,7 @@ public class ParallaxSway : MonoBehaviour {
 
 				float ay = ax * tiltAngle;
 				Quaternion target = Quaternion.Euler(0, 0, ay);
-				transform.localRotation = Quaternion.Slerp(transform.rotation, target, Time.deltaTime * smooth);
+				transform.localRotation = Quaternion.Slerp(transform.localRotation, target, Time.deltaTime * smooth);
 				
 			}
 		}
