@@ -35,7 +35,7 @@ public class PiggyBank : ResetObject {
 
 		if (hitTimer > 0) {
 			float checkTime = Time.time - hitTimer;
-			if (checkTime > 2.00f && checkTime < 2.05f) {
+			if (checkTime > 2.00f) {
 				HitPiggyBank ();
 			}
 		}
