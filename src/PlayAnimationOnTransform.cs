@@ -103,6 +103,7 @@ public class PlayAnimationOnTransform : MonoBehaviour
                 animationPlaying = true;
                 animationPosition = transform.position;
 
+                doNotServe[currentIndex] = i;
                 if (currentIndex < doNotServe.Length - 1)
                 {
                     currentIndex++;
@@ -110,7 +111,7 @@ public class PlayAnimationOnTransform : MonoBehaviour
 
                 animateIndex = i;
 
-				// disobey - only turn on each filling thing once
+				// only turn on each filling thing once
 
                 //animation
                 if (particles)
