@@ -51,14 +51,14 @@ public class Propane : ResetObject {
 	
 	protected virtual void OnEnable() {
 
-		GetComponent<SimplePanGesture>().Panned += panHandler;
+		GetComponent<SimplePanGesture>().PanCompleted += panHandler;
 
 		GetComponent<TapGesture>().Tapped += tapHandler;
 	}
 
 	protected virtual void OnDisable() {
 
-		GetComponent<SimplePanGesture>().Panned -= panHandler;
+		GetComponent<SimplePanGesture>().PanCompleted -= panHandler;
 
 		GetComponent<TapGesture>().Tapped -= tapHandler;
 	}
@@ -113,6 +113,9 @@ public class Propane : ResetObject {
 			
 			case 3: // reset
 			
+				flame1.Stop();
+				flame2.Stop();
+				boilSystem.Stop();
 				highLevel = 0;
 			
 			    break;
@@ -128,7 +131,7 @@ public class Propane : ResetObject {
 		flame1.Stop();
 		flame2.Stop();
 		boilSystem.Stop();
-		
+		highLevel = 0;
 		
 	}
 

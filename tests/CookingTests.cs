@@ -378,6 +378,39 @@ public class CookingTests : WorldTest
         Assert.Empty(Host.Errors);
     }
 
+    // Taps on the propane stove turn the flame on small, then big, then off; a drag across it is one turn.
+    [Fact]
+    public void TapsOnThePropaneStoveTurnTheFlameOnSmallThenBigThenOff()
+    {
+        Propane stove = null;
+        Host.Build(() =>
+        {
+            InputCamera(6);
+            stove = Tappable<Propane>("stove", 0, 0);
+            stove.gameObject.AddComponent<SimplePanGesture>();
+            stove.flame1 = new GameObject("flame1").AddComponent<ParticleSystem>();
+            stove.flame2 = new GameObject("flame2").AddComponent<ParticleSystem>();
+            stove.boilSystem = new GameObject("boil").AddComponent<ParticleSystem>();
+            stove.pots = new GameObject[0];
+        });
+        Host.Step(2);
+        stove.Reset();
+
+        for (int round = 0; round < 2; round++)
+        {
+            Tap(Vector2.zero);
+            Assert.Equal(1.5f, stove.flame1.startSize);
+            Tap(Vector2.zero);
+            Assert.Equal(2.5f, stove.flame1.startSize);
+            Tap(Vector2.zero);
+            Assert.False(stove.flame1.isPlaying);
+        }
+        Drag(Vector2.zero, new Vector2(2, 0), 10);
+        Assert.True(stove.flame1.isPlaying);
+        Assert.Equal(1.5f, stove.flame1.startSize);
+        Assert.Empty(Host.Errors);
+    }
+
     // Food left in the cooking area turns from raw to cooked after 3 s and to burnt after 6 s.
     [Fact]
     public void FoodInTheCookingAreaCooksThenBurns()
