@@ -1,6 +1,7 @@
 using UnityEngine;
 using TouchScript.Gestures;
 using System;
+using System.Collections.Generic;
 
 //this is a Generic script
 //on press if touched then we turn our ray cast off and on release we turn it back on
@@ -23,6 +24,7 @@ public class RaycastAfterRelease : MonoBehaviour
     public GameObject colliders;
     private SpriteRenderer renderer;
     private Vector3 originalScale;
+    private Dictionary<Transform, Vector3> originalScales = new Dictionary<Transform, Vector3>();
     public int topLayer = 30;
     public float newScale = 1.2f;
     public bool backToOrderOnRelease = true;
@@ -81,6 +83,7 @@ public class RaycastAfterRelease : MonoBehaviour
                 if(renderer)
                 {
                     originalScale = t.localScale;
+                    originalScales[t] = t.localScale;
                     // X and Y are default 1.2 same as scale on press on AnyObjectScalerHandler
                     t.localScale = new Vector3(newScale, newScale, 1);
                     renderer.sortingOrder += topLayer;
@@ -129,7 +132,7 @@ public class RaycastAfterRelease : MonoBehaviour
                 renderer = t.GetComponent<SpriteRenderer>();
                 if (renderer)
                 {
-                    t.localScale = originalScale;
+                    t.localScale = originalScales.ContainsKey(t) ? originalScales[t] : originalScale;
                     if(backToOrderOnRelease)
                     renderer.sortingOrder -= topLayer;
                 }
