@@ -24,7 +24,7 @@ public class RaycastAfterReleaseCU : RaycastAfterRelease {
 
         originalLayer = this.transform.gameObject.layer;
         originalParentPosition = transform.position;
-        originalPosition = new Vector3[5];
+        originalPosition = new Vector3[GetComponentsInChildren<Transform>().Length];
 
         rigid = GetComponentInChildren<Rigidbody>();
 
@@ -53,13 +53,14 @@ public class RaycastAfterReleaseCU : RaycastAfterRelease {
         isIntersected = sandBox.bounds.Intersects(cuItem.bounds);
         Debug.Log(isIntersected);
 
+        base.handlerReleased(sender, e);
+
         if (!isIntersected)
         {
             ReturnToHome();
 
         }
 
-        base.handlerReleased(sender, e);
         sandBox.enabled = false;
     }
 

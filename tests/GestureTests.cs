@@ -172,6 +172,36 @@ public class GestureTests : WorldTest
     }
 
     [Fact]
+    public void AnItemOfManyPartsDroppedOutsideTheSandboxGoesBackHomeOnItsLayer()
+    {
+        GameObject toy = null;
+        Host.Build(() =>
+        {
+            MainCamera();
+            toy = Thing("toy", 0, 0);
+            for (int i = 0; i < 5; i++)
+            {
+                Thing("part", 0, 0).transform.parent = toy.transform;
+            }
+            toy.AddComponent<Rigidbody>().useGravity = false;
+            RaycastAfterReleaseCU item = toy.AddComponent<RaycastAfterReleaseCU>();
+            item.cuItem = toy.AddComponent<BoxCollider>();
+            item.sandBox = Thing("sandbox", 3, 3).AddComponent<BoxCollider>();
+            item.colliders = Thing("FloorTriggers", 0, -4);
+            toy.AddComponent<PressGesture>();
+            toy.AddComponent<ReleaseGesture>();
+            toy.AddComponent<PanGesture>();
+            toy.AddComponent<Transformer2D>();
+        });
+        Host.Step();
+
+        Drag(At(0, 0), At(-3, 0), 3);
+        Assert.Equal(Vector3.zero, toy.transform.position);
+        Assert.Equal(0, toy.layer);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void ACloseUpTapZoomsTheCameraInAndTheReturnButtonTakesItBack()
     {
         Camera camera = null;
