@@ -16,7 +16,7 @@ public class RaycastAfterReleaseFurniture : RaycastAfterRelease {
 		
 			intersect = 0;
 			
-			originalPosition = new Vector3[5];
+			originalPosition = new Vector3[GetComponentsInChildren<Transform>().Length + 1];
 			int count = 0;
 			originalPosition[count++] = transform.position;
 			foreach( Transform t in GetComponentsInChildren<Transform>()) {
