@@ -70,7 +70,7 @@ using TouchScript.Events;
 				ballRigidBody.GetComponent<Rigidbody>().mass = mass;
 			
 			
-				if(delta < -5) {
+				if(delta > -5 && delta < 0) {
 					delta = -5;
 				}
 				else if (delta < 5 && delta > 0) {

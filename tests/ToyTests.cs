@@ -196,8 +196,10 @@ public class ToyTests : WorldTest
         Assert.Empty(Host.Errors);
     }
 
-    [Fact]
-    public void APanSetsTheBallRollingAndItSlowsDown()
+    [Theory]
+    [InlineData(1)]
+    [InlineData(-1)]
+    public void APanSetsTheBallRollingAndItSlowsDown(float side)
     {
         Rigidbody ball = null;
         Host.Build(() =>
@@ -212,11 +214,11 @@ public class ToyTests : WorldTest
             rolling.ballRigidBody = go;
             rolling.ballPosition = go.transform;
         });
-        Drag(Vector2.zero, new Vector2(2, 0), 5);
-        Assert.Equal(20, ball.velocity.x, 0);
+        Drag(Vector2.zero, new Vector2(2 * side, 0), 5);
+        Assert.Equal(20 * side, ball.velocity.x, 0);
         Host.StepSeconds(1);
-        Assert.InRange(ball.velocity.x, 5, 19);
-        Assert.True(ball.transform.position.x > 5);
+        Assert.InRange(ball.velocity.x * side, 5, 19);
+        Assert.True(ball.transform.position.x * side > 5);
     }
 
     [Fact]
