@@ -237,9 +237,7 @@ public class RopeLegacy : MonoBehaviour {
 	GameObject CreateANewPrefab(Vector3 newPos, Quaternion rotationAmount){
 
 		GameObject prefabObject = Instantiate (prefab, newPos , 
-		                                       new Quaternion(previousPrefab.transform.rotation.x,
-		               
-		               previousPrefab.transform.rotation.y, rotationAmount.z, previousPrefab.transform.rotation.w)) as GameObject; 
+		                                       rotationAmount) as GameObject; 
 
 		prefabs.Add (prefabObject);
 		prefabObject.transform.parent = transform;
