@@ -62,7 +62,7 @@ public class SCR_BuoyancyArea : SCR_ContainsArea
                 var projectPoint = pointOnAxis + Vector2.Dot(direction, rigidbody.position - pointOnAxis) * direction;
                 var pointToBox = (projectPoint - rigidbody.position).normalized;
                 pointToBox *= Mathf.Sign(Vector2.Dot(pointToBox, -axis));
-                point = rigidbody.position + pointToBox * circleCollider.radius * this.transform.localScale.x * .5f;
+                point = rigidbody.position + pointToBox * circleCollider.radius * Mathf.Max(Mathf.Abs(circleCollider.transform.lossyScale.x), Mathf.Abs(circleCollider.transform.lossyScale.y));
             }
 
             var height = (GetComponent<Collider2D>() as BoxCollider2D).size.y * transform.lossyScale.y;
