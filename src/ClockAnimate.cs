@@ -24,7 +24,7 @@ using UnityEngine;
 		void Update () {
 			
 			System.DateTime time = System.DateTime.Now;
-			hours.transform.localRotation = Quaternion.Euler(0, 0, currentHourRotationForTwelve + time.Hour * -_hoursToDegrees);
+			hours.transform.localRotation = Quaternion.Euler(0, 0, currentHourRotationForTwelve + (time.Hour + time.Minute / 60f) * -_hoursToDegrees);
 			minutes.transform.localRotation = Quaternion.Euler(0, 0, time.Minute * -_minutesToDegrees);
 		}
 	

@@ -204,9 +204,9 @@ public class WeatherTests : WorldTest
 
         DateTime utc = DateTime.UtcNow;
         DateTime local = DateTime.Now;
-        Assert.Equal(Mathf.Repeat((utc.Hour + 3) / 12f * -360f, 360), AngleZ(hour), 1);
+        Assert.Equal(Mathf.Repeat((utc.Hour + 3 + utc.Minute / 60f) / 12f * -360f, 360), AngleZ(hour), 1);
         Assert.Equal(Mathf.Repeat(utc.Minute / 60f * -360f, 360), AngleZ(minute), 1);
-        Assert.Equal(Mathf.Repeat(90 - local.Hour * 30f, 360), AngleZ(oldHour), 1);
+        Assert.Equal(Mathf.Repeat(90 - (local.Hour + local.Minute / 60f) * 30f, 360), AngleZ(oldHour), 1);
         Assert.Equal(Mathf.Repeat(local.Minute * -6f, 360), AngleZ(oldMinute), 1);
     }
 
