@@ -191,6 +191,15 @@ public class SCR_Cloth : MonoBehaviour
         }
     }
 
+    public void OnDestroy()
+    {
+        if (!ReferenceEquals(fullCloth, null))
+        {
+            fullCloth = null;
+            sceneContainsClothInstance = false;
+        }
+    }
+
     private IEnumerator HideNextFrame()
     {
         yield return new WaitForEndOfFrame();

@@ -374,6 +374,28 @@ public class ToyTests : WorldTest
     }
 
     [Fact]
+    public void ClothCarriedOutOfARoomStillTurnsIntoAMeshInTheNextRoom()
+    {
+        for (int room = 0; room < 2; room++)
+        {
+            Host.LoadScene("Room " + room);
+            Room();
+            Host.Build(() =>
+            {
+                GameObject shirt = Obj("Shirt", 0, -3.5f);
+                shirt.AddComponent<SpriteRenderer>().sprite = NewSprite();
+                shirt.AddComponent<BoxCollider2D>().size = Vector2.one;
+                shirt.AddComponent<SCR_Cloth>();
+            });
+            Host.StepSeconds(1);
+            Drag(new Vector2(0, -3.5f), new Vector2(1, 1));
+            Assert.NotNull(Object.FindObjectOfType<ClothController>());
+        }
+        Host.LoadScene("Hall");
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void ABlanketHangsFromItsTopRowAndItsMeshFollowsAPulledCorner()
     {
         Room();
