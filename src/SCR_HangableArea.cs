@@ -60,7 +60,7 @@ public class SCR_HangableArea : PhysicsArea {
 			if( SetAngularDrag )
 				hangable.GetComponent<SCR_InGameObject>().AddPhysicsData( this, LinearDrag, AngularDrag, null, null );
 			else
-				hangable.GetComponent<SCR_InGameObject>().AddPhysicsData( this, LinearDrag, AngularDrag, null, null );
+				hangable.GetComponent<SCR_InGameObject>().AddPhysicsData( this, LinearDrag, null, null, null );
 			
 			hangable.AttachedTo = this;
 		}	
