@@ -14,6 +14,7 @@ public class SCR_PeekAreaData : ActionEvent, IFlowData {
     private TRIGGER_OnDirectEvent LoadLevel;
     private bool hasTriggered;
     private bool isShowing;
+    private Coroutine enterRoutine;
 
     public FlowType FlowType {
         get {
@@ -85,7 +86,7 @@ public class SCR_PeekAreaData : ActionEvent, IFlowData {
         isShowing = true;
         GetComponent<SpriteRenderer>().enabled = isShowing;
         GetComponent<BoxCollider2D>().enabled = isShowing;
-        StartCoroutine(OnEnterCoroutine());
+        enterRoutine = StartCoroutine(OnEnterCoroutine());
     }
     IEnumerator OnEnterCoroutine() {
         yield return new WaitForSeconds(AutoAdvanceDelay);
@@ -93,6 +94,10 @@ public class SCR_PeekAreaData : ActionEvent, IFlowData {
     }
     private void OnExit() {
         isShowing = false;
+        if (enterRoutine != null) {
+            StopCoroutine(enterRoutine);
+            enterRoutine = null;
+        }
         StartCoroutine(OnExitDelay());
     }
     IEnumerator OnExitDelay() {

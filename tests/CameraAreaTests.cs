@@ -169,6 +169,13 @@ public class CameraAreaTests : WorldTest
         Assert.False(up.transform.parent.gameObject.activeSelf);
         Assert.Equal(14f, peek.transform.position.x, 3);
 
+        string room = Application.loadedLevelName;
+        right.OnEvent();
+        Host.StepSeconds(0.3f);
+        manager.SetTarget(data.CameraTargetMain);
+        Host.StepSeconds(1f);
+        Assert.Equal(room, Application.loadedLevelName);
+
         right.OnEvent();
         Assert.Same(peek.GetComponent<SCR_CameraTargetArea>(), manager.Target);
         Host.StepSeconds(0.5f);

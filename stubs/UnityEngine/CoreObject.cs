@@ -584,6 +584,14 @@ namespace UnityEngine
             }
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null && routine.owner == this)
+            {
+                routine.Stop();
+            }
+        }
+
         public void StopCoroutine(string methodName)
         {
             foreach (Coroutine co in coroutines.ToArray())
