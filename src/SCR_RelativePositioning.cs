@@ -57,6 +57,7 @@ public class SCR_RelativePositioning : MonoBehaviour {
 	public void calculatePercentages() {
 		_cameraCollider = (BoxCollider2D)FindObjectOfType<SetupData>().CameraTargetMain.GetComponent<Collider2D>();
 		var min = _cameraCollider.bounds.min;
+		anchorPoint = transform.position + offset;
 		xPercent = (anchorPoint.x - min.x) / _cameraCollider.bounds.size.x;
 		yPercent = (anchorPoint.y - min.y) / _cameraCollider.bounds.size.y;
 	}
