@@ -50,13 +50,13 @@ public class SCR_Rope : MonoBehaviour
             {
                 if (last.HasValue)
                 {
-                    sum += (last.Value - item.position).sqrMagnitude;
+                    sum += (last.Value - item.position).magnitude;
                 }
 
                 last = item.position;
             }
 
-            return Mathf.Sqrt(sum);
+            return sum;
         }
     }
 
@@ -112,7 +112,10 @@ public class SCR_Rope : MonoBehaviour
         this.lineRenderer.receiveShadows = false;
         this.lineRenderer.SetVertexCount(this.Points.Count * LineRendererTessellation);
         this.lineRenderer.sortingLayerName = this.SortingLayerName;
-        this.lineRenderer.sortingLayerID = this.SortingLayerID;
+        if (this.SortingLayerID != 0)
+        {
+            this.lineRenderer.sortingLayerID = this.SortingLayerID;
+        }
         this.lineRenderer.material = Resources.Load(RopeMaterial) as Material;
 	}
 

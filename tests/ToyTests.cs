@@ -289,6 +289,7 @@ public class ToyTests : WorldTest
         Host.StepSeconds(2);
         Assert.Equal(6, rope.Points.Count);
         Assert.Equal("Material_Rope", rope.GetComponent<LineRenderer>().sharedMaterial.name);
+        Assert.Equal("Interior", rope.GetComponent<LineRenderer>().sortingLayerName);
         Assert.All(rope.Points.Skip(1).Take(4), p => Assert.InRange(p.position.y, -1, 1.9f));
 
         Drag(rope.Points[2].position, new Vector2(0, -3), 20, false);
