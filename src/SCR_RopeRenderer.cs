@@ -19,7 +19,10 @@ public class SCR_RopeRenderer : MonoBehaviour
         lr.receiveShadows = false;
         lr.SetVertexCount(this.Points.Count);
         lr.sortingLayerName = this.SortingLayerName;
-        lr.sortingLayerID = this.SortingLayerID;
+        if (this.SortingLayerID != 0)
+        {
+            lr.sortingLayerID = this.SortingLayerID;
+        }
     }
 
     public void Update()
