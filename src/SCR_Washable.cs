@@ -51,7 +51,8 @@ public class SCR_Washable : MonoBehaviour, IOnPhysicsOverlapEnd, IOnPhysicsOverl
 
 		washAudioEvent = gameObject.AddComponent<TRIGGER_OnDirectEvent>();
 		ACTION_GlobalEvent sendGlobalEvent = gameObject.AddComponent<ACTION_GlobalEvent>();
-		sendGlobalEvent.EventName = WashAudioGlobalEvent;
+		if(WashingAudioLoop != null)
+			sendGlobalEvent.EventName = WashAudioGlobalEvent;
 
 		CleanGraphic.SetActive(true);
 		DirtyGraphic.SetActive(true);
@@ -88,7 +89,7 @@ public class SCR_Washable : MonoBehaviour, IOnPhysicsOverlapEnd, IOnPhysicsOverl
 
 			cleanedAmount += delta * CleanSpeedToDistance;
 
-			if(cleanedAmount % PlayWashingAudioInterval <= pre % PlayWashingAudioInterval)
+			if(delta > 0 && cleanedAmount % PlayWashingAudioInterval <= pre % PlayWashingAudioInterval)
 			{
 				washAudioEvent.ExternalActivate();
 				washableEffect.ExternalActivate();
@@ -103,7 +104,11 @@ public class SCR_Washable : MonoBehaviour, IOnPhysicsOverlapEnd, IOnPhysicsOverl
 	{
 		if(AllowObjectOfName(overlapObject))
 			if(!overlapping.Contains(overlapObject))
+			{
+				if(overlapping.Count == 0)
+					lastPosition = transform.position;
 				overlapping.Add(overlapObject);
+			}
 	}
 
 	public void OnPhysicsOverlapEnd(SCR_InGameObject overlapObject)

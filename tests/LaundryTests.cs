@@ -278,6 +278,11 @@ public class LaundryTests : WorldTest
         Assert.InRange(dirt.color.a, 0.05f, 0.95f);
         Assert.True(heard);
         Assert.True(splash.isPlaying);
+        // Held still in the water, it stops splashing.
+        Host.StepSeconds(2f);
+        splash.Stop();
+        Host.Step(3);
+        Assert.False(splash.isPlaying);
         for (int i = 0; i < 40 && dirt.color.a > 0; i++)
         {
             Drag(new Vector2(3, 1 - 2 * (i % 2)), new Vector2(3, 2 * (i % 2) - 1), 10, false);
