@@ -67,6 +67,7 @@ public class ScaleOnZoom : MonoBehaviour
         {
 
             zoomed = true;
+            scaleBack = false;
 
             //reset all the timers
             resetTimer = true;
@@ -101,8 +102,8 @@ public class ScaleOnZoom : MonoBehaviour
                     for (int i = 0; i < itemToScale.Length; i++)
                     {
 
-                        itemToScale[i].localScale = new Vector3(Mathf.Lerp(originalScale[i].x, newScale, Time.fixedTime * smooth),
-                            Mathf.Lerp(originalScale[i].y, newScale, Time.fixedTime * smooth), 1);
+                        itemToScale[i].localScale = new Vector3(Mathf.Lerp(itemToScale[i].localScale.x, newScale, Time.deltaTime * smooth),
+                            Mathf.Lerp(itemToScale[i].localScale.y, newScale, Time.deltaTime * smooth), 1);
                     }
                 }
             }
@@ -127,14 +128,22 @@ public class ScaleOnZoom : MonoBehaviour
                 {
 
 
+                    bool reached = true;
                     for (int i = 0; i < itemToScale.Length; i++)
                     {
-                        itemToScale[i].localScale = new Vector3(Mathf.Lerp(newScale, originalScale[i].x, Time.fixedTime * smooth),
-                            Mathf.Lerp(newScale, originalScale[i].y, Time.fixedTime * smooth), 1);
+                        itemToScale[i].localScale = new Vector3(Mathf.Lerp(itemToScale[i].localScale.x, originalScale[i].x, Time.deltaTime * smooth),
+                            Mathf.Lerp(itemToScale[i].localScale.y, originalScale[i].y, Time.deltaTime * smooth), 1);
+                        if (itemToScale[i].localScale != new Vector3(originalScale[i].x, originalScale[i].y, 1))
+                        {
+                            reached = false;
+                        }
                     }
 
 
-                    scaleBack = false;
+                    if (reached)
+                    {
+                        scaleBack = false;
+                    }
                 }
             }
         }
