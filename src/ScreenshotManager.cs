@@ -12,7 +12,7 @@ public class ScreenshotManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         if((_pictureAdded && _leavingRoom) && _firstTime) {
-                RoomExitCapture();
+                if (RoomExitCapture != null) RoomExitCapture();
                 _firstTime = false;
         }
 	}
