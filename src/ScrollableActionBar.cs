@@ -160,7 +160,7 @@ public class ScrollableActionBar : ActionBar
 					{
 						if (actionObjects[i+j].IsObjectAttached())
 						{
-							actionObjects[i+j+1].transform.position=action.transform.position;
+							actionObjects[i+j].transform.position=action.transform.position;
 						}
 						
 
@@ -345,7 +345,7 @@ public class ScrollableActionBar : ActionBar
 		//Only move the actionBar while it is shown and not being panned
 		if (background.GetComponent<Renderer>().enabled && !isPanning)
 		{
-			if (velocity > 0.01f || velocity < 0.01f)
+			if (velocity > 0.01f || velocity < -0.01f)
 			{
 				
 				velocity *= 1f-velocityDecay*Time.deltaTime;
