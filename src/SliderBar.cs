@@ -49,7 +49,7 @@ public class SliderBar : MonoBehaviour {
 		float sliderScreenSize = sliderMax + Mathf.Abs(sliderMin);
 		sliderPercent = Mathf.Abs( (sliderPos - sliderMin) / sliderScreenSize );
 		sliderPercent += delta;
-		Mathf.Clamp(sliderPercent, 0f, 1f);
+		sliderPercent = Mathf.Clamp(sliderPercent, 0f, 1f);
 
 		// clip the cameras based on that percent
 		script1.scissorRect = new Rect(0.0f, 0.0f, sliderPercent, 1.0f);
