@@ -90,7 +90,7 @@ using System.Security.Policy;
 	        ParticleSystem.Particle[] particles = new ParticleSystem.Particle[smoke.particleCount];
 	        int count = smoke.GetParticles(particles);
 			
-			if(count > 0) {
+			if(count > 0 && !extractorOn) {
 				originalVelocity= particles[0].velocity;
 			}
 	          while (i < count) {
