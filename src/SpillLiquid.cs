@@ -32,12 +32,13 @@ public class SpillLiquid : MonoBehaviour {
         // The handler is attached in OnEnable and removed in OnDisable, so it runs only while
         // enabled. Removal with a new delegate works because delegates to the same method on the
         // same instance compare equal.
-        GetComponent<SimplePanGesture>().Panned += new EventHandler<System.EventArgs>(HandlePanned);
+        if (!pan) pan = GetComponent<SimplePanGesture>();
+        pan.Panned += new EventHandler<System.EventArgs>(HandlePanned);
     }
 
     void OnDisable()
     {
-        GetComponent<SimplePanGesture>().Panned -= new EventHandler<System.EventArgs>(HandlePanned);
+        pan.Panned -= new EventHandler<System.EventArgs>(HandlePanned);
     }
     
     void HandlePanned(object sender, System.EventArgs e)

@@ -14,14 +14,15 @@ using TouchScript.Gestures.Simple;
 		}
 		
 		void OnEnable() {
-			if(GetComponent<SimplePanGesture>() != null)
-				GetComponent<SimplePanGesture>().PanStarted += handlerPanned;
+			if (!pan) pan = GetComponent<SimplePanGesture>();
+			if(pan != null)
+				pan.PanStarted += handlerPanned;
 			
 		}
 		
 		void OnDisable() {
-			if(GetComponent<SimplePanGesture>() != null)
-				GetComponent<SimplePanGesture>().PanStarted -= handlerPanned;
+			if(pan != null)
+				pan.PanStarted -= handlerPanned;
 			
 		}
 		

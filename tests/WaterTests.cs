@@ -267,4 +267,23 @@ public class WaterTests : WorldTest
         Assert.True(spill.particle.transform.rotation.z > 0.5f);
         Assert.Empty(Host.Errors);
     }
+
+    // The pan may be on another object, as a handle: a quick drag of it spills the bucket.
+    [Fact]
+    public void AQuickDragOfTheHandleSpillsTheBucket()
+    {
+        SpillLiquid spill = null;
+        Host.Build(() =>
+        {
+            InputCamera(6);
+            spill = Thing("bucket", 5, 5, false).AddComponent<SpillLiquid>();
+            spill.pan = Thing("handle", -5, 0).AddComponent<SimplePanGesture>();
+            spill.particle = new GameObject("splash").AddComponent<ParticleSystem>();
+            spill.sprite = Thing("water", -5, 0, false).transform;
+        });
+        Host.Step(2);
+        Drag(new Vector2(-5, 0), new Vector2(5, 0), 3);
+        Assert.True(spill.sprite.localScale.x < 0.9f);
+        Assert.Empty(Host.Errors);
+    }
 }
