@@ -40,7 +40,7 @@ public class SwingObjectWithPan : MonoBehaviour {
 			target = Quaternion.Euler(new Vector3(0,  0, angleRot));
 			
 			//transition with slerp
-			transform.localRotation = Quaternion.Slerp(transform.rotation, target, Time.deltaTime * smooth);
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, target, Time.deltaTime * smooth);
 		}
 	}
 
@@ -86,7 +86,7 @@ public class SwingObjectWithPan : MonoBehaviour {
 			float angleToOscillate = Mathf.Abs (angle) - 0.02f;
 
 			int sign = angle > 0 ? -1 : 1;
-			float end = sign * (angleToOscillate - 1f);
+			float end = sign * Mathf.Max (angleToOscillate - 1f, 0f);
 
 			Hashtable rotateTo = iTween.Hash ("z", angle, "easetype", "linear", 
 			                                  "oncomplete", "rock", "time", 0.5, 
