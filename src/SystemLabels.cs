@@ -22,9 +22,9 @@ public class SystemLabels : MonoBehaviour {
 		_textFieldSys = textField.GetComponent<SysFontText>();
 
 		if (GetDeviceType.GetGeneralDevice() == GetDeviceType.GeneralDeviceType.iPhoneDevice) {
-			_textFieldSys.FontSize = 30;
+			_textFieldSys.FontSize = (int)iphoneTextSize;
 		} else if (GetDeviceType.GetGeneralDevice() == GetDeviceType.GeneralDeviceType.iPadDevice) {
-			_textFieldSys.FontSize = 64;
+			_textFieldSys.FontSize = (int)ipadTextSize;
 		}
 
 	}
@@ -42,7 +42,7 @@ public class SystemLabels : MonoBehaviour {
 					_isOn = false;
 
 					iTween.FadeTo(textField, iTween.Hash("alpha", 0.0f, "time", fadeTime,
-						"oncomplete", "DisableText"));
+						"oncomplete", "DisableText", "oncompletetarget", gameObject));
 
 				}
 
