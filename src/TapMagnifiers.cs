@@ -30,6 +30,7 @@ public class TapMagnifiers : TapTextureSwapper {
 		//If it is greater than size of sprite arr, then it is zero.
 		if(tapNumber >= tapSprites.Length) {
 			tapNumber = 0;
+			background.enabled = false;
 			spriteRenderer.sprite = tapSprites[tapNumber];
 			_isPressed = false;
 		}
