@@ -31,7 +31,7 @@ public class TiltWhenDragged : MonoBehaviour {
 	}
 	
 	void panningHandler(object sender, System.EventArgs e){
-		if(transform.rotation.z < MaxTiltAngle){
+		if(-transform.rotation.z < MaxTiltAngle){
 			transform.Rotate(Vector3.back * AngleOfTilt);
 		}
 	}
