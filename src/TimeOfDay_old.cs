@@ -135,6 +135,7 @@ public class TimeOfDay_old : MonoBehaviour {
 			outdoorLight.spotAngle = outdoorSpotAngle;
 			
 			doorRender.sprite = dayDoor;
+			glowingCutaway.GetComponent<Renderer>().enabled = false;
 			
 		}else{
 			outdoorLight.intensity = nightIntensity;
