@@ -52,9 +52,11 @@ public class Tray : MonoBehaviour {
 	 void ChangeParentScale(Transform spriteRend, float scaleSize, float scaleToApply) {
 		List<Transform> childArr = new List<Transform>();
 		foreach(Transform child in spriteRend) {
+			childArr.Add(child);
+		}
+		foreach(Transform child in childArr) {
 			child.parent = null;
 			print(child.name);
-			childArr.Add(child);
 		}
 		spriteRend.transform.localScale = new Vector3 (spriteRend.transform.localScale.x * scaleSize, spriteRend.transform.localScale.y * scaleToApply, 1);
 		foreach(Transform child in childArr) {
