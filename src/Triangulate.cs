@@ -43,7 +43,7 @@ public static class Triangulate {
 		int v2 = nv - 1;
 		while (nv > 2) {
 			if ((count--) <= 0)
-				return indices.ToArray();
+				break;
 			
 			// u, v2 and w are consecutive slots in V, wrapping at nv. On the first pass with nv =
 			// 4, v2 is 3, which gives u = 3, v2 = 0 and w = 1.
