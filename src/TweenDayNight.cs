@@ -38,7 +38,7 @@ public class TweenDayNight : MonoBehaviour {
 		{
 			if (t > .99f) {
 				dayToNight = !dayToNight;
-				t -= .01f;
+				t = Mathf.Min(t, 1f) - .01f;
 
 				if(isDayOn){
 					GetComponent<Renderer>().enabled = false;
@@ -49,7 +49,7 @@ public class TweenDayNight : MonoBehaviour {
 				yield return new WaitForSeconds(nightStandStillTime);
 			} else if(t < .01f) {
 				dayToNight = !dayToNight;
-				t += .01f;
+				t = Mathf.Max(t, 0f) + .01f;
 
 				if(isDayOn){
 					GetComponent<Renderer>().enabled = true;
