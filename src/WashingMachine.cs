@@ -72,6 +72,8 @@ public class WashingMachine : ResetObject {
 	public override void Reset() {
 		washingTimer = 0;
 		isWashing = false;
+		GetComponent<AudioSource>().loop = false;
+		GetComponent<AudioSource>().Stop();
 		GetComponent<Collider>().enabled = false;
 		door.OpenDoor(true);
 	}
