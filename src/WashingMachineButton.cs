@@ -44,6 +44,7 @@ public class WashingMachineButton : MonoBehaviour {
 
 	void FixedUpdate() {
 		if (!washer.isWashing) {
+			isButtonOn = false;
 			sp.sprite = offButton;
 		}
 	}

@@ -225,6 +225,12 @@ public class LaundryTests : WorldTest
         Assert.Same(sprites[4], socks.GetComponent<SpriteRenderer>().sprite);
         Assert.Equal(new Vector3(-6, -3, 0), socks.transform.position);
         Assert.Equal(0.5f, socks.transform.localScale.x, 3);
+
+        // The door closed again, one press starts the next wash.
+        Tap(new Vector2(0, 2.5f));
+        Host.StepSeconds(1.5f);
+        Tap(new Vector2(1.5f, 2.5f));
+        Assert.True(washer.isWashing);
         Assert.Empty(Host.Errors);
     }
 
