@@ -150,6 +150,13 @@ public class ActionTests : WorldTest
         Host.StepSeconds(0.6f);
         Assert.Same(sprites[2], renderer.sprite);
         Assert.Equal(new[] { "switch", "last", "switch", "last" }, fired);
+
+        // With no delay the next sprite shows at once.
+        renderer.GetComponent<ACTION_TextureSwapWithDelay>().delay = 0;
+        renderer.GetComponent<ACTION_TextureSwapWithDelay>().Loop = true;
+        trigger.ExternalActivate();
+        Host.Step();
+        Assert.Same(sprites[0], renderer.sprite);
     }
 
     [Fact]
@@ -263,6 +270,9 @@ public class ActionTests : WorldTest
         Assert.True(source.isPlaying);
         stop.ExternalActivate();
         Assert.False(source.isPlaying);
+        play.Ordered = new[] { Resources.Load<AudioClip>("b"), a };
+        trigger.ExternalActivate();
+        Assert.Same(play.Ordered[0], source.clip);
 
         GameObject camera = new GameObject("camera", typeof(Camera));
         camera.tag = "MainCamera";
@@ -385,5 +395,27 @@ public class ActionTests : WorldTest
         Assert.Empty(fired);
         Host.StepSeconds(0.3f);
         Assert.Equal(new[] { "on", "off" }, fired);
+    }
+
+    [Fact]
+    public void AFadeInAfterAFadeOutPlaysTheSoundAgain()
+    {
+        TRIGGER_OnDirectEvent fadeOut, fadeIn;
+        CUSTOM_FadeAudio fade = Switch<CUSTOM_FadeAudio>(out fadeOut, "radio");
+        fade.Fade = CUSTOM_FadeAudio.FadeType.Out;
+        AudioSource music = fade.gameObject.AddComponent<AudioSource>();
+        music.clip = Resources.Load<AudioClip>("music");
+        music.loop = true;
+        music.Play();
+        fadeIn = fade.gameObject.AddComponent<TRIGGER_OnDirectEvent>();
+        fade.gameObject.AddComponent<CUSTOM_FadeAudio>();
+        Host.Step();
+
+        fadeOut.ExternalActivate();
+        Host.StepSeconds(2);
+        Assert.False(music.isPlaying);
+        fadeIn.ExternalActivate();
+        Host.StepSeconds(2);
+        Assert.True(music.isPlaying && music.volume > 0.9f);
     }
 }

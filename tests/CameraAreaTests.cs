@@ -169,6 +169,13 @@ public class CameraAreaTests : WorldTest
         Assert.False(up.transform.parent.gameObject.activeSelf);
         Assert.Equal(14f, peek.transform.position.x, 3);
 
+        string room = Application.loadedLevelName;
+        right.OnEvent();
+        Host.StepSeconds(0.3f);
+        manager.SetTarget(data.CameraTargetMain);
+        Host.StepSeconds(1f);
+        Assert.Equal(room, Application.loadedLevelName);
+
         right.OnEvent();
         Assert.Same(peek.GetComponent<SCR_CameraTargetArea>(), manager.Target);
         Host.StepSeconds(0.5f);
@@ -317,5 +324,29 @@ public class CameraAreaTests : WorldTest
         Vector3 cornerOnScreen = hud.WorldToScreenPoint(corner.transform.position);
         Assert.Equal(width - 10f, cornerOnScreen.x, 1);
         Assert.Equal(height - 20f, cornerOnScreen.y, 1);
+    }
+
+    [Fact]
+    public void ARoomWithNoMainAreaStartsWithoutAnError()
+    {
+        Room(null);
+        Host.Step();
+        Assert.Empty(Host.Errors);
+    }
+
+    // A mouse drag to the right over a second keeps turning the camera left.
+    [Fact]
+    public void DraggingTheMouseSidewaysKeepsTurningTheCamera()
+    {
+        CameraRotate turn = new GameObject("Camera").AddComponent<CameraRotate>();
+        turn.rotateSpeed = 1000f;
+        turn.smoothFactor = 10f;
+        Host.Step();
+        for (int x = 0; x < 600; x += 10)
+        {
+            Host.SetMouse(new Vector2(x, 100), true);
+            Host.Step();
+        }
+        Assert.InRange(turn.transform.rotation.eulerAngles.y, 200f, 320f);
     }
 }

@@ -305,7 +305,7 @@ public class CookingTests : WorldTest
         Assert.Empty(Host.Errors);
     }
 
-    // An egg in the pan on the stove fries after 5 s and burns after 15 s more; the dial turns the burner and smoke off.
+    // An egg in the pan on the stove fries after 5 s, counted anew when the dial turns it off and on, and burns after 15 s more; the dial turns the burner and smoke off.
     [Fact]
     public void AnEggOnTheBurnerFriesThenBurnsAndTheDialTurnsTheBurnerOff()
     {
@@ -330,6 +330,8 @@ public class CookingTests : WorldTest
         Assert.True(dial.smoke.isPlaying);
         Assert.True(Shown(egg.plate));
         Assert.Equal("s0", SpriteOf(egg.cookingObject));
+        Tap(new Vector2(4, 3));
+        Tap(new Vector2(4, 3));
         Host.StepSeconds(5.2f);
         Assert.Equal("s1", SpriteOf(egg.cookingObject));
 
@@ -373,6 +375,39 @@ public class CookingTests : WorldTest
         }
         Assert.InRange(propane.fire.startSize, 2f, 2.21f);
         Assert.Equal(100f, propane.beansPS.emissionRate);
+        Assert.Empty(Host.Errors);
+    }
+
+    // Taps on the propane stove turn the flame on small, then big, then off; a drag across it is one turn.
+    [Fact]
+    public void TapsOnThePropaneStoveTurnTheFlameOnSmallThenBigThenOff()
+    {
+        Propane stove = null;
+        Host.Build(() =>
+        {
+            InputCamera(6);
+            stove = Tappable<Propane>("stove", 0, 0);
+            stove.gameObject.AddComponent<SimplePanGesture>();
+            stove.flame1 = new GameObject("flame1").AddComponent<ParticleSystem>();
+            stove.flame2 = new GameObject("flame2").AddComponent<ParticleSystem>();
+            stove.boilSystem = new GameObject("boil").AddComponent<ParticleSystem>();
+            stove.pots = new GameObject[0];
+        });
+        Host.Step(2);
+        stove.Reset();
+
+        for (int round = 0; round < 2; round++)
+        {
+            Tap(Vector2.zero);
+            Assert.Equal(1.5f, stove.flame1.startSize);
+            Tap(Vector2.zero);
+            Assert.Equal(2.5f, stove.flame1.startSize);
+            Tap(Vector2.zero);
+            Assert.False(stove.flame1.isPlaying);
+        }
+        Drag(Vector2.zero, new Vector2(2, 0), 10);
+        Assert.True(stove.flame1.isPlaying);
+        Assert.Equal(1.5f, stove.flame1.startSize);
         Assert.Empty(Host.Errors);
     }
 

@@ -172,6 +172,36 @@ public class GestureTests : WorldTest
     }
 
     [Fact]
+    public void AnItemOfManyPartsDroppedOutsideTheSandboxGoesBackHomeOnItsLayer()
+    {
+        GameObject toy = null;
+        Host.Build(() =>
+        {
+            MainCamera();
+            toy = Thing("toy", 0, 0);
+            for (int i = 0; i < 5; i++)
+            {
+                Thing("part", 0, 0).transform.parent = toy.transform;
+            }
+            toy.AddComponent<Rigidbody>().useGravity = false;
+            RaycastAfterReleaseCU item = toy.AddComponent<RaycastAfterReleaseCU>();
+            item.cuItem = toy.AddComponent<BoxCollider>();
+            item.sandBox = Thing("sandbox", 3, 3).AddComponent<BoxCollider>();
+            item.colliders = Thing("FloorTriggers", 0, -4);
+            toy.AddComponent<PressGesture>();
+            toy.AddComponent<ReleaseGesture>();
+            toy.AddComponent<PanGesture>();
+            toy.AddComponent<Transformer2D>();
+        });
+        Host.Step();
+
+        Drag(At(0, 0), At(-3, 0), 3);
+        Assert.Equal(Vector3.zero, toy.transform.position);
+        Assert.Equal(0, toy.layer);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void ACloseUpTapZoomsTheCameraInAndTheReturnButtonTakesItBack()
     {
         Camera camera = null;
@@ -206,6 +236,32 @@ public class GestureTests : WorldTest
         Assert.Equal(5f, camera.orthographicSize, 1);
         Assert.Equal(0, controller.GetCurrentIndex());
         Assert.False(back.GetComponent<Collider>().enabled);
+        Assert.Empty(Host.Errors);
+    }
+
+    // A rug dropped away from its spot leaves the other rug shown; dropped on the spot, it replaces it.
+    [Fact]
+    public void ARugDroppedAwayFromItsSpotReplacesNothing()
+    {
+        MainCamera();
+        GameObject spot = Thing("spot", 2, 0);
+        spot.AddComponent<BoxCollider>();
+        SpriteRenderer other = Thing("oldRug", 2, 0).AddComponent<SpriteRenderer>();
+        GameObject rug = Thing("rug", -2, 0);
+        rug.AddComponent<BoxCollider>();
+        rug.AddComponent<SimplePanGesture>();
+        rug.AddComponent<Transformer2D>();
+        GameObjectSnapToObjectReplace snap = rug.AddComponent<GameObjectSnapToObjectReplace>();
+        snap.objectToSnapTo = spot;
+        snap.parentToEnable = Thing("newRug", 2, 0);
+        snap.parentsToDisable = new[] { other.gameObject };
+        Host.Step();
+
+        Drag(At(-2, 0), At(-2, 3), 4);
+        Assert.True(other.enabled);
+        Drag(At(-2, 0), At(2, 0), 4);
+        Assert.True(snap.isObjectSnapped);
+        Assert.False(other.enabled);
         Assert.Empty(Host.Errors);
     }
 

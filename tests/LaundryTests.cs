@@ -225,6 +225,12 @@ public class LaundryTests : WorldTest
         Assert.Same(sprites[4], socks.GetComponent<SpriteRenderer>().sprite);
         Assert.Equal(new Vector3(-6, -3, 0), socks.transform.position);
         Assert.Equal(0.5f, socks.transform.localScale.x, 3);
+
+        // The door closed again, one press starts the next wash.
+        Tap(new Vector2(0, 2.5f));
+        Host.StepSeconds(1.5f);
+        Tap(new Vector2(1.5f, 2.5f));
+        Assert.True(washer.isWashing);
         Assert.Empty(Host.Errors);
     }
 
@@ -278,6 +284,11 @@ public class LaundryTests : WorldTest
         Assert.InRange(dirt.color.a, 0.05f, 0.95f);
         Assert.True(heard);
         Assert.True(splash.isPlaying);
+        // Held still in the water, it stops splashing.
+        Host.StepSeconds(2f);
+        splash.Stop();
+        Host.Step(3);
+        Assert.False(splash.isPlaying);
         for (int i = 0; i < 40 && dirt.color.a > 0; i++)
         {
             Drag(new Vector2(3, 1 - 2 * (i % 2)), new Vector2(3, 2 * (i % 2) - 1), 10, false);

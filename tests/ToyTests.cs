@@ -196,8 +196,10 @@ public class ToyTests : WorldTest
         Assert.Empty(Host.Errors);
     }
 
-    [Fact]
-    public void APanSetsTheBallRollingAndItSlowsDown()
+    [Theory]
+    [InlineData(1)]
+    [InlineData(-1)]
+    public void APanSetsTheBallRollingAndItSlowsDown(float side)
     {
         Rigidbody ball = null;
         Host.Build(() =>
@@ -212,11 +214,11 @@ public class ToyTests : WorldTest
             rolling.ballRigidBody = go;
             rolling.ballPosition = go.transform;
         });
-        Drag(Vector2.zero, new Vector2(2, 0), 5);
-        Assert.Equal(20, ball.velocity.x, 0);
+        Drag(Vector2.zero, new Vector2(2 * side, 0), 5);
+        Assert.Equal(20 * side, ball.velocity.x, 0);
         Host.StepSeconds(1);
-        Assert.InRange(ball.velocity.x, 5, 19);
-        Assert.True(ball.transform.position.x > 5);
+        Assert.InRange(ball.velocity.x * side, 5, 19);
+        Assert.True(ball.transform.position.x * side > 5);
     }
 
     [Fact]
@@ -287,6 +289,7 @@ public class ToyTests : WorldTest
         Host.StepSeconds(2);
         Assert.Equal(6, rope.Points.Count);
         Assert.Equal("Material_Rope", rope.GetComponent<LineRenderer>().sharedMaterial.name);
+        Assert.Equal("Interior", rope.GetComponent<LineRenderer>().sortingLayerName);
         Assert.All(rope.Points.Skip(1).Take(4), p => Assert.InRange(p.position.y, -1, 1.9f));
 
         Drag(rope.Points[2].position, new Vector2(0, -3), 20, false);
@@ -368,6 +371,28 @@ public class ToyTests : WorldTest
         Host.StepSeconds(4);
         Assert.Null(Object.FindObjectOfType<ClothController>());
         Assert.True(shirt.GetComponent<SpriteRenderer>().enabled);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ClothCarriedOutOfARoomStillTurnsIntoAMeshInTheNextRoom()
+    {
+        for (int room = 0; room < 2; room++)
+        {
+            Host.LoadScene("Room " + room);
+            Room();
+            Host.Build(() =>
+            {
+                GameObject shirt = Obj("Shirt", 0, -3.5f);
+                shirt.AddComponent<SpriteRenderer>().sprite = NewSprite();
+                shirt.AddComponent<BoxCollider2D>().size = Vector2.one;
+                shirt.AddComponent<SCR_Cloth>();
+            });
+            Host.StepSeconds(1);
+            Drag(new Vector2(0, -3.5f), new Vector2(1, 1));
+            Assert.NotNull(Object.FindObjectOfType<ClothController>());
+        }
+        Host.LoadScene("Hall");
         Assert.Empty(Host.Errors);
     }
 

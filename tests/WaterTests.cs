@@ -129,7 +129,7 @@ public class WaterTests : WorldTest
         Assert.Empty(Host.Errors);
     }
 
-    // The tap runs into the sink, whose water rises and drains away; a cup standing in it fills up.
+    // The tap runs into the sink; a cup standing in it drinks the water until full, then the sink's water rises, and drains away.
     [Fact]
     public void TheSinkTapFillsTheSinkAndACupInItAndTheSinkDrainsWhenTurnedOff()
     {
@@ -157,11 +157,13 @@ public class WaterTests : WorldTest
         Tap(new Vector2(-3, 3));
         Assert.True(tap.pourStream.isPlaying);
         Host.StepSeconds(3);
-        Assert.True(sink.fillObject.transform.localScale.y > 0.3f);
+        Assert.Equal(0.1f, sink.fillObject.transform.localScale.y, 2);
         Assert.False(cup.fullSprite.enabled);
         Host.StepSeconds(8);
         Assert.True(cup.full);
         Assert.True(cup.fullSprite.enabled);
+        Host.StepSeconds(3);
+        Assert.True(sink.fillObject.transform.localScale.y > 0.3f);
 
         Tap(new Vector2(-3, 3));
         Assert.False(tap.pourStream.isPlaying);
@@ -263,6 +265,25 @@ public class WaterTests : WorldTest
         Assert.True(spill.particle.isPlaying);
         Assert.True(spill.sprite.localScale.x < 0.9f);
         Assert.True(spill.particle.transform.rotation.z > 0.5f);
+        Assert.Empty(Host.Errors);
+    }
+
+    // The pan may be on another object, as a handle: a quick drag of it spills the bucket.
+    [Fact]
+    public void AQuickDragOfTheHandleSpillsTheBucket()
+    {
+        SpillLiquid spill = null;
+        Host.Build(() =>
+        {
+            InputCamera(6);
+            spill = Thing("bucket", 5, 5, false).AddComponent<SpillLiquid>();
+            spill.pan = Thing("handle", -5, 0).AddComponent<SimplePanGesture>();
+            spill.particle = new GameObject("splash").AddComponent<ParticleSystem>();
+            spill.sprite = Thing("water", -5, 0, false).transform;
+        });
+        Host.Step(2);
+        Drag(new Vector2(-5, 0), new Vector2(5, 0), 3);
+        Assert.True(spill.sprite.localScale.x < 0.9f);
         Assert.Empty(Host.Errors);
     }
 }

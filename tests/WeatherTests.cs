@@ -111,6 +111,16 @@ public class WeatherTests : WorldTest
     }
 
     [Fact]
+    public void TheOutdoorSoundsPlayClipAfterClip()
+    {
+        GameObject street = new GameObject("Street");
+        AudioSource source = street.AddComponent<AudioSource>();
+        street.AddComponent<AudioExterior>().sounds = new[] { Resources.Load<AudioClip>("car") };
+        Host.StepSeconds(2.5f);
+        Assert.True(source.isPlaying);
+    }
+
+    [Fact]
     public void HolidayLightsChaseAlongTheStringAndATapChangesThePattern()
     {
         HolidayLight lights = null;
@@ -194,9 +204,9 @@ public class WeatherTests : WorldTest
 
         DateTime utc = DateTime.UtcNow;
         DateTime local = DateTime.Now;
-        Assert.Equal(Mathf.Repeat((utc.Hour + 3) / 12f * -360f, 360), AngleZ(hour), 1);
+        Assert.Equal(Mathf.Repeat((utc.Hour + 3 + utc.Minute / 60f) / 12f * -360f, 360), AngleZ(hour), 1);
         Assert.Equal(Mathf.Repeat(utc.Minute / 60f * -360f, 360), AngleZ(minute), 1);
-        Assert.Equal(Mathf.Repeat(90 - local.Hour * 30f, 360), AngleZ(oldHour), 1);
+        Assert.Equal(Mathf.Repeat(90 - (local.Hour + local.Minute / 60f) * 30f, 360), AngleZ(oldHour), 1);
         Assert.Equal(Mathf.Repeat(local.Minute * -6f, 360), AngleZ(oldMinute), 1);
     }
 
