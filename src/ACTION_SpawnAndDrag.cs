@@ -13,7 +13,7 @@ public class ACTION_SpawnAndDrag : ActionEvent
     {
         GameObject spawn = this.SpawnOverride == null ? this.Spawn : this.SpawnOverride();
 
-        GameObject g = GameObject.Instantiate(spawn) as GameObject;
+        GameObject g = GameObject.Instantiate(spawn);
         g.name = spawn.name;
         Vector2 screen = InputManager.Instance.InputPosition;
         Vector2 world = Camera.main.ScreenToWorldPoint(screen);

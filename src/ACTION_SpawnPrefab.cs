@@ -23,7 +23,7 @@ public class ACTION_SpawnPrefab : ActionEvent
 	protected void SpawnPrefab()
 	{
 		var rotation = SetRotation ? transform.rotation : Quaternion.identity;
-		Instance = Instantiate( Spawn, transform.position, rotation ) as GameObject;
+		Instance = Instantiate( Spawn, transform.position, rotation );
 		Instance.name = Spawn.name;
 		
 		// Give the velocity of this ACTION_SpawnPrefab objects Rigidbody2D.

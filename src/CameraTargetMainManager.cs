@@ -23,7 +23,7 @@ public class CameraTargetMainManager : MonoBehaviour
 			
 			// generate navigation overlay structure
 			SCR_ActionPanelData.overrideDestroy = true;
-			SCR_CameraTargetArea cameraTargetArea = (SCR_CameraTargetArea)Instantiate(Data.CameraTargetMain);
+			SCR_CameraTargetArea cameraTargetArea = Instantiate(Data.CameraTargetMain);
 			SCR_ActionPanelData.overrideDestroy = false;
 			var components = cameraTargetArea.GetComponents<Component>();
 			for (int i = 0; i < components.Length; i++)

@@ -78,8 +78,8 @@ public class ClothController : MonoBehaviour
 		// Scale and offset give the sprite's rectangle as fractions of its atlas; e.g. a 64x32
 		// rect at (128,0) in a 256x256 texture gives scale (0.25,0.125) and offset (0.5,0), so the
 		// mesh's 0..1 UVs sample only that sprite.
-		Vector2 texScale = new Vector2((float)spr.textureRect.width / (float)spr.texture.width, (float)spr.textureRect.height / (float)spr.texture.height);
-		Vector2 texOffset = new Vector2((float)spr.textureRect.x / (float)spr.texture.width, (float)spr.textureRect.y / (float)spr.texture.height);
+		Vector2 texScale = new Vector2(spr.textureRect.width / (float)spr.texture.width, spr.textureRect.height / (float)spr.texture.height);
+		Vector2 texOffset = new Vector2(spr.textureRect.x / (float)spr.texture.width, spr.textureRect.y / (float)spr.texture.height);
 
 		// Cloth things.
 		GetComponent<MeshRenderer>().material.SetTextureOffset("_MainTex", texOffset);

@@ -96,7 +96,7 @@ public class ColliderControllerFurniture : ColliderControllerTag {
 				foreach (Transform child in allChildren) {
 					SpriteRenderer closedGrass = child.GetComponentInChildren<SpriteRenderer>();
 					if(closedGrass && !child.GetComponent<BoxCollider>()){
-						GameObject clone = Instantiate(child.gameObject, new Vector3(child.position.x, this.floor.transform.position.y + this.floor.size.y/2 + ((closedGrass.bounds.max.y - closedGrass.bounds.min.y)/2), 0), Quaternion.identity) as GameObject;
+						GameObject clone = Instantiate(child.gameObject, new Vector3(child.position.x, this.floor.transform.position.y + this.floor.size.y/2 + ((closedGrass.bounds.max.y - closedGrass.bounds.min.y)/2), 0), Quaternion.identity);
 						clone.gameObject.transform.parent = door.transform;
 						if(!manager){
 							managerController.gameObjects[destroy.index] = clone;

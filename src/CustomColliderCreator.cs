@@ -36,7 +36,7 @@ public class CustomColliderCreator : MonoBehaviour {
 		var z = pT.position.z;
 
 		for (int i = 0; i < numberOfColliders; i++) {
-			clone = Instantiate(customBox, new Vector3(pT.position.x,y,z), Quaternion.identity) as GameObject;
+			clone = Instantiate(customBox, new Vector3(pT.position.x,y,z), Quaternion.identity);
 			clone.transform.parent = gameObject.transform;
 			clone.GetComponent<BoxCollider>().size = new Vector3(width,colliderHeight,colliderDepth);
 			clone.transform.localScale = new Vector3(1,1,1);

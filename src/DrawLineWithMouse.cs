@@ -83,9 +83,9 @@ public class DrawLineWithMouse : MonoBehaviour
 
 		sqMinPixelMvmt = (int)Mathf.Pow(minPixelMovement, 2);
 
-		audioSource = this.gameObject.GetComponent<AudioSource>() as AudioSource;
+		audioSource = this.gameObject.GetComponent<AudioSource>();
 		if (audioSource == null)
-			audioSource = this.gameObject.AddComponent<AudioSource>() as AudioSource;
+			audioSource = this.gameObject.AddComponent<AudioSource>();
 		audioSource.loop = true;
 
         if(onPaper)

@@ -97,7 +97,7 @@ public static class Framework
     
     public static T Instantiate<T>(string resourceName, Transform parentTo = null) where T : Component
     {
-        var go = ((GameObject)Object.Instantiate(Resources.Load<GameObject>(resourceName)));
+        var go = Object.Instantiate(Resources.Load<GameObject>(resourceName));
         
         if (parentTo != null)
         {

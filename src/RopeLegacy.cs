@@ -198,7 +198,7 @@ public class RopeLegacy : MonoBehaviour {
 	GameObject CreateInitialPrefab(){
 
 
-		GameObject prefabObject = Instantiate(prefab, new Vector3(startingPointX,startingPointY, -1) , Quaternion.identity) as GameObject;
+		GameObject prefabObject = Instantiate(prefab, new Vector3(startingPointX,startingPointY, -1) , Quaternion.identity);
 
 		prefabs.Add (prefabObject);
 		prefabObject.transform.parent = transform;
@@ -237,7 +237,7 @@ public class RopeLegacy : MonoBehaviour {
 	GameObject CreateANewPrefab(Vector3 newPos, Quaternion rotationAmount){
 
 		GameObject prefabObject = Instantiate (prefab, newPos , 
-		                                       rotationAmount) as GameObject; 
+		                                       rotationAmount); 
 
 		prefabs.Add (prefabObject);
 		prefabObject.transform.parent = transform;

@@ -19,7 +19,7 @@ public class SCR_OneDirectionObject : SCR_InGameObject {
 
 		bool foundAsWinner = false;
 
-		var isCounted = coll.gameObject.GetComponent<SCR_InGameObject>() as SCR_InGameObject;
+		var isCounted = coll.gameObject.GetComponent<SCR_InGameObject>();
 		if( isCounted != null && DisableCollisionController.CanCreate( isCounted, this ) ){
 			var incomingDir = Vector2.Dot( TargetDirection, -coll.relativeVelocity );
 			var incomingNormal = Vector2.Dot( TargetDirection, coll.contacts[0].point - coll.rigidbody.worldCenterOfMass);

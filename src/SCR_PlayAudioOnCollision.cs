@@ -14,7 +14,7 @@ public class SCR_PlayAudioOnCollision : MonoBehaviour, IOnCollide
 
 	public void Awake()
 	{
-		audioSource = gameObject.AddComponent<AudioSource>() as AudioSource;
+		audioSource = gameObject.AddComponent<AudioSource>();
 		audioSource.playOnAwake = false;
 		audioSource.loop = false;
 		audioSource.clip = AudioClip;

@@ -155,7 +155,7 @@ public class ScrollableActionBar : ActionBar
 				
 				if (objInBar != null)
 				{
-					StationaryActionObject sao = (StationaryActionObject) objInBar;
+					StationaryActionObject sao = objInBar;
 					for (int j=1; j<sao.GetNumberOfObjectsAttached(); j++)
 					{
 						if (actionObjects[i+j].IsObjectAttached())
