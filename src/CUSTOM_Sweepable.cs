@@ -74,7 +74,7 @@ public class CUSTOM_Sweepable : MonoBehaviour, IOnDragOver
     {
         if (draggedObject.name == BroomName && numSweeps <= numSweepsDisapper)
         {
-            if (numSweeps == 2)
+            if (numSweeps == numSweepsDisapper)
             {
                 Destroy(gameObject);
             }

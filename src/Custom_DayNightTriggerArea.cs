@@ -6,7 +6,7 @@ public class Custom_DayNightTriggerArea : MonoBehaviour
     public PersistentData ScenePersistentData;
 
     public void Update() {
-        if(ScenePersistentData.CurrentTimeOfDay < 100f) {
+        if(ScenePersistentData.CurrentTimeOfDay < PersistentData.DayDuration) {
             this.TriggerCollider.enabled = true;
         } else {
             this.TriggerCollider.enabled = false;

@@ -21,14 +21,14 @@ public abstract class DayNightObject : MonoBehaviour
             suntTime++;
         }
         suntTime *= PersistentData.TotalDuration;
-        if (suntTime < 100)
+        if (suntTime < PersistentData.DayDuration)
         {
-            suntTime /= 100f;
+            suntTime /= PersistentData.DayDuration;
             suntTime /=2f;
         }
         else
         {
-            suntTime = (suntTime - 100)/200f;
+            suntTime = (suntTime - PersistentData.DayDuration)/PersistentData.NightDuration;
             suntTime = 0.5f+ suntTime/2f;
         }
         suntTime += 0.25f;

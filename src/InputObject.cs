@@ -13,7 +13,7 @@ public abstract class InputObject : MonoBehaviour
 	bool cancelRestOfBlockerEvents;
 	public int ForwardBlockerSorting
 	{
-		get { return (ForwardLayer != null && (ForwardLayer.ForwardBlockerSorting & 33554432) > 0) ? int.MaxValue : blockerSorting; }
+		get { return (ForwardLayer != null && (ForwardLayer.ForwardBlockerSorting & Framework.MaskingIsSolid) > 0) ? int.MaxValue : blockerSorting; }
 	}
 	
 	public abstract void Initialize();
@@ -57,7 +57,7 @@ public abstract class InputObject : MonoBehaviour
 	public IEnumerator OnTriggerEnter2D(Collider2D other)
 	{
 		int objectSorting = other.Sorting();
-		if ((objectSorting & 33554432) > 0)
+		if ((objectSorting & Framework.MaskingIsSolid) > 0)
 		{
 			blocker.Add(other, objectSorting);
 			blockerSorting = Mathf.Max(blockerSorting, objectSorting);

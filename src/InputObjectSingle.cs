@@ -40,7 +40,7 @@ public class InputObjectSingle : InputObject
         if (!hasPickedUp)
         {
             other.SendMessage("OnDown", SendMessageOptions.DontRequireReceiver);
-            if ((objectSortingMain & 1) > 0)
+            if ((objectSortingMain & Framework.MaskingIsInteractable) > 0)
             {
                 Transform pickup = other.attachedRigidbody.transform;
                 Vector2 localGrabPoint = pickup.InverseTransformPoint(this.transform.position);
@@ -109,11 +109,11 @@ public class InputObjectSingle : InputObject
 
     private IEnumerator DragBegin(Collider2D other, int objectSortingMain, Vector2 localGrabPoint)
     {
-        float defaultScaleGrabToCenter = 0.3f;
-        float defaultInteractScalar = 240f;
-        float defaultLinearDrag = 24f;
-        float defaultAngularDrag = 24f;
-        Vector2 defaultOffset = new Vector2(0f, 0.15f);
+        float defaultScaleGrabToCenter = SCR_CustomDraggingData.DefaultScaleGrabToCenter;
+        float defaultInteractScalar = SCR_CustomDraggingData.DefaultInteractScalar;
+        float defaultLinearDrag = SCR_CustomDraggingData.DefaultLinearDrag;
+        float defaultAngularDrag = SCR_CustomDraggingData.DefaultAngularDrag;
+        Vector2 defaultOffset = DATA_DraggingOffset.DefaultOffset;
 
         // clean up overlap issues
         DisableOverlapController[] overlap = other.GetComponents<DisableOverlapController>();

@@ -47,7 +47,7 @@ public class RevealSliderElement : MonoBehaviour, IOnRelease
     {
         // Distance is scaled against 50 units. Example: a 20-unit drag gives 40, which is above 35
         // and opens the slider; 17.5 units or less stays closed.
-        int percentageScreen = Mathf.RoundToInt(Mathf.Abs(GetPosition() - startPosX) / 50f * 100f);
+        int percentageScreen = Mathf.RoundToInt(Mathf.Abs(GetPosition() - startPosX) / maxSliderDragDistance * 100f);
         Dictionary<string, object> dictionary = new Dictionary<string, object>()
         {
             {"Percentage Of Screen", percentageScreen}

@@ -392,8 +392,8 @@ public class SCR_InGameObject : SCR_InteractObject
         ForceWakeUp();
 
         SCR_CustomDraggingData custom = GetComponent<SCR_CustomDraggingData>();
-        float customLinear = custom == null ? 24f : custom.LinearDrag;
-        float customAngular = custom == null ? 24f : custom.AngularDrag;
+        float customLinear = custom == null ? SCR_CustomDraggingData.DefaultLinearDrag : custom.LinearDrag;
+        float customAngular = custom == null ? SCR_CustomDraggingData.DefaultAngularDrag : custom.AngularDrag;
         int customLayer = custom == null || custom.LayerOverride == string.Empty ? Dragging : LayerMask.NameToLayer(custom.LayerOverride);
         AddPhysicsData(this, linear: customLinear, angular: customAngular, layer: customLayer);
         
@@ -445,7 +445,7 @@ public class SCR_InGameObject : SCR_InteractObject
 
             if (isDragging)
             {
-                float customInteract = custom == null ? 240f : custom.InteractScalar;
+                float customInteract = custom == null ? SCR_CustomDraggingData.DefaultInteractScalar : custom.InteractScalar;
                 float customMass = GetComponent<Rigidbody2D>().mass < 1 ? GetComponent<Rigidbody2D>().mass : 1;
                 Vector2 force = (world - worldGrabPoint) * customInteract * customMass;
                 GetComponent<Rigidbody2D>().AddForceAtPosition(force, worldGrabPoint, ForceMode2D.Force);

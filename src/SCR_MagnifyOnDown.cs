@@ -39,7 +39,7 @@ public class SCR_MagnifyOnDown : MonoBehaviour, IOnDown
 
             while(t < 1.0f)
             {
-                t += Time.deltaTime / 0.1f;
+                t += Time.deltaTime / AnimateTime;
 
                 transform.localScale = initialScale * (1 + Mathf.Clamp01(t * t) * AnimateAmount);
 
@@ -50,7 +50,7 @@ public class SCR_MagnifyOnDown : MonoBehaviour, IOnDown
 
             while(t > 0.0f)
             {
-                t -= Time.deltaTime / 0.1f;
+                t -= Time.deltaTime / AnimateTime;
 
                 transform.localScale = initialScale * (1 + Mathf.Clamp01(t * t) * AnimateAmount);
 
