@@ -18,8 +18,7 @@ public class SCR_LabelBackground : MonoBehaviour
 
 	public static SCR_LabelBackground UpdateInstance(GameObject parent, int sortingOrder = -1, string sortingLayer = "Default", Vector2? padding = null, float alpha = 0.4f, bool canvasLabel = false, bool reveal = false)
 	{ 
-		SCR_LabelBackground instance = null;
-		return instance;
+		return null;
 	}
 
 	public void UpdateGraphic()
