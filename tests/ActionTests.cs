@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// J7: actions after a trigger change objects, sprites, sounds, particles and animators.
+// Actions after a trigger change objects, sprites, sounds, particles and animators.
 public class ActionTests : WorldTest
 {
     // A switch object: a direct-event trigger followed by the given action.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// J8: tweened toggles, doors, drawers and lids move between their two poses over time and fire their events.
+// Tweened toggles, doors, drawers and lids move between their two poses over time and fire their events.
 public class AnimTests : WorldTest
 {
     private static TRIGGER_OnDirectEvent Counter(List<string> fired, string name)

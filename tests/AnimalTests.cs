@@ -4,7 +4,7 @@ using TouchScript.Gestures.Simple;
 using UnityEngine;
 using Xunit;
 
-// J24: animals. Each one's Animator state (played here as the scene's state machine would reach it) picks its Spine animation,
+// Animals. Each one's Animator state (played here as the scene's state machine would reach it) picks its Spine animation,
 // sound and motion; it walks to markers, toys and exits; taps, presses and pans fire its triggers; the shears shear the sheep.
 public class AnimalTests : WorldTest
 {

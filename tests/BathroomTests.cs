@@ -2,7 +2,7 @@ using TouchScript.Gestures;
 using UnityEngine;
 using Xunit;
 
-// J20: bathroom and cleaning — shower water and steam on the windows, the bath and its soap, the flush, sweeping, beating.
+// Bathroom and cleaning — shower water and steam on the windows, the bath and its soap, the flush, sweeping, beating.
 public class BathroomTests : WorldTest
 {
     private static GameObject Thing(string name, Vector2 at, GameObject parent = null)

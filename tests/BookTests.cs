@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J23: the open action shows Prefab_Book with a page a BookPageData; a drag turns and bends a page, which snaps open or shut;
+// The open action shows Prefab_Book with a page a BookPageData; a drag turns and bends a page, which snaps open or shut;
 // a tap beside the pages closes the book.
 public class BookTests : WorldTest
 {

@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// J1: the first scene's boot object loads the intro, which picks the layout and keeps one canvas across loads.
+// The first scene's boot object loads the intro, which picks the layout and keeps one canvas across loads.
 public class BootTests : WorldTest
 {
     private IntroScene intro;

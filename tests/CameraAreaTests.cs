@@ -3,8 +3,8 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// J9: the camera eases to the area it is given; areas' enter and exit run; the HUD follows the area's flow type.
-// J29: the layout, sprites and sizes follow the screen's device.
+// The camera eases to the area it is given; areas' enter and exit run; the HUD follows the area's flow type.
+// The layout, sprites and sizes follow the screen's device.
 public class CameraAreaTests : WorldTest
 {
     private SetupData data;

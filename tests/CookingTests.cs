@@ -4,7 +4,7 @@ using TouchScript.Gestures.Simple;
 using UnityEngine;
 using Xunit;
 
-// J18: cooking (its helpers serve WaterTests too) — the Ger stove and its dumplings, the toaster, the stove dial and pan, propane, cookables, coffee, stirring.
+// Cooking (its helpers serve WaterTests too) — the Ger stove and its dumplings, the toaster, the stove dial and pan, propane, cookables, coffee, stirring.
 public class CookingTests : WorldTest
 {
     private static Sprite NewSprite(string name)

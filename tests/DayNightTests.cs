@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J13: lights, colours, sounds and objects follow the time of day (a 100 s day, a 200 s night); a tap flips day and night.
+// Lights, colours, sounds and objects follow the time of day (a 100 s day, a 200 s night); a tap flips day and night.
 public class DayNightTests : WorldTest
 {
     private static T Add<T>(string name) where T : Component

@@ -4,7 +4,7 @@ using UnityEngine;
 using Vectrosity;
 using Xunit;
 
-// J22: with drawing on, a finger moving inside the frame draws a line in the chosen colour; clear removes it.
+// With drawing on, a finger moving inside the frame draws a line in the chosen colour; clear removes it.
 public class DrawingTests : WorldTest
 {
     private static TRIGGER_OnDirectEvent Button<T>(string name, System.Action<T> set) where T : Component

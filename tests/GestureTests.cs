@@ -4,7 +4,7 @@ using TouchScript.Gestures.Simple;
 using UnityEngine;
 using Xunit;
 
-// J27: the older touch-gesture play — taps, pans, flicks and presses on the objects under the pointer, close-ups and tweens.
+// The older touch-gesture play — taps, pans, flicks and presses on the objects under the pointer, close-ups and tweens.
 public class GestureTests : WorldTest
 {
     private static Sprite NewSprite()

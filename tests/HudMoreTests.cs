@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The HUD's less-travelled parts: the pinch to the nearest panel area and the peek arrows' holder (J9), the action panel's
-// scroll, tab and notify (J16), the older reveal slider and the slider bar (J15) and tray (J17), and the loading screen's spinner (J10).
+// The HUD's less-travelled parts: the pinch to the nearest panel area and the peek arrows' holder, the action panel's
+// scroll, tab and notify, the older reveal slider and the slider bar and tray, and the loading screen's spinner.
 public class HudMoreTests : WorldTest
 {
     private SetupData data;

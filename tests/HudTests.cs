@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The HUD over a room: the action panel (J16), the reveal slider (J15) and the settings sidebar (J17); a touch on a HUD
-// button stays out of the room (J5).
+// The HUD over a room: the action panel, the reveal slider and the settings sidebar; a touch on a HUD
+// button stays out of the room.
 public class HudTests : WorldTest
 {
     private SetupData data;

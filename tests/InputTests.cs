@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J3, J4, J5: the player's mouse and touches reach the objects through the registered cameras, InputManager and the input objects.
+// The player's mouse and touches reach the objects through the registered cameras, InputManager and the input objects.
 public class InputTests : WorldTest
 {
     // A room's camera that receives input, and the InputManager (disabled where the touch input objects do the work).

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static CookingTests;
 
-// J18: the rest of the kitchen — coffee maker, tortilla, grinding spices into jars, scooping, plates, slicing, the log stove, the cook-more and cook-less areas.
+// The rest of the kitchen — coffee maker, tortilla, grinding spices into jars, scooping, plates, slicing, the log stove, the cook-more and cook-less areas.
 public class KitchenTests : WorldTest
 {
     // An object of the physics world (collider, body without gravity, SCR_InGameObject) at a point.

@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J11: a chosen language is kept and texts show its translations, shaped for its script.
-// J12: a labelled object's label hangs on its line, fades, can be pulled off and re-hung.
+// A chosen language is kept and texts show its translations, shaped for its script.
+// A labelled object's label hangs on its line, fades, can be pulled off and re-hung.
 public class LanguageTests : WorldTest
 {
     private GameObject attachSound;

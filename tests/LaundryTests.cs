@@ -3,7 +3,7 @@ using TouchScript.Gestures;
 using UnityEngine;
 using Xunit;
 
-// J19: laundry and washing — clothes go into the machines and through their cycles; dishes get clean; swatches change.
+// Laundry and washing — clothes go into the machines and through their cycles; dishes get clean; swatches change.
 public class LaundryTests : WorldTest
 {
     private static Sprite[] Sprites(int count)

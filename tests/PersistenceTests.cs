@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J14: what a room set is kept per user and home: it is back when the room is entered again, and after a restart.
+// What a room set is kept per user and home: it is back when the room is entered again, and after a restart.
 public class PersistenceTests : WorldTest
 {
     private PersistentData data;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J6: objects that enter and leave physics areas change as the area scripts say; bodies fall, land and collide.
+// Objects that enter and leave physics areas change as the area scripts say; bodies fall, land and collide.
 public class PhysicsAreaTests : WorldTest
 {
     // A room: a camera that receives input, the InputManager, the AudioManager and a floor whose top is at y = -4.

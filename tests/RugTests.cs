@@ -2,7 +2,7 @@ using TouchScript.Gestures;
 using UnityEngine;
 using Xunit;
 
-// J20: rug beating — a rug hangs from its top row (CUSTOM_Rug with Prefab_Rug) and the beater swung by the player's press
+// Rug beating — a rug hangs from its top row (CUSTOM_Rug with Prefab_Rug) and the beater swung by the player's press
 // knocks its mesh about; let go, the beater goes back and the rug still hangs from its line.
 public class RugTests : WorldTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J10: a load action fades out, passes through the loading scene and opens the room; the dashboard and back.
+// A load action fades out, passes through the loading scene and opens the room; the dashboard and back.
 public class SceneFlowTests : WorldTest
 {
     private static void RegisterLoadingScene()

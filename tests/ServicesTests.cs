@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J28 analytics and the host page, J30 the Android plugin with no Java runtime, J31 mirror, video, snapshots and photos.
+// Analytics and the host page, the Android plugin with no Java runtime, mirror, video, snapshots and photos.
 // The page's last state is static, so each test uses state names of its own.
 public class ServicesTests : WorldTest
 {

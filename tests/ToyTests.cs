@@ -5,7 +5,7 @@ using TouchScript.Gestures.Simple;
 using UnityEngine;
 using Xunit;
 
-// J26: toys, music and cloth — record player, piggy bank, rolling ball, toy and clothing boxes, fireworks, ornaments, mail,
+// Toys, music and cloth — record player, piggy bank, rolling ball, toy and clothing boxes, fireworks, ornaments, mail,
 // ropes, cloth, blanket and curtain.
 public class ToyTests : WorldTest
 {

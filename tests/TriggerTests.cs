@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J2: a trigger runs the actions after it on the same object, in component order, up to the next trigger.
+// A trigger runs the actions after it on the same object, in component order, up to the next trigger.
 public class TriggerTests : WorldTest
 {
     private static GameObject Target(string name)

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static CookingTests;
 
-// J21: water — fillable cups, the pitcher and cups, the sink tap and basins, the Ger well and jug, spills.
+// Water — fillable cups, the pitcher and cups, the sink tap and basins, the Ger well and jug, spills.
 public class WaterTests : WorldTest
 {
     private static GameObject Child(GameObject parent, string name)

@@ -4,7 +4,7 @@ using TouchScript.Gestures.Simple;
 using UnityEngine;
 using Xunit;
 
-// J25: weather fades in and out; accents, lights, clocks, eyes and plants move.
+// Weather fades in and out; accents, lights, clocks, eyes and plants move.
 public class WeatherTests : WorldTest
 {
     private static SpriteRenderer Sprite(string name, Vector3 at, Color color)
