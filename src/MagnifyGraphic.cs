@@ -40,13 +40,13 @@ public class MagnifyGraphic : MonoBehaviour
 
         Graphic.localScale = new Vector3(scale, scale, 1);
 
-        Vector3 mineha = SourceCamera.WorldToScreenPoint(new Vector2(this.GetComponent<Collider2D>().bounds.min.x, this.GetComponent<Collider2D>().bounds.min.y));
-        Vector3 maxa = SourceCamera.WorldToScreenPoint(new Vector2(this.GetComponent<Collider2D>().bounds.max.x, this.GetComponent<Collider2D>().bounds.max.y));
+        Vector3 screenMin = SourceCamera.WorldToScreenPoint(new Vector2(this.GetComponent<Collider2D>().bounds.min.x, this.GetComponent<Collider2D>().bounds.min.y));
+        Vector3 screenMax = SourceCamera.WorldToScreenPoint(new Vector2(this.GetComponent<Collider2D>().bounds.max.x, this.GetComponent<Collider2D>().bounds.max.y));
 
-        var sizeRectReal = new Rect(mineha.x / Screen.width, mineha.y / Screen.height, (maxa.x - mineha.x) / Screen.width, (maxa.y - mineha.y) / Screen.height);
+        var sizeRectReal = new Rect(screenMin.x / Screen.width, screenMin.y / Screen.height, (screenMax.x - screenMin.x) / Screen.width, (screenMax.y - screenMin.y) / Screen.height);
 
-        var offscreen = new Vector2(Mathf.Min(0, mineha.x) + Mathf.Max(0, maxa.x - Screen.width), Mathf.Min(0, mineha.y) + Mathf.Max(0, maxa.y - Screen.height));
-        offscreen = new Vector2(offscreen.x / (maxa.x - mineha.x), offscreen.y / (maxa.y - mineha.y));
+        var offscreen = new Vector2(Mathf.Min(0, screenMin.x) + Mathf.Max(0, screenMax.x - Screen.width), Mathf.Min(0, screenMin.y) + Mathf.Max(0, screenMax.y - Screen.height));
+        offscreen = new Vector2(offscreen.x / (screenMax.x - screenMin.x), offscreen.y / (screenMax.y - screenMin.y));
 
         GetComponent<Camera>().rect = sizeRectReal;
 

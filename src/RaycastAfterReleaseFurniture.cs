@@ -42,11 +42,11 @@ public class RaycastAfterReleaseFurniture : RaycastAfterRelease {
 			base.handlerReleased (sender, e);
 
 			for(int i=0; i < sandBox.Length; i ++) {
-				bool bol = false;
+				bool intersects = false;
 				
-				bol = sandBox[i].bounds.Intersects(cuItem.bounds);
-				Debug.Log(bol);
-				if(!bol) {
+				intersects = sandBox[i].bounds.Intersects(cuItem.bounds);
+				Debug.Log(intersects);
+				if(!intersects) {
 					intersect ++;
 					
 				}
@@ -67,10 +67,10 @@ public class RaycastAfterReleaseFurniture : RaycastAfterRelease {
 				sandBox[i].enabled = true;
 				
 				
-				bool bol = false;
+				bool intersects = false;
 				
-				bol = sandBox[i].bounds.Intersects(cuItem.bounds);
-				if(!bol) {
+				intersects = sandBox[i].bounds.Intersects(cuItem.bounds);
+				if(!intersects) {
 					intersect ++;
 					
 				}

@@ -78,11 +78,11 @@ namespace Daltevio
         foreach (string line in text.Split(new [] {'\n'}))
         {
           string l = line.TrimEnd(new[] {';'}); // no final ;
-          string[] thingie = l.Split(new[] {'='});
-          if (thingie.Length == 2)
+          string[] parts = l.Split(new[] {'='});
+          if (parts.Length == 2)
           {
-            string key = thingie[0];
-            string value = thingie[1];
+            string key = parts[0];
+            string value = parts[1];
             char[] trimChars = new[] { ' ', '"'}; // trim spaces and double quotes
             key = key.Trim(trimChars);
             value = value.Trim(trimChars);
