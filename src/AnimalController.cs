@@ -117,8 +117,8 @@ public class AnimalController : MonoBehaviour {
 
 	protected virtual void OnDisable(){
 
-		// iTween.Stop with no arguments stops every tween in the scene, not only this animal's.
-		iTween.Stop();
+		// Stops only this animal's tweens; the other animals keep moving.
+		iTween.Stop(gameObject);
 		
 	}
 	
@@ -407,13 +407,13 @@ public class AnimalController : MonoBehaviour {
 			}else if(info.IsTag("idle") && skeletonAnimation.AnimationName != AnimationName.idle.ToString()){
 				
 				skeletonAnimation.state.SetAnimation(0, AnimationName.idle.ToString(), true);
-				iTween.Stop();
+				iTween.Stop(gameObject);
 				speed = 0;
 				
 			}else if(info.IsTag("idle1") && skeletonAnimation.AnimationName != AnimationName.idle1.ToString()){
 				
 				skeletonAnimation.state.SetAnimation(0, AnimationName.idle1.ToString(), true);
-				iTween.Stop();
+				iTween.Stop(gameObject);
 				speed = 0;
 				
 			}else if(info.IsTag("eat") && skeletonAnimation.AnimationName != AnimationName.eat.ToString()){
@@ -487,7 +487,7 @@ public class AnimalController : MonoBehaviour {
 				
 			}else if(info.IsTag("hang") && skeletonAnimation.AnimationName != AnimationName.hang.ToString()){
 				
-				iTween.Stop();
+				iTween.Stop(gameObject);
 				speed = 0;
 				skeletonAnimation.state.SetAnimation(0, AnimationName.hang.ToString(), true);
 
@@ -495,7 +495,7 @@ public class AnimalController : MonoBehaviour {
 				
 			}else if(info.IsTag("angry") && skeletonAnimation.AnimationName != AnimationName.angry.ToString()){
 				
-				iTween.Stop();
+				iTween.Stop(gameObject);
 				speed = 0;
 				skeletonAnimation.state.SetAnimation(0, AnimationName.angry.ToString(), true);
 
@@ -503,7 +503,7 @@ public class AnimalController : MonoBehaviour {
 				
 			}else if(info.IsTag("hangSheared") && skeletonAnimation.AnimationName != AnimationName.hangSheared.ToString()){
 				
-				iTween.Stop();
+				iTween.Stop(gameObject);
 				speed = 0;
 				skeletonAnimation.state.SetAnimation(0, AnimationName.hangSheared.ToString(), true);
 				

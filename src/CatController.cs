@@ -108,13 +108,13 @@ public class CatController : AnimalController {
    	   			
    	   		} else if (currentBaseState.IsTag("jump") && skeletonAnimation.AnimationName != AnimationName.jump.ToString()) {
    	   			skeletonAnimation.state.SetAnimation(0, AnimationName.jump.ToString(), false);
-   	   			iTween.Stop();
+   	   			iTween.Stop(gameObject);
    	   			iTween.MoveBy(gameObject, new Vector3(jumpUpDistX, jumpUpDistY, 0f), 0.5f);
    	   		} else if (currentBaseState.IsTag("jumpDown") && skeletonAnimation.AnimationName != AnimationName.jump.ToString()) {	
    	   			skeletonAnimation.state.SetAnimation(0, AnimationName.jump.ToString(), false);
    	   			iTween.MoveBy(gameObject, new Vector3(jumpDownDistX, jumpDownDistY, 0f), 0.5f);
    	   		} else if (currentBaseState.IsTag ("rest1") && skeletonAnimation.AnimationName != AnimationName.rest1.ToString()) {
-   	   			iTween.Stop ();
+   	   			iTween.Stop (gameObject);
    	   			skeletonAnimation.state.SetAnimation(0, AnimationName.rest1.ToString(), true);
    	   		} else if (currentBaseState.IsTag ("bat") && skeletonAnimation.AnimationName != AnimationName.bat.ToString()) {
    	   			
@@ -149,7 +149,7 @@ public class CatController : AnimalController {
 				animator.SetBool(Controller.FoundObject.ToString(), false);
 				animator.SetTrigger(Controller.Find.ToString());
 				
-				iTween.Stop ();
+				iTween.Stop (gameObject);
 				GameObject target = GameObject.FindGameObjectWithTag(specialTags.Toy.ToString());
 				speed = speedXRunning;
 				MoveToTarget(target.transform.position);
@@ -159,7 +159,7 @@ public class CatController : AnimalController {
    	   		} else if (currentBaseState.IsTag ("angry")) {
 				
 				lookingForObjects = false;
-				iTween.Stop ();
+				iTween.Stop (gameObject);
 				speed = 0f;
 				
    	   		} 

@@ -109,17 +109,21 @@ public class AnimalTests : WorldTest
     public void TheCatWalksToAMarkerFacingTheWayAndRunsToTheToy()
     {
         CatController cat = null;
+        GoatController goat = null;
         Host.Build(() =>
         {
             Tagged("Marker", "Marker", -4f, -3f);
             Tagged("Ball", "Toy", 3f, -3f);
             cat = Animal<CatController>("Cat", 0f, -3f);
+            goat = Animal<GoatController>("Goat", 6f, -3f);
         });
         Host.Step();
         Animator animator = cat.GetComponent<Animator>();
 
+        // The goat standing idle on the way doesn't stop the cat's walk.
         Play(cat, "find_random");
         Play(cat, "move");
+        Play(goat, "idle");
         Host.StepSeconds(1.8f);
         Assert.InRange(cat.transform.position.x, -4f, -3.4f);
         Assert.True(cat.transform.localScale.x < 0f);
