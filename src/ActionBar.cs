@@ -70,13 +70,13 @@ public class ActionBar : MonoBehaviour {
 	//places the actionObjects on the action bar, needs to be able to account for variable sizes of the gameobjects
 	public virtual void PlaceActionObjects(){
 		int actionObjectsCounter = 0;
-		float theYPositionOfThePreviousIcon = yMax; 
 		Vector3 size = sizeOfGameObjectSprite(background);
 		// yMax and yMin are the background's top and bottom. xMax is its centre minus its full
 		// width. Example: a background at x = 5 with a width of 2 gives xMax = 3.
 		yMax = background.transform.position.y + (size.y/2);
 		yMin = background.transform.position.y - (size.y/2);
 		xMax = background.transform.position.x - size.x; 
+		float theYPositionOfThePreviousIcon = yMax; 
 
 
 		//we can vary the number of objects we display, but for right now it is at 1

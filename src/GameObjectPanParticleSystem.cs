@@ -19,7 +19,7 @@ public class GameObjectPanParticleSystem : ResetObject
 	public float sizeIncrement = 0.5f;
 
 	/// <summary>
-	/// Counts the growth steps taken; Play is called only while it is 0.
+	/// Counts the growth steps taken; Play is called while it is 0 or once a release has stopped the main system.
 	/// </summary>
 	private int numberOfContact;
 	private float particleSystemStartSize, otherSystemStartSize;
@@ -47,7 +47,7 @@ public class GameObjectPanParticleSystem : ResetObject
 
 	protected void panHandler(object sender, EventArgs e)
 	{	
-		if (numberOfContact == 0)
+		if (numberOfContact == 0 || !gameObjectParticleSystem.isPlaying)
 		{
 			gameObjectParticleSystem.Play();
 			if (otherParticleSystem != null) otherParticleSystem.Play();

@@ -299,8 +299,14 @@ public class GestureTests : WorldTest
         Host.Step();
         Assert.False(flowers.enabled);
 
-        // The close-up lays the item out on the bar: the bar's left edge, one unit down from its top.
+        // The close-up lays the item out on the bar, from the first frame it shows: the bar's left edge, one unit down
+        // from its top.
         Tap(At(2, 2));
+        for (int i = 0; i < 600 && !item.GetComponent<Renderer>().enabled; i++)
+        {
+            Host.Step();
+        }
+        Assert.Equal(new Vector2(3.5f, 1.5f), (Vector2)item.transform.position);
         Host.StepSeconds(6);
         Assert.True(item.GetComponent<Renderer>().enabled);
         Assert.Equal(new Vector2(3.5f, 1.5f), (Vector2)item.transform.position);
@@ -425,6 +431,31 @@ public class GestureTests : WorldTest
         Host.Step();
         Assert.False(bubbles.isPlaying);
         Assert.Equal(new Vector3(-2, 0, 0), sponge.transform.position);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void PanningAgainAfterLettingGoPlaysTheParticlesAgain()
+    {
+        ParticleSystem steam = null;
+        Host.Build(() =>
+        {
+            MainCamera();
+            steam = Thing("steam", 0, 0).AddComponent<ParticleSystem>();
+            GameObject iron = Thing("iron", -2, 0);
+            iron.AddComponent<BoxCollider>();
+            iron.AddComponent<PanGesture>();
+            iron.AddComponent<GameObjectPanParticleSystem>().gameObjectParticleSystem = steam;
+        });
+        Host.Step();
+
+        Drag(At(-2, 0), At(-1, 0), 2);
+        Assert.False(steam.isPlaying);
+        Host.SetMouse(At(-2, 0), true);
+        Host.Step();
+        Host.SetMouse(At(-1, 0), true);
+        Host.Step();
+        Assert.True(steam.isPlaying);
         Assert.Empty(Host.Errors);
     }
 
