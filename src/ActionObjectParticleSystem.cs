@@ -43,7 +43,6 @@ public class ActionObjectParticleSystem : MonoBehaviour
 		Bounds boundsParticleSystem=GetComponent<Collider>().bounds;
 		Bounds boundsActionObject=objectToInteractWith.GetComponent<Collider>().bounds;
 		bool intersects=boundsParticleSystem.Intersects(boundsActionObject);
-		objectToInteractWith.GetComponent<Collider>().enabled=false;
 		
 		if (intersects && shouldIncrementContact)
 		{
@@ -71,6 +70,7 @@ public class ActionObjectParticleSystem : MonoBehaviour
 	{
 		numberOfContact=0;
 		shouldIncrementContact=true;
+		objectToInteractWith.GetComponent<Collider>().enabled=false;
 		transform.position=originalPosition;
 		actionParticleSystem.Stop();
 
