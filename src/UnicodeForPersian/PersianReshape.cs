@@ -625,7 +625,7 @@ namespace UnicodeForPersian
 				 		}
 				 		else if (CasePrevious == TASHKEEL)
 				 		{
-				 			R = P0.Substring(I + 2, 1)[0];
+				 			R = P0.Substring(I + 3, 1)[0];
 				 			Temp = getCase(R);
 				 			if ((Temp & RIGHT_NOLEFT_CHAR_MASK) == RIGHT_NOLEFT_CHAR_MASK)
 				 			{
